@@ -1,0 +1,8 @@
+namespace SIDL
+{
+	public interface SelectionChangedInterface 
+	{
+		BELTATRA.Controls.SelectionChangedHandler SelectionChangedHandler
+		{get;} 
+	}
+}

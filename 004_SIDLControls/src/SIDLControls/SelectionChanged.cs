@@ -1,0 +1,5 @@
+namespace SIDLControls
+{
+	public delegate void SelectionChangedHandler(
+		object sender, SelectionChangedEventArgs e);
+}
