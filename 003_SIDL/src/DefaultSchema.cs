@@ -5,7 +5,6 @@ using System.Drawing.Design;
 using System.Windows.Forms; 
 using System.Xml;
 using System.Xml.Serialization; 
-using BELTATRA.Utility; 
 
 namespace SIDL
 {

@@ -6,11 +6,23 @@ namespace SIDL {
     public string Name=null;
     public int TheNumber=0;
     /// <summary>
+    /// Named filter numbers; 0 is the default filter.
+    /// </summary>
+    public enum Filter {
+      NotBrowsable=0
+    }
+    /// <summary>
 		/// Create a BrowsableFilter, By default, TheNumber will be set to 0.
 		/// </summary>
 		/// <param name="number">Integer</param>
 		public RuntimeBrowsableFilter(int number){
 			TheNumber=number;
+		}
+
+		/// <summary>
+		/// Create a BrowsableFilter from one of the named filters.
+		/// </summary>
+		public RuntimeBrowsableFilter(Filter filter):this((int)filter){
 		}
 
 		/// <summary>

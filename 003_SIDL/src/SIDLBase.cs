@@ -69,8 +69,8 @@ namespace SIDL
 		{
 			get
 			{
-				if(this.GetType()==typeof(Class))
-					return(Node.Value);
+				if(Node==null || this.GetType()==typeof(Class))
+					return("");
 				if(Node.Attributes!=null && Node.Attributes["item"]!=null)
 					return(Node.Attributes["item"].Value.ToString());
 				return("");

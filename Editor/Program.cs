@@ -1,0 +1,17 @@
+using System;
+using System.Windows.Forms;
+
+namespace SIDLControls
+{
+	/// <summary>
+	/// Starts the editor.
+	/// </summary>
+	public class Program
+	{
+		[STAThread]
+		static void Main()
+		{
+			Application.Run(new MainForm());
+		}
+	}
+}
