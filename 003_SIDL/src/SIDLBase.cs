@@ -69,8 +69,10 @@ namespace SIDL
 		{
 			get
 			{
-				if(Node==null || this.GetType()==typeof(Class))
+				if(Node==null)
 					return("");
+				if(this.GetType()==typeof(Class))
+					return(Node.Value);
 				if(Node.Attributes!=null && Node.Attributes["item"]!=null)
 					return(Node.Attributes["item"].Value.ToString());
 				return("");

@@ -124,10 +124,10 @@ namespace SIDL
 			foreach(XmlNode node in xDoc.DocumentElement.ChildNodes)
 			{
 				int count = 0;
-				bool changed = false;
+				bool changed = node.ChildNodes.Count != orig[j].ChildNodes.Count;
 				foreach(XmlNode n in node.ChildNodes)
 				{
-					if(!CompareXmlNodes(n, orig[j].ChildNodes[count]) ||
+					if(changed || !CompareXmlNodes(n, orig[j].ChildNodes[count]) ||
 						FileExists(aSkin + "\\" + node.Attributes["UIFileName"].Value))
 					{
 						changed = true;
@@ -171,6 +171,10 @@ namespace SIDL
 				if(newSkin == "")
 				{
 					newSkin = Browser.Skin;
+				}
+				if(newSkin == null || newSkin == "")
+				{
+					newSkin = Browser.Directory.TrimEnd('\\', '/');
 				}
 
 				this.SaveWithBrowser(newSkin);
