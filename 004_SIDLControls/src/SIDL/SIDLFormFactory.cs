@@ -19,7 +19,7 @@ namespace SIDL
 		{
 			switch(bObj.GetType().Name)
 			{
-				case "ListBox":
+				case "Listbox":
 				case "Button":
 				case "Gauge":
 				case "SpellGem":

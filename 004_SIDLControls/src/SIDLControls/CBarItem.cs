@@ -7,7 +7,6 @@ using System;
 using Syncfusion.Windows.Forms.Tools.XPMenus;
 using BELTATRA.Command;
 using System.Windows.Forms;
-using Syncfusion.Windows.Forms.ButtonAdv;
 
 namespace SIDLControls
 {

@@ -288,6 +288,7 @@ namespace SIDLControls
          string filename = ((System.Xml.XmlNode)((System.Xml.XmlNode)e.Node.ParentNode).Attributes["UIFileName"]).Value;
          TreeNode itemFileNode = FindFileNode(filename);
          ListBox theList = FindListBox(e.Node.Name);
+         if (theList == null) theList = AddListBox(e.Node.Name);
 
          // find the item in the sidl list
          int tempIndx = SIDL.SIDLBrowser.Instance.IndexOfItemNode(e.Node);
@@ -371,9 +372,7 @@ namespace SIDLControls
             {
                if (tvFiles.SelectedNode != null &&  tvFiles.SelectedNode.Text.StartsWith("[")) 
                {
-                  string[] tokens = tvFiles.SelectedNode.Text.Split(']');
-                  string itemText = tokens[1].Trim();
-                  return Browser.FindNodeByItem(itemText);
+                  return (System.Xml.XmlNode)tvFiles.SelectedNode.Tag;
                }
                else
                {
@@ -460,13 +459,11 @@ namespace SIDLControls
          // For every item node in the list, get the file it belongs to, find the node in the Files branch
          // that belongs to that file node.  Then create a new node under the file node.
          string filename = "";
-         TabPage tp = null;
          ListBox lb;
          foreach (XmlNode n in theItemList)
          {
             filename = "";
             newNode = null;
-            tp = null;
             filename =((System.Xml.XmlNode)n.ParentNode.Attributes["UIFileName"]).Value.ToString();
             newNode = (TreeNode) filesnodes[filename];
             if (tvFiles.Nodes.Contains(newNode))
@@ -476,23 +473,9 @@ namespace SIDLControls
                
                if (!itemTypes.ContainsKey(n.Name))
                {
-                  tp = new TabPage(n.Name);
-                  tp.ImageIndex = SIDLIcons.ImageIndex(n.Name);
-                  itemTypes.Add(n.Name, tp);
-                  lb = new ListBox();
-                  lb.Dock = DockStyle.Fill;
-                  lb.SelectedIndexChanged += new EventHandler(ListBox_SelectedIndexChanged);
-                  lb.Enter += new System.EventHandler(this.this_Enter);
-                  lb.Leave += new System.EventHandler(this.this_Leave);
-                  lb.MouseDown += new MouseEventHandler(ListBox_MouseDown);
-                  lb.DoubleClick += new System.EventHandler(this.tvFiles_DoubleClick);
-                  lb.AllowDrop=true;
-                  tp.Controls.Add(lb);
-                  tabControl1.TabPages.Add(tp);
-                  gcbItems.Items.Add(new GComboBoxItem(n.Name, SIDLIcons.ImageIndex(n.Name)));
+                  itemTypes.Add(n.Name, AddListBox(n.Name));
                }
-               tp = (TabPage)itemTypes[n.Name];
-               lb = (ListBox)tp.Controls[0];
+               lb = (ListBox)itemTypes[n.Name];
                lb.Items.Add(((System.Xml.XmlNode)n.Attributes["item"]).Value.ToString());
             }
             else
@@ -502,6 +485,26 @@ namespace SIDLControls
          }
          gcbItems.SelectedIndex = 0;
          this.ResumeLayout();
+      }
+      /// <summary>
+      /// Add the tab page, list and combo entry of an item type; returns the new list.
+      /// </summary>
+      protected ListBox AddListBox(string typeName)
+      {
+         TabPage tp = new TabPage(typeName);
+         tp.ImageIndex = SIDLIcons.ImageIndex(typeName);
+         ListBox lb = new ListBox();
+         lb.Dock = DockStyle.Fill;
+         lb.SelectedIndexChanged += new EventHandler(ListBox_SelectedIndexChanged);
+         lb.Enter += new System.EventHandler(this.this_Enter);
+         lb.Leave += new System.EventHandler(this.this_Leave);
+         lb.MouseDown += new MouseEventHandler(ListBox_MouseDown);
+         lb.DoubleClick += new System.EventHandler(this.tvFiles_DoubleClick);
+         lb.AllowDrop=true;
+         tp.Controls.Add(lb);
+         tabControl1.TabPages.Add(tp);
+         gcbItems.Items.Add(new GComboBoxItem(typeName, SIDLIcons.ImageIndex(typeName)));
+         return lb;
       }
       /// <summary>
       /// Create a TreeNode based on the XmlNode that is passed in, the image index

@@ -7,6 +7,7 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using SIDL;
+using Point = System.Drawing.Point;
 
 namespace SIDLControls
 {
