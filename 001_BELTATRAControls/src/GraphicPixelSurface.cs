@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Drawing.Drawing2D;
 using BELTATRA.Glyphs;
-using BELTATRA.Utilities;
 using BELTATRA.Command;
 
 namespace BELTATRA.Controls
@@ -32,7 +31,7 @@ namespace BELTATRA.Controls
 		private CompositingQuality mCompositeQuality;
 		private SmoothingMode mSmoothMode;
 		private InterpolationMode mInterpolateMode;
-		private DrawingObjects mDrawingObjects;
+		private GraphicComposite mDrawingObjects;
 
 		#region CommandMAnager
 
@@ -164,7 +163,7 @@ namespace BELTATRA.Controls
 		#region Count - Number of objects on this surface
 		public virtual int Count
 		{
-			get { return this.mDrawingObjects.Count; }
+			get { return this.drawingObjects.Count; }
 		}
 		#endregion 
 
@@ -809,25 +808,25 @@ namespace BELTATRA.Controls
 			switch (key)
 			{
 				case Keys.Up: // up arrow
-					mInvalidated  = mSelectedObjects.ClipRegion(mInvalidated);
+					mInvalidated  = ((SelectedObjectsCollection)SelectedObjects).ClipRegion(mInvalidated);
 					SelectedObjects.MoveObjects(this.SelectedObjects.X, this.SelectedObjects.Y - amount);
 					SelectedObjects.Y -= amount;
 					break;
 
 				case Keys.Down: // down arrow
-					mInvalidated  = mSelectedObjects.ClipRegion(mInvalidated);
+					mInvalidated  = ((SelectedObjectsCollection)SelectedObjects).ClipRegion(mInvalidated);
 					SelectedObjects.MoveObjects(this.SelectedObjects.X, this.SelectedObjects.Y + amount);
 					SelectedObjects.Y += amount;
 					break;
 
 				case Keys.Right: // right arrow
 					SelectedObjects.MoveObjects(this.SelectedObjects.X + amount, this.SelectedObjects.Y);
-					mInvalidated  = mSelectedObjects.ClipRegion(mInvalidated);
+					mInvalidated  = ((SelectedObjectsCollection)SelectedObjects).ClipRegion(mInvalidated);
 					SelectedObjects.X += amount;
 					break;
 
 				case Keys.Left: // left arrow
-					mInvalidated  = mSelectedObjects.ClipRegion(mInvalidated);
+					mInvalidated  = ((SelectedObjectsCollection)SelectedObjects).ClipRegion(mInvalidated);
 					SelectedObjects.MoveObjects(this.SelectedObjects.X - amount, this.SelectedObjects.Y);
 					SelectedObjects.X -= amount;
 					break;

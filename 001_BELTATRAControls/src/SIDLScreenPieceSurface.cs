@@ -5,6 +5,7 @@ using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using BELTATRA.Glyphs;
 using SIDL;
+using Point = System.Drawing.Point;
 using System.Xml;
 
 namespace BELTATRA.Controls

@@ -127,7 +127,7 @@ namespace BELTATRA.Controls
 		}
 		private void DoAnimation(Object obj)
 		{
-			Control test = (Control)obj;
+			System.Windows.Forms.Control test = (System.Windows.Forms.Control)obj;
 		 
 			if(test.IsHandleCreated)
 				test.Invoke(new MethodInvoker(DoAnimationSafe));

@@ -2,6 +2,7 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
 using SIDL;
+using Point = System.Drawing.Point;
 
 namespace BELTATRA.Glyphs
 {

@@ -1,4 +1,5 @@
 using SIDL;
+using Size = System.Drawing.Size;
 using System.Drawing;
 
 namespace BELTATRA.Glyphs

@@ -1,4 +1,5 @@
 using SIDL;
+using Point = System.Drawing.Point;
 using System.Drawing;
 
 namespace BELTATRA.Glyphs

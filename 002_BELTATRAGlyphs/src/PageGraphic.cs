@@ -1,6 +1,7 @@
 using System;
 using System.Drawing.Drawing2D;
 using SIDL;
+using Point = System.Drawing.Point;
 using System.Xml;
 using System.Drawing;
 

@@ -24,6 +24,8 @@ namespace BELTATRA.Glyphs
                     return new Ui2DAnimationGraphic((Ui2DAnimation)bObj, parent);
 
                 case "StaticScreenPiece":
+                case "StaticFrame":
+                case "StaticHeader":
                     return new StaticScreenPieceGraphic((StaticScreenPiece)bObj, parent);
 
                 case "StaticAnimation":

@@ -1,8 +1,8 @@
 using System;
 using SIDL;
+using Point = System.Drawing.Point;
 using System.Xml;
 using System.Drawing;
-using SPF;
 
 namespace BELTATRA.Glyphs
 {

@@ -2,6 +2,8 @@ using System;
 using System.Drawing;
 using System.Drawing.Imaging;
 using SIDL;
+using Point = System.Drawing.Point;
+using Size = System.Drawing.Size;
 
 namespace BELTATRA.Glyphs
 {

@@ -1,5 +1,6 @@
 using System.Drawing.Drawing2D;
 using SIDL;
+using Point = System.Drawing.Point;
 using System.Drawing;
 using System.Drawing.Text;
 

@@ -4,6 +4,7 @@ using System.Collections;
 using System.Windows.Forms;
 
 using SIDL;
+using Point = System.Drawing.Point;
 using ArrayList=System.Collections.ArrayList;
 
 namespace BELTATRA.Glyphs

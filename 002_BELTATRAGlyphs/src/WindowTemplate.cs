@@ -25,6 +25,7 @@ namespace BELTATRA.Glyphs
 
 		public WindowTemplate(WindowDrawTemplate wdt, Styles style, Rectangle bounds, SIDL.Control control) : base(wdt, bounds, control)
 		{
+			WindowBounds=bounds;
 			if(wdt==null)
 				return;
 			mWDT=wdt;
@@ -224,7 +225,6 @@ namespace BELTATRA.Glyphs
 		private Styles mStyles;
 
 	}
-}
 
 public struct Styles
 {
@@ -290,4 +290,5 @@ public struct Styles
 	bool mTransparent;
 	bool mBorder;
 	bool mMultiline;
+}
 }

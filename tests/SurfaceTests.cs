@@ -1,0 +1,282 @@
+using System;
+using System.Drawing;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using BELTATRA.Controls;
+using BELTATRA.Glyphs;
+using Xunit;
+
+namespace SIDL.Tests
+{
+	using Point = System.Drawing.Point;
+	using Size = System.Drawing.Size;
+
+	/// <summary>
+	/// The sample screen TestWnd open on a screen-piece surface, driven through the surface's
+	/// own mouse, wheel, key and paint handlers.
+	/// </summary>
+	public class SurfaceTests : IDisposable
+	{
+		/// <summary>
+		/// The surface with its protected handlers opened up; each mouse move and release is followed by a paint.
+		/// </summary>
+		class Surface : SIDLScreenPieceSurface
+		{
+			public void Down(Point p) { OnMouseDown(new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0)); }
+			public void Drag(Point p) { OnMouseMove(new MouseEventArgs(MouseButtons.Left, 0, p.X, p.Y, 0)); Render(); }
+			public void Up(Point p) { OnMouseUp(new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0)); Render(); }
+			public void ClickAt(Point p) { Down(p); Up(p); }
+			public void Wheel(int delta) { OnMouseWheel(new MouseEventArgs(MouseButtons.None, 0, 0, 0, delta)); }
+			public bool Key(Keys k) { return IsInputKey(k); }
+			public void Release(Keys k) { OnKeyUp(new KeyEventArgs(k)); }
+
+			public Bitmap Render()
+			{
+				Bitmap b = new Bitmap(ClientSize.Width, ClientSize.Height);
+				using (Graphics g = Graphics.FromImage(b))
+					OnPaint(new PaintEventArgs(g, ClientRectangle));
+				return b;
+			}
+
+			/// <summary>
+			/// The client point over a point of the screen's window area.
+			/// </summary>
+			public Point At(int x, int y)
+			{
+				Point p = gocTogsc(x, y);
+				p.Offset(AdjustedDrawOrigin);
+				return p;
+			}
+		}
+
+		Form mForm = new Form();
+		Surface mSurface = new Surface();
+		Screen mScreen;
+
+		public SurfaceTests()
+		{
+			Sample.Open();
+			mScreen = (Screen)SIDLBrowser.Instance.CreateObject(SIDLBrowser.Instance.FindNodeByItem("TestWnd"));
+			mForm.ClientSize = new Size(400, 300);
+			mSurface.Dock = DockStyle.Fill;
+			mForm.Controls.Add(mSurface);
+			mSurface.drawingObjects = SIDLGraphicFactory.Instance.CreateObject(mScreen, null);
+			mForm.Show();
+			Application.DoEvents();
+		}
+
+		public void Dispose()
+		{
+			mForm.Dispose();
+		}
+
+		ScreenPiece Piece(string item)
+		{
+			return (ScreenPiece)SIDLBrowser.Instance.CreateObject(SIDLBrowser.Instance.FindNodeByItem(item));
+		}
+
+		string[] Selected()
+		{
+			string[] items = new string[mSurface.SelectedObjects.Count];
+			for (int i = 0; i < items.Length; i++)
+				items[i] = ((SIDLGraphic)mSurface.SelectedObjects[i]).SIDLObject.item;
+			return items;
+		}
+
+		Color ColorAt(Bitmap b, Point p)
+		{
+			Color c = b.GetPixel(p.X, p.Y);
+			return Color.FromArgb(c.R, c.G, c.B);
+		}
+
+		/// <summary>
+		/// Holds the shift key down or lets it go, in mono's record of the keyboard that Control.ModifierKeys reads.
+		/// </summary>
+		static void Shift(bool down)
+		{
+			Type x11 = typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUIX11");
+			object keyboard = x11.GetField("Keyboard", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+			byte[] keys = (byte[])keyboard.GetType().GetField("key_state_table", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(keyboard);
+			keys[(int)Keys.ShiftKey] = (byte)(down ? 0x80 : 0);
+		}
+
+		[Fact]
+		public void TheScreenDrawsItsPiecesFromTheirTextures()
+		{
+			Bitmap b = mSurface.Render();
+			Assert.Equal(Color.FromArgb(255, 0, 0), ColorAt(b, mSurface.At(12, 12)));
+			Assert.Equal(Color.FromArgb(0, 255, 0), ColorAt(b, mSurface.At(15, 55)));
+			// The window background tiles the texture; this spot of it is blue.
+			Assert.Equal(Color.FromArgb(0, 0, 255), ColorAt(b, mSurface.At(2, 2)));
+		}
+
+		[Fact]
+		public void AScreenWithoutADrawTemplateStillDrawsItsPieces()
+		{
+			mScreen.Node.RemoveChild(mScreen.Node.SelectSingleNode("DrawTemplate"));
+			mScreen.Style_Titlebar = false;
+			Bitmap b = new Bitmap(160, 100);
+			using (Graphics g = Graphics.FromImage(b))
+				SIDLGraphicFactory.Instance.CreateObject(mScreen, null).Draw(g);
+			Assert.Equal(Color.FromArgb(255, 0, 0), ColorAt(b, new Point(12, 12)));
+		}
+
+		[Fact]
+		public void ATextureAFrameAndAnAnimationDrawOnTheirOwn()
+		{
+			SIDLBrowser b = SIDLBrowser.Instance;
+			Ui2DAnimation blink = (Ui2DAnimation)b.CreateObject(b.FindNodeByItem("A_Blink"));
+			SIDLGraphic texture = SIDLGraphicFactory.Instance.CreateObject(b.CreateObject(b.FindNodeByItem("test.bmp")), null);
+			SIDLGraphic frame = SIDLGraphicFactory.Instance.CreateObject(blink.Frames[1], null);
+			SIDLGraphic animation = SIDLGraphicFactory.Instance.CreateObject(blink, null);
+			Assert.Equal(new Size(32, 32), texture.Size);
+			Assert.Equal(new Size(16, 16), frame.Size);
+			Assert.Equal(new Size(16, 16), animation.Size);
+
+			Bitmap image = new Bitmap(32, 32);
+			using (Graphics g = Graphics.FromImage(image))
+			{
+				texture.Draw(g);
+				frame.Draw(g);
+				animation.Location = new Point(16, 16);
+				animation.Draw(g);
+			}
+			Assert.Equal(Color.FromArgb(0, 0, 255), ColorAt(image, new Point(8, 8)));
+			Assert.Equal(Color.FromArgb(0, 255, 0), ColorAt(image, new Point(24, 8)));
+			Assert.Equal(Color.FromArgb(0, 255, 0), ColorAt(image, new Point(24, 24)));
+		}
+
+		[Fact]
+		public void ClicksShiftClicksAndARubberBandSelect()
+		{
+			mSurface.ClickAt(mSurface.At(15, 15));
+			Assert.Equal(new string[] { "TW_OKButton" }, Selected());
+			mSurface.ClickAt(mSurface.At(15, 55));
+			Assert.Equal(new string[] { "TW_Anim" }, Selected());
+
+			Shift(true);
+			try
+			{
+				mSurface.ClickAt(mSurface.At(65, 12));
+				Assert.Equal(new string[] { "TW_Anim", "TW_Label" }, Selected());
+				mSurface.ClickAt(mSurface.At(15, 55));
+				Assert.Equal(new string[] { "TW_Label" }, Selected());
+			}
+			finally
+			{
+				Shift(false);
+			}
+
+			mSurface.ClickAt(mSurface.At(100, 60));
+			Assert.Empty(Selected());
+
+			mSurface.Down(mSurface.At(100, 60));
+			mSurface.Drag(mSurface.At(70, 40));
+			mSurface.Drag(mSurface.At(40, 20));
+			mSurface.Up(mSurface.At(40, 20));
+			Assert.Equal(new string[] { "TW_OKButton", "TW_Label" }, Selected());
+		}
+
+		[Fact]
+		public void DraggingMovesAPieceAndWritesItsLocationOnRelease()
+		{
+			ScreenPiece button = Piece("TW_OKButton");
+			mSurface.Down(mSurface.At(15, 15));
+			mSurface.Drag(mSurface.At(35, 20));
+			Assert.Equal(new Point(30, 15), mSurface.SelectedObjects[0].Location);
+			Assert.Equal(new Point(10, 10), button.Location.SystemPoint);
+
+			mSurface.Up(mSurface.At(35, 20));
+			Assert.Equal(new Point(30, 15), button.Location.SystemPoint);
+		}
+
+		[Fact]
+		public void AHandleResizesAndAnArrowKeyNudges()
+		{
+			ScreenPiece button = Piece("TW_OKButton");
+			mSurface.ClickAt(mSurface.At(15, 15));
+			mSurface.Down(mSurface.At(50, 30));
+			mSurface.Drag(mSurface.At(60, 45));
+			mSurface.Up(mSurface.At(60, 45));
+			Assert.Equal(new Size(50, 35), button.Size.SystemSize);
+			Assert.Equal(new Point(10, 10), button.Location.SystemPoint);
+
+			Assert.True(mSurface.Key(Keys.Right));
+			Assert.True(mSurface.Key(Keys.Up));
+			Assert.Equal(new Point(11, 9), button.Location.SystemPoint);
+		}
+
+		[Fact]
+		public void TheWheelZooms()
+		{
+			mSurface.Wheel(-120);
+			Assert.Equal(0.5f, mSurface.Zoom);
+			mSurface.Wheel(240);
+			Assert.Equal(2f, mSurface.Zoom);
+			mSurface.Wheel(120);
+			Assert.Equal(2.5f, mSurface.Zoom);
+
+			Bitmap b = mSurface.Render();
+			Assert.Equal(Color.FromArgb(255, 0, 0), ColorAt(b, mSurface.At(12, 12)));
+			Assert.Equal(Color.FromArgb(0, 255, 0), ColorAt(b, mSurface.At(15, 55)));
+		}
+
+		[Fact]
+		public void DeleteAsksThenRemovesTheSelectedPiecesFromTheScreen()
+		{
+			mSurface.ClickAt(mSurface.At(15, 15));
+			Answer("Cancel");
+			mSurface.Release(Keys.Delete);
+			Assert.Equal(3, mScreen.Pieces.Count);
+
+			Answer("OK");
+			mSurface.Release(Keys.Delete);
+			Assert.Equal(2, mScreen.Pieces.Count);
+			Assert.Equal("TW_Label", mScreen.Pieces[0].item);
+			Assert.Equal(2, mSurface.drawingObjects.Count);
+			Assert.Empty(Selected());
+		}
+
+		/// <summary>
+		/// Presses the named button of the next message box, once it is shown.
+		/// </summary>
+		void Answer(string button)
+		{
+			System.Windows.Forms.Timer t = new System.Windows.Forms.Timer();
+			t.Interval = 50;
+			t.Tick += delegate
+			{
+				foreach (Form f in Application.OpenForms)
+				{
+					foreach (System.Windows.Forms.Control c in f.Controls)
+					{
+						if (f != mForm && c is System.Windows.Forms.Button && c.Text == button)
+						{
+							t.Dispose();
+							((System.Windows.Forms.Button)c).PerformClick();
+							return;
+						}
+					}
+				}
+			};
+			t.Start();
+		}
+
+		[Fact]
+		public void AnAnimationStepsToItsNextFrameAfterItsDuration()
+		{
+			Point anim = mSurface.At(15, 55);
+			Assert.False(mSurface.drawingObjects.CheckAnimation());
+			Assert.Equal(Color.FromArgb(0, 255, 0), ColorAt(mSurface.Render(), anim));
+
+			Thread.Sleep(120);
+			Assert.True(mSurface.drawingObjects.CheckAnimation());
+			Assert.Equal(Color.FromArgb(0, 0, 255), ColorAt(mSurface.Render(), anim));
+
+			Thread.Sleep(120);
+			mSurface.drawingObjects.CheckAnimation();
+			Assert.Equal(Color.FromArgb(0, 255, 0), ColorAt(mSurface.Render(), anim));
+		}
+	}
+}
