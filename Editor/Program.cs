@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 
-namespace SIDLControls
+namespace SIDLEditor
 {
 	/// <summary>
 	/// Starts the editor.

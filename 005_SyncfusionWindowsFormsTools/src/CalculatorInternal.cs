@@ -39,19 +39,6 @@ namespace Syncfusion.Windows.Forms.Tools
 	public delegate void CalculatorClosingHandler (Syncfusion.Windows.Forms.Tools.CalculatorClosingEventArgs  e) ;
 
 	/// <summary>
-	/// Delegate used for handling button pressed internal event
-	/// </summary>
-	public delegate void CalculatorButtonEventHandler (object sender, Syncfusion.Windows.Forms.Tools.CalculatorButtonEventArgs  arg) ;
-	/// <summary>
-	/// Delegate used for handling Personal flat style change internal event
-	/// </summary>
-	public delegate void CalculatorStyleChangedEventHandler(object sender, Syncfusion.Windows.Forms.Tools.CalculatorStyleChangedEventArgs arg);
-	/// <summary>
-	/// Delegate used for handling change in layout type for internal event.
-	/// </summary>
-	public delegate void CalculatorLayoutTypeChangedEventHandler(object sender, Syncfusion.Windows.Forms.Tools.CalculatorLayoutTypeChangedEventArgs arg);
-
-	/// <summary>
 	/// Delegate used for handling Mode Change (Scientific or Standard) internal event.
 	/// </summary>
 	public delegate void CalculatorModeChangedEventHandler(object sender, Syncfusion.Windows.Forms.Tools.CalculatorModeChangedEventArgs arg);

@@ -12,10 +12,6 @@ namespace Syncfusion.Windows.Forms.Tools
     using System.Reflection;
     using Syncfusion.Documentation;
 
-    public enum DockingStyle{NoDock, Left, Right, Top, Bottom, Fill, EmptySpace, Float};
-
-    public enum DockPreference{Left, Right, Top, Bottom, Fill, EmptySpace, NoPreference, Float, None, All};
-
     public enum RestrictionStyle{None, KeepOtherControls, KeepRects, KeepOtherAndRects};
 
     [DocumentationExclude]

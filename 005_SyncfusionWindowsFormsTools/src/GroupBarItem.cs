@@ -138,9 +138,6 @@ namespace Syncfusion.Windows.Forms.Tools
 						// adding or replacing a client window
 						if( gbHostControl == null )
 						{
-							if( !value.IsHandleCreated )
-								value.CreateControl();
-
 							value.Visible = false;
 							wndClient = value;
 						}

@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.Drawing.Design;
 using System.Windows.Forms;
@@ -95,9 +96,71 @@ namespace Syncfusion.Windows.Forms.Tools
 			}
 		}
 		
+		/// <summary>
+		/// Fills rows of the given width with tabs from the page side up, and returns the
+		/// number of rows. With place set, gives each tab its bounds in the panel.
+		/// </summary>
+		protected int LayoutRows(Graphics g, float width, bool place)
+		{
+			float overlapX = (float)Math.Ceiling(TabRendererFactory.GetRegisteredExtender(tabPanelData.TabStyle).GetOverlapSize().Width/2);
+			float height = GetRowHeight(g);
+			float left = (place ? this.bounds.X : 0) + overlapX;
+			float right = (place ? this.bounds.X : 0) + width - overlapX;
+			float x = left;
+			int row = 0;
+
+			foreach(ITabRenderer renderer in this.tabRenderers)
+			{
+				float w = tabPanelData.SizeMode == TabSizeMode.Fixed ? tabPanelData.TabSize.Width : renderer.GetPreferredSize(g).Width;
+				if(x > left && x + w > right)
+				{
+					x = left;
+					row++;
+				}
+				if(place)
+				{
+					renderer.Bounds = new RectangleF(x, this.bounds.Bottom - (row + 1) * height, w, height);
+					renderer.TabAlignment = tabPanelData.Alignment;
+				}
+				x += w + tabPanelData.TabGap;
+			}
+
+			return this.tabRenderers.Count > 0 ? row + 1 : 0;
+		}
+
+		/// <summary>
+		/// The height of one row: the set tab height, or else the largest tab's.
+		/// </summary>
+		protected float GetRowHeight(Graphics g)
+		{
+			if(tabPanelData.SizeMode != TabSizeMode.Fixed && tabPanelData.TabSize == SizeF.Empty)
+				return GetLargestHeight(g);
+			return tabPanelData.TabSize.Height;
+		}
+		
 		#endregion
 
 		#region OVERRIDES
+
+		/// <summary>
+		/// Takes the width given (at least the widest tab's) and returns the height of the rows
+		/// the tabs fill in it, with room for the selected tab's overlap.
+		/// </summary>
+		public override void GetPreferredSize(Graphics g, ref SizeF preferredSize)
+		{
+			float width = preferredSize.Width;
+			float minWidth = GetMinimumWidth(g);
+			if(width < minWidth)
+				width = minWidth;
+
+			float overlapY = TabRendererFactory.GetRegisteredExtender(tabPanelData.TabStyle).GetOverlapSize().Height;
+			preferredSize = new SizeF(width, LayoutRows(g, width, false) * GetRowHeight(g) + overlapY);
+		}
+
+		public override void ComputeTabPositions(Graphics g)
+		{
+			LayoutRows(g, this.bounds.Width, true);
+		}
 
 		/// <summary>
 		/// This method is invoked after the selected tab changes

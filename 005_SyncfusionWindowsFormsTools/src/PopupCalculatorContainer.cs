@@ -48,7 +48,7 @@ namespace Syncfusion.Windows.Forms.Tools
 			if (this.ParentControl != null)
 			{
 				Rectangle bounds = this.ParentControl.Bounds;
-				if (this.calculator.PopupCalculatorAlignment == PopupCalculatorAlignment.Left)
+				if (this.calculator.PopupCalculatorAlignment == CalculatorPopupAlignment.Left)
 					ptDefault = PopupUtils.ComputeDefaultPopupAlignment(prevAlignment, out newAlignment, 
 						PopupRelativeAlignment.BottomLeft, PopupRelativeAlignment.BottomLeft, bounds);
 				else

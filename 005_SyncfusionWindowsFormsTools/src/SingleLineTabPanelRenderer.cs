@@ -435,6 +435,30 @@ namespace Syncfusion.Windows.Forms.Tools
 			}
 		}
 
+		/// <summary>
+		/// The width of all tabs in one row with the padding and overlap, and the row's height
+		/// with room for the selected tab's overlap; sized as ComputeTabPositions sizes them.
+		/// </summary>
+		public override void GetPreferredSize( Graphics g, ref SizeF preferredSize )
+		{
+			SizeF overLapSize = TabRendererFactory.GetRegisteredExtender(tabPanelData.TabStyle).GetOverlapSize();
+			float width = this.padX + 2 * (float)Math.Ceiling(overLapSize.Width/2);
+			foreach( ITabRenderer tab in this.tabRenderers )
+			{
+				if(tabPanelData.SizeMode == TabSizeMode.Fixed)
+					width += tabPanelData.TabSize.Width + this.tabPanelData.TabGap;
+				else
+					width += tab.GetPreferredSize( g ).Width + this.tabPanelData.TabGap;
+			}
+
+			float height = tabPanelData.TabSize.Height;
+			if(tabPanelData.SizeMode != TabSizeMode.Fixed && tabPanelData.TabSize == SizeF.Empty)
+				height = this.GetLargestHeight( g );
+
+			this.lastKnownPreferredWidth = width;
+			preferredSize = new SizeF(width, height + overLapSize.Height + this.padY);
+		}
+
 		protected SizeF GetPreferredSize(Graphics g)
 		{
 			SizeF size  = SizeF.Empty;

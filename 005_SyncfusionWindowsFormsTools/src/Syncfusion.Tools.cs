@@ -948,6 +948,7 @@ namespace Syncfusion.Windows.Forms.Tools
 	{
 		Tab = 0,
 		Page = 1,
+		Line = 2,
 	}
 
 	#region SlideStyle
@@ -992,14 +993,16 @@ namespace Syncfusion.Windows.Forms.Tools
 	#endregion
 
 	/// <summary>
-	/// Normal is zero, so it is the size mode of an unset field.
+	/// Normal is zero, so it is the size mode of an unset field. AutoSize is another name of
+	/// Normal: both size each tab to its text and image.
 	/// </summary>
 	public enum TabSizeMode
 	{
 		Normal		= 0,
 		FillToRight	= 1,
 		Fixed		= 2,
-		ShrinkToFit	= 3
+		ShrinkToFit	= 3,
+		AutoSize	= Normal
 	}
 
 	/// <summary>
@@ -1042,7 +1045,8 @@ namespace Syncfusion.Windows.Forms.Tools.XPMenus
 
 	#region BarStyle
 	/// <summary>
-	/// Each option is one bit, from 0x0001 to 0x0040, with None as 0. For example, IsMainMenu |
+	/// Each option is one bit, from 0x0001 to 0x0100, with None as 0; MainMenu, HasMenu and MDISysMenu
+	/// are other names of IsMainMenu. For example, IsMainMenu |
 	/// Visible is 0x12, or 18, and (style &amp; BarStyle.Visible) != 0 tests a single option. Being
 	/// serializable, stored styles keep these numbers.
 	/// </summary>
@@ -1059,7 +1063,12 @@ namespace Syncfusion.Windows.Forms.Tools.XPMenus
 		RotateWhenVertical	= 0x0008,
 		Visible		= 0x0010,
 		UseWholeRow	= 0x0020,
-		DrawDragBorder	= 0x0040
+		DrawDragBorder	= 0x0040,
+		MainMenu	= IsMainMenu,
+		HasMenu		= IsMainMenu,
+		MDISysMenu	= IsMainMenu,
+		PlatformDefault	= 0x0080,
+		LargeIcons	= 0x0100
 	}
 	#endregion
 

@@ -164,6 +164,14 @@ namespace Syncfusion.Windows.Forms.Tools
         #endregion Overrides
         
         /// <summary>
+        /// Initializes a new instance of the TabControlExt class through Init.
+        /// </summary>
+        public TabControlExt()
+        {
+            this.Init();
+        }
+
+        /// <summary>
         /// Initialize the TabPanel.
         /// </summary>
 		protected virtual void Init()

@@ -214,14 +214,6 @@ namespace Syncfusion.Windows.Forms.Tools
 
     }
 
-	/// <summary>
-	/// Represents the method that will handle the 
-	/// SplitterMoved event occurs when the SplitterHost 
-	/// is moved with the mouse.
-	/// </summary>
-	[Syncfusion.Documentation.DocumentationExcludeAttribute()]
-	public delegate void SplitterHostEventHandler(object sender, SplitterHostEventArgs e);
-
 	
 	[Syncfusion.Documentation.DocumentationExcludeAttribute()]
 	public class SplitterHostEventArgs : System.EventArgs

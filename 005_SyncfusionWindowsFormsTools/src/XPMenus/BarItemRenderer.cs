@@ -60,8 +60,8 @@ namespace Syncfusion.Windows.Forms.Tools.XPMenus
 		public virtual bool ShouldDrawText()
 		{
 			if (this.barItem != null &&
-				this.barItem.PaintStyle != Syncfusion.Windows.Forms.Tools.PaintStyle.ImageOnly &&
-				this.barItem.PaintStyle != Syncfusion.Windows.Forms.Tools.PaintStyle.TextOnlyInMenus ||
+				this.barItem.PaintStyle != PaintStyle.Default &&
+				this.barItem.PaintStyle != PaintStyle.TextOnlyInMenus ||
 				this.barItem.ImageIndex == -1)
 				return true;
 
@@ -71,7 +71,7 @@ namespace Syncfusion.Windows.Forms.Tools.XPMenus
 		protected virtual bool ShouldDrawImage()
 		{
 			if (this.barItem != null && 
-				this.barItem.PaintStyle != Syncfusion.Windows.Forms.Tools.PaintStyle.TextOnly)
+				this.barItem.PaintStyle != PaintStyle.TextOnly)
 				return true;
 
 			return false;

@@ -1207,7 +1207,7 @@ namespace Syncfusion.Windows.Forms.Tools.XPMenus
 			if(shortcuts[(int)key] != null && this.Form != null)
 			{
 				if(Form.ActiveForm == this.Form || 
-					(Form.ActiveForm.IsMdiContainer && 
+					(Form.ActiveForm != null && Form.ActiveForm.IsMdiContainer && 
 					Form.ActiveForm.ActiveMdiChild == this.Form))
 				{
 					BarItem item = shortcuts[(int)key] as BarItem;

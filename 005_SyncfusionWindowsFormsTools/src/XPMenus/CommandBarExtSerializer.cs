@@ -49,6 +49,17 @@ namespace Syncfusion.Windows.Forms.Tools.XPMenus
             ptFloat			= cbar.FloatBounds.Location;
         }
 
+        public void SetCommandBarData(CommandBar cbar)
+        {
+            cbar.nMaxLength		= nMaxLength;
+            cbar.nMinLength		= nMinLength;
+            cbar.dockState		= cbDockState;
+            cbar.nRowOffsetDir	= nRowOffsetDir;
+            cbar.nRowOffsetInDir = nRowOffsetInDir;
+            cbar.nRCIndex		= nRCIndex;
+            cbar.FloatBounds	= new Rectangle(ptFloat, cbar.FloatBounds.Size);
+        }
+
         #endregion Constructor
 
     #region ISerializable members

@@ -3,6 +3,7 @@ namespace Syncfusion.Windows.Forms.Tools.XPMenus
     using System;
     using System.Windows.Forms;
     using System.Drawing;
+    using System.Drawing.Drawing2D;
 
     using Syncfusion.Drawing;
     using Syncfusion.Windows.Forms;
@@ -458,7 +459,7 @@ namespace Syncfusion.Windows.Forms.Tools.XPMenus
                     return Syncfusion.Windows.Forms.PopupRelativeAlignment.BottomRight;
                 case CommandBarDockState.Bottom:
                     return Syncfusion.Windows.Forms.PopupRelativeAlignment.TopRight;
-                case CommandBarDockState.Floating:
+                case CommandBarDockState.Float:
                     return Syncfusion.Windows.Forms.PopupRelativeAlignment.BottomRight;// For the case we have a vertical orientation.
                 case CommandBarDockState.Left:
                     return Syncfusion.Windows.Forms.PopupRelativeAlignment.RightTop;

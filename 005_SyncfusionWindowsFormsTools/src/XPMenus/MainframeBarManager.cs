@@ -816,7 +816,7 @@ namespace Syncfusion.Windows.Forms.Tools.XPMenus
 			foreach(Type formType in formTypes)
 			{
 				++i;
-				if(formsByTypeName[formType] == null)
+				if(formsByTypeName[formType.FullName] == null)
 				{
 					if (!formType.IsSubclassOf(typeof(Form)))
 						throw new ArgumentException("The registered Form Type has to be a subclass of type System.Windows.Form.");

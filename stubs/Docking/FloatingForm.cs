@@ -1,0 +1,67 @@
+// Stand-in for the window that holds floating docked controls, which this copy lacks.
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Syncfusion.Windows.Forms.Tools
+{
+	/// <summary>
+	/// A small tool window holding one or more floating docked windows.
+	/// </summary>
+	[Syncfusion.Documentation.DocumentationExclude]
+	public class FloatingForm : Form, IDraggable
+	{
+		protected FloatingFormController ffcInternal;
+		protected DockInfo diDrag = DockInfo.NullInfo;
+		protected Rectangle rcDrag = Rectangle.Empty;
+
+		public FloatingForm(DockingManager mgr)
+		{
+			FormBorderStyle = FormBorderStyle.SizableToolWindow;
+			ShowInTaskbar = false;
+			StartPosition = FormStartPosition.Manual;
+			ffcInternal = new FloatingFormController(mgr, this);
+		}
+
+		public DockControllerBase InternalController
+		{
+			get { return ffcInternal; }
+		}
+
+		public DockInfo DragDockInfo
+		{
+			get { return diDrag; }
+			set { diDrag = value; }
+		}
+
+		public Rectangle DragRectangle
+		{
+			get { return rcDrag; }
+			set { rcDrag = value; }
+		}
+
+		public bool IsSuitableDockTarget(DockControllerBase dc)
+		{
+			return dc != ffcInternal;
+		}
+
+		public bool InitiateDrag(MouseAction action, Point pt)
+		{
+			return false;
+		}
+
+		public DragAxis AllowedDragAxis(Point ptdrag)
+		{
+			return DragAxis.XY;
+		}
+
+		public bool DrawHollow()
+		{
+			return true;
+		}
+
+		public void AbortDrag()
+		{
+		}
+	}
+}
