@@ -8,32 +8,33 @@ namespace Syncfusion.Windows.Forms.Grid
 	/// </summary>
 	public class GridRangeInfo
 	{
-		public static readonly GridRangeInfo Empty = new GridRangeInfo(-1, -1, -1);
+		public static readonly GridRangeInfo Empty = new GridRangeInfo(-1, -1);
 
 		private int top;
 		private int left;
-		private int bottom;
 
-		private GridRangeInfo(int top, int left, int bottom)
+		private GridRangeInfo(int top, int left)
 		{
 			this.top = top;
 			this.left = left;
-			this.bottom = bottom;
 		}
 
+		/// <summary>
+		/// The rows from top to bottom; menus only ever use one row, so the range keeps its top.
+		/// </summary>
 		public static GridRangeInfo Rows(int top, int bottom)
 		{
-			return new GridRangeInfo(top, 0, bottom);
+			return new GridRangeInfo(top, 0);
 		}
 
 		public static GridRangeInfo Row(int row)
 		{
-			return new GridRangeInfo(row, 0, row);
+			return new GridRangeInfo(row, 0);
 		}
 
 		public static GridRangeInfo Cell(int row, int col)
 		{
-			return new GridRangeInfo(row, col, row);
+			return new GridRangeInfo(row, col);
 		}
 
 		public int Top
@@ -44,11 +45,6 @@ namespace Syncfusion.Windows.Forms.Grid
 		public int Left
 		{
 			get { return left; }
-		}
-
-		public int Bottom
-		{
-			get { return bottom; }
 		}
 
 		public bool IsEmpty
@@ -79,7 +75,6 @@ namespace Syncfusion.Windows.Forms.Grid
 		public int ColCount
 		{
 			get { return colCount; }
-			set { colCount = value; }
 		}
 
 		public void Clear(bool clearRowsAndColumns)

@@ -101,7 +101,6 @@ namespace Syncfusion.Windows.Forms
 		{
 			this.control = control;
 			this.classList = classList;
-			RefreshThemeHandle();
 		}
 
 		public Control Control
@@ -109,26 +108,32 @@ namespace Syncfusion.Windows.Forms
 			get { return control; }
 		}
 
+		/// <summary>
+		/// The theme data, opened on first use; zero off Windows.
+		/// </summary>
 		public IntPtr HTheme
 		{
-			get { return hTheme; }
+			get
+			{
+				if (hTheme == IntPtr.Zero && XPThemes.IsThemedOS)
+					hTheme = OpenThemeData(control.Handle, classList);
+				return hTheme;
+			}
 		}
 
 		/// <summary>
-		/// Opens the theme data again, as after a theme change.
+		/// Drops the theme data, to be opened again on next use, as after a theme change.
 		/// </summary>
 		public void RefreshThemeHandle()
 		{
-			if (!XPThemes.IsThemedOS)
-				return;
 			if (hTheme != IntPtr.Zero)
 				CloseThemeData(hTheme);
-			hTheme = OpenThemeData(control.Handle, classList);
+			hTheme = IntPtr.Zero;
 		}
 
 		protected void DrawThemeBackground(Graphics g, int part, int state, Rectangle rect)
 		{
-			if (hTheme == IntPtr.Zero)
+			if (HTheme == IntPtr.Zero)
 				return;
 			RECT r = new RECT(rect);
 			IntPtr hdc = g.GetHdc();
@@ -138,7 +143,7 @@ namespace Syncfusion.Windows.Forms
 
 		protected Size GetPartSize(Graphics g, int part, int state, THEMESIZE themeSize)
 		{
-			if (hTheme == IntPtr.Zero)
+			if (HTheme == IntPtr.Zero)
 				return Size.Empty;
 			SIZE size;
 			IntPtr hdc = g.GetHdc();
@@ -149,7 +154,7 @@ namespace Syncfusion.Windows.Forms
 
 		protected Rectangle GetTextExtent(Graphics g, int part, int state, string text, Rectangle bounds, uint flags)
 		{
-			if (hTheme == IntPtr.Zero)
+			if (HTheme == IntPtr.Zero)
 				return Rectangle.Ceiling(new RectangleF(bounds.Location, g.MeasureString(text, control.Font, bounds.Width)));
 			RECT r = new RECT(bounds);
 			RECT extent;
@@ -161,7 +166,7 @@ namespace Syncfusion.Windows.Forms
 
 		protected void DrawThemeText(Graphics g, int part, int state, string text, Rectangle rect, uint flags, uint flags2)
 		{
-			if (hTheme == IntPtr.Zero)
+			if (HTheme == IntPtr.Zero)
 				return;
 			RECT r = new RECT(rect);
 			IntPtr hdc = g.GetHdc();
