@@ -1062,8 +1062,8 @@ namespace Syncfusion.Windows.Forms.Tools
         {
             this.miUndo.Enabled = CanUndo;
             this.miCut.Enabled = this.miCopy.Enabled = this.SelectionLength > 0;
-            DataObject dataObject = (DataObject) Clipboard.GetDataObject();
-            this.miPaste.Enabled = dataObject.GetDataPresent(typeof(string));
+            IDataObject dataObject = Clipboard.GetDataObject();
+            this.miPaste.Enabled = dataObject != null && dataObject.GetDataPresent(typeof(string));
         }
 		private void HandleMenuUndoOnClick(object sender, EventArgs ea)
         {

@@ -496,7 +496,8 @@ namespace Syncfusion.Windows.Forms.Tools
 				}
 
 				// The handler is subscribed each time the timer starts, and StopTimer unsubscribes
-				// it before discarding the timer.
+				// it before discarding the timer. It runs on the panel's thread, as it hides the form.
+				timerObject.SynchronizingObject = this;
 				timerObject.Elapsed  += new ElapsedEventHandler(HandleTimerEvent);
 				timerObject.Interval = timerIntervalValue;
 				timerObject.Enabled = true;

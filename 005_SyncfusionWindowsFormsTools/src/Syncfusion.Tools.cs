@@ -944,11 +944,14 @@ namespace Syncfusion.Windows.Forms.Tools
 		Right = 1,
 	}
 
+	/// <summary>
+	/// Line is another name of Tab: both scroll by one tab.
+	/// </summary>
 	public enum ScrollIncrement
 	{
 		Tab = 0,
 		Page = 1,
-		Line = 2,
+		Line = Tab,
 	}
 
 	#region SlideStyle

@@ -67,13 +67,15 @@ namespace Syncfusion.Windows.Forms.Tools
 			TopLevel = true;
 			
 
-			// initialize some timers
+			// initialize some timers; their handlers run on the form's thread
 			animationTimer= new System.Timers.Timer();
+			animationTimer.SynchronizingObject = this;
 			animationTimer.Interval =100;
 			animationTimer.AutoReset = true;
 			animationTimer.Elapsed += new System.Timers.ElapsedEventHandler(this.HandleAnimationTimer);
 
 			hideAnimationTimer= new System.Timers.Timer();
+			hideAnimationTimer.SynchronizingObject = this;
 			hideAnimationTimer.Interval =100;
 			hideAnimationTimer.AutoReset = true;
 			hideAnimationTimer.Elapsed += new System.Timers.ElapsedEventHandler(this.HandleHideAnimationTimer);
