@@ -1606,8 +1606,8 @@ namespace Syncfusion.Windows.Forms.Tools
 				DockingWrapperForm dwf = ctrl.Parent as DockingWrapperForm;
 				if(dwf != null)
 				{
-					dwf.MdiParent = null;
 					dwf.Hide();
+					dwf.MdiParent = null;
 
 					dhc.bInMDIMode = false;
 					dhc.ctrlReference = null;
@@ -1693,7 +1693,7 @@ namespace Syncfusion.Windows.Forms.Tools
 			ctrl.HostControl.Visible = false;
 
 			// Add it to the host form control collection
-			ContainerControl cnt = di.dController.HostControl as ContainerControl;
+			ContainerControl cnt = di.dController.HostControl.GetContainerControl() as ContainerControl;
 			Form frm = cnt as Form;
 			if (frm == null)
 				frm = cnt.ParentForm;

@@ -165,7 +165,7 @@ namespace Syncfusion.Runtime.Serialization
 	}
 
 	/// <summary>
-	/// Keeps persisted application state; this copy keeps it for the life of the process only.
+	/// Keeps persisted application state, serialized, for the life of the process only.
 	/// </summary>
 	public class AppStateSerializer
 	{
@@ -182,24 +182,38 @@ namespace Syncfusion.Runtime.Serialization
 			return instance;
 		}
 
+		private static byte[] Serialize(object value)
+		{
+			System.IO.MemoryStream stream = new System.IO.MemoryStream();
+			new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Serialize(stream, value);
+			return stream.ToArray();
+		}
+
+		private static object Deserialize(object bytes)
+		{
+			if (bytes == null)
+				return null;
+			return new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Deserialize(new System.IO.MemoryStream((byte[])bytes));
+		}
+
 		public void SerializeObject(string key, object value)
 		{
-			values[key] = value;
+			values[key] = Serialize(value);
 		}
 
 		public object DeserializeObject(string key)
 		{
-			return values[key];
+			return Deserialize(values[key]);
 		}
 
 		public static void SerializeIsolatedObject(SerializeMode mode, object persistPath, string key, object value)
 		{
-			isolated[persistPath + "|" + key] = value;
+			isolated[persistPath + "|" + key] = Serialize(value);
 		}
 
 		public static object DeserializeIsolatedObject(SerializeMode mode, object persistPath, string key)
 		{
-			return isolated[persistPath + "|" + key];
+			return Deserialize(isolated[persistPath + "|" + key]);
 		}
 	}
 }

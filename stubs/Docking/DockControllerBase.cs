@@ -78,10 +78,21 @@ namespace Syncfusion.Windows.Forms.Tools
 			set { rcLayout = value; }
 		}
 
+		/// <summary>
+		/// A node is floating when its parent is; a node out of the tree keeps the value last set.
+		/// </summary>
 		public virtual bool Floating
 		{
-			get { return bFloating; }
+			get { return parentController != null ? parentController.Floating : bFloating; }
 			set { bFloating = value; }
+		}
+
+		/// <summary>
+		/// Whether the node takes room in its parent's layout.
+		/// </summary>
+		internal virtual bool IsShown
+		{
+			get { return true; }
 		}
 
 		/// <summary>
@@ -127,6 +138,8 @@ namespace Syncfusion.Windows.Forms.Tools
 		public virtual void RemoveChild(DockControllerBase dc)
 		{
 			children.Remove(dc);
+			if (dc.ParentController == this)
+				dc.ParentController = null;
 			UpdateChildIndices();
 		}
 

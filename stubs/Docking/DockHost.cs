@@ -7,12 +7,14 @@ using System.Windows.Forms;
 namespace Syncfusion.Windows.Forms.Tools
 {
 	/// <summary>
-	/// The panel around a docked control, with a caption bar at its top.
+	/// The panel around a docked control, with a caption bar at its top that shows the dock
+	/// label and a close button; a right click on the caption asks the manager for its menu.
 	/// </summary>
 	[Syncfusion.Documentation.DocumentationExclude]
 	[ToolboxItem(false)]
 	public class DockHost : ContainerControl, IDraggable
 	{
+		protected DockingManager dockingManager;
 		protected DockHostController dhcInternal;
 		protected DockInfo diDrag = DockInfo.NullInfo;
 		protected Rectangle rcDrag = Rectangle.Empty;
@@ -20,9 +22,15 @@ namespace Syncfusion.Windows.Forms.Tools
 
 		public DockHost(DockingManager mgr, Control ctrl)
 		{
+			dockingManager = mgr;
 			titleBar = new DockTitleBar(this);
 			dhcInternal = new DockHostController(mgr, this);
+			SetStyle(ControlStyles.ResizeRedraw | ControlStyles.DoubleBuffer | ControlStyles.AllPaintingInWmPaint | ControlStyles.UserPaint, true);
+			Size = new Size(ctrl.Width, ctrl.Height + DockTitleBar.CaptionHeight);
+			ctrl.Dock = DockStyle.None;
 			Controls.Add(ctrl);
+			dhcInternal.DockLabel = ctrl.Name;
+			RecSubscribeChildControlEvents(ctrl, true);
 		}
 
 		/// <summary>
@@ -75,11 +83,82 @@ namespace Syncfusion.Windows.Forms.Tools
 		}
 
 		/// <summary>
-		/// Hooks (or unhooks) the focus events of the control and its children, so the host
-		/// knows when its window becomes active.
+		/// Hooks (or unhooks) the Enter event of the control, so the host knows when its window
+		/// becomes active.
 		/// </summary>
 		public void RecSubscribeChildControlEvents(Control ctrl, bool bsubscribe)
 		{
+			if (bsubscribe)
+				ctrl.Enter += new EventHandler(Child_Enter);
+			else
+				ctrl.Enter -= new EventHandler(Child_Enter);
+		}
+
+		private void Child_Enter(object sender, EventArgs e)
+		{
+			dockingManager.DHCInFocus = dhcInternal;
+			Invalidate(titleBar.CaptionRect);
+		}
+
+		/// <summary>
+		/// The close button's area in the caption.
+		/// </summary>
+		private Rectangle CloseRect
+		{
+			get { return new Rectangle(ClientSize.Width - 18, 2, 16, DockTitleBar.CaptionHeight - 4); }
+		}
+
+		protected override void OnLayout(LayoutEventArgs e)
+		{
+			base.OnLayout(e);
+			int ncaption = dhcInternal.HideCaption ? 0 : DockTitleBar.CaptionHeight;
+			if (Controls.Count > 0)
+				Controls[0].Bounds = new Rectangle(0, ncaption, ClientSize.Width, Math.Max(ClientSize.Height - ncaption, 0));
+		}
+
+		protected override void OnTextChanged(EventArgs e)
+		{
+			base.OnTextChanged(e);
+			Invalidate();
+		}
+
+		protected override void OnPaint(PaintEventArgs e)
+		{
+			base.OnPaint(e);
+			if (dhcInternal.HideCaption)
+				return;
+			Rectangle rc = titleBar.CaptionRect;
+			bool bactive = dockingManager.DHCInFocus == dhcInternal;
+			using (Brush br = new SolidBrush(bactive ? SystemColors.ActiveCaption : SystemColors.InactiveCaption))
+				e.Graphics.FillRectangle(br, rc);
+			using (Font font = new Font(CaptionPainter.FloatCaptionFont, bactive ? FontStyle.Bold : FontStyle.Regular))
+			using (StringFormat sf = new StringFormat(StringFormatFlags.NoWrap))
+			{
+				sf.LineAlignment = StringAlignment.Center;
+				sf.Trimming = StringTrimming.EllipsisCharacter;
+				Rectangle rctext = new Rectangle(rc.X + 3, rc.Y, rc.Width - 24, rc.Height);
+				e.Graphics.DrawString(Text, font, bactive ? SystemBrushes.ActiveCaptionText : SystemBrushes.InactiveCaptionText, rctext, sf);
+			}
+			if (dockingManager.CloseEnabled)
+				ControlPaint.DrawCaptionButton(e.Graphics, CloseRect, CaptionButton.Close, ButtonState.Flat);
+		}
+
+		protected override void OnMouseDown(MouseEventArgs e)
+		{
+			base.OnMouseDown(e);
+			if (Controls.Count > 0 && !CloseRect.Contains(e.X, e.Y))
+				Controls[0].Focus();
+		}
+
+		protected override void OnMouseUp(MouseEventArgs e)
+		{
+			base.OnMouseUp(e);
+			if (dhcInternal.HideCaption || !titleBar.CaptionRect.Contains(e.X, e.Y))
+				return;
+			if (e.Button == MouseButtons.Left && dockingManager.CloseEnabled && CloseRect.Contains(e.X, e.Y))
+				dhcInternal.DockVisibility = false;
+			else if (e.Button == MouseButtons.Right && Controls.Count > 0)
+				dockingManager.ShowMenu(dhcInternal, PointToScreen(new Point(e.X, e.Y)));
 		}
 	}
 

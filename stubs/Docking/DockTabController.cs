@@ -6,18 +6,21 @@ using System.Windows.Forms;
 namespace Syncfusion.Windows.Forms.Tools
 {
 	/// <summary>
-	/// The node of a DockTabControl: docked windows that share one place as tabs.
+	/// The node of a DockTabControl: docked windows that share one place as tabs. The hosts
+	/// stay children of the form; the selected one fills the place above the tab strip.
 	/// </summary>
 	[Syncfusion.Documentation.DocumentationExclude]
 	public class DockTabController : DockStateControllerBase
 	{
 		protected DockHostController dhcHost = null;
 		protected bool bPauseActivation = false;
+		internal const int StripHeight = 24;
 
 		public DockTabController(DockingManager mgr, DockTabControl tabcontrol) : base(mgr)
 		{
 			hostControl = tabcontrol;
 			mgr.AddController(this);
+			tabcontrol.SelectedIndexChanged += new EventHandler(TabControl_SelectedIndexChanged);
 		}
 
 		/// <summary>
@@ -37,6 +40,91 @@ namespace Syncfusion.Windows.Forms.Tools
 			set { bPauseActivation = value; }
 		}
 
+		private DockTabControl TabControl
+		{
+			get { return (DockTabControl)hostControl; }
+		}
+
+		internal override bool IsShown
+		{
+			get
+			{
+				foreach (DockTabPage page in TabControl.TabPages)
+				{
+					if (page.dhcClient.IsShown)
+						return true;
+				}
+				return false;
+			}
+		}
+
+		private void TabControl_SelectedIndexChanged(object sender, EventArgs e)
+		{
+			ToplevelController.AdjustLayout();
+		}
+
+		/// <summary>
+		/// Puts the tab strip at the bottom of the place and the selected window above it.
+		/// </summary>
+		public override void AdjustLayout()
+		{
+			DockTabControl tab = TabControl;
+			DockTabPage selected = tab.SelectedTab as DockTabPage;
+			if (IsShown && (selected == null || !selected.dhcClient.IsShown))
+			{
+				for (int i = 0; i < tab.TabPages.Count; i++)
+				{
+					if (((DockTabPage)tab.TabPages[i]).dhcClient.IsShown)
+					{
+						tab.SelectedIndex = i;
+						selected = (DockTabPage)tab.TabPages[i];
+						break;
+					}
+				}
+			}
+			tab.Visible = IsShown;
+			int strip = Math.Min(StripHeight, rcLayout.Height);
+			tab.Bounds = new Rectangle(rcLayout.X, rcLayout.Bottom - strip, rcLayout.Width, strip);
+			foreach (DockTabPage page in tab.TabPages)
+			{
+				DockHostController dhc = page.dhcClient;
+				if (page == selected && dhc.IsShown)
+				{
+					dhc.LayoutRect = new Rectangle(rcLayout.X, rcLayout.Y, rcLayout.Width, rcLayout.Height - strip);
+					dhc.AdjustLayout();
+				}
+				else if (!dhc.AutoHideMode)
+					dhc.HostControl.Visible = false;
+			}
+		}
+
+		/// <summary>
+		/// Adds the window as a new selected tab, or docks it beside the group.
+		/// </summary>
+		public override void InvokeDocking(DockHostController dhc)
+		{
+			if (dhc.DINew.dStyle != DockingStyle.Tabbed && dhc.DINew.dStyle != DockingStyle.Fill)
+			{
+				dockingManager.DockToNewSizingController(dhc);
+				return;
+			}
+			AddPage(dhc);
+			TabControl.SelectedIndex = TabControl.TabPages.Count - 1;
+			ToplevelController.AdjustLayout();
+		}
+
+		/// <summary>
+		/// Adds a tab page for the window, whose host joins the tab control's parent.
+		/// </summary>
+		internal void AddPage(DockHostController dhc)
+		{
+			DockTabControl tab = TabControl;
+			if (tab.Parent != null && dhc.HostControl.Parent != tab.Parent)
+				tab.Parent.Controls.Add(dhc.HostControl);
+			tab.AddTab(new DockTabPage(dhc, dhc.DockLabel, dhc.ImageIndex));
+			children.Add(dhc);
+		}
+
 		public void HandleMouseDownImp(MouseButtons button, Point ptclient)
 		{
 		}
@@ -54,10 +142,38 @@ namespace Syncfusion.Windows.Forms.Tools
 		}
 
 		/// <summary>
-		/// Takes the window's page out of the tab group.
+		/// Takes the window's page out of the tab group; the last window left takes the group's
+		/// place in the tree.
 		/// </summary>
 		public void RemoveDockHostFromTab(DockHostController dhc, bool bdockprev)
 		{
+			DockTabControl tab = TabControl;
+			DockControllerBase top = ToplevelController;
+			Control form = tab.FindForm();
+			form.SuspendLayout();
+			for (int i = 0; i < tab.TabPages.Count; i++)
+			{
+				if (((DockTabPage)tab.TabPages[i]).dhcClient == dhc)
+				{
+					tab.TabPages.RemoveAt(i);
+					children.Remove(dhc);
+					break;
+				}
+			}
+			dhc.ParentController = null;
+			if (tab.TabPages.Count == 1)
+			{
+				DockHostController last = ((DockTabPage)tab.TabPages[0]).dhcClient;
+				tab.TabPages.RemoveAt(0);
+				children.Clear();
+				ParentController.ReplaceChild(this, last);
+				parentController = null;
+				dockingManager.RemoveController(this);
+				tab.Parent.Controls.Remove(tab);
+				tab.Dispose();
+			}
+			form.ResumeLayout(false);
+			top.AdjustLayout();
 		}
 
 		public override void EnterAutoHideMode()

@@ -6,7 +6,8 @@ using Syncfusion.Windows.Forms.Tools.XPMenus;
 namespace Syncfusion.Windows.Forms.Tools
 {
 	/// <summary>
-	/// An MDI child holding a docked control, with the menu items that return it to docking.
+	/// An MDI child holding a docked control, with the menu items that return it to docking;
+	/// closing it does what the dockable item does.
 	/// </summary>
 	[Syncfusion.Documentation.DocumentationExclude]
 	public class DockingWrapperForm : Form
@@ -24,6 +25,18 @@ namespace Syncfusion.Windows.Forms.Tools
 			dockable.Tag = this;
 			hide.Tag = this;
 			floating.Tag = this;
+		}
+
+		/// <summary>
+		/// Closing the form by hand returns its control to docking.
+		/// </summary>
+		protected override void OnFormClosing(FormClosingEventArgs e)
+		{
+			base.OnFormClosing(e);
+			if (e.CloseReason != CloseReason.UserClosing || Controls.Count == 0)
+				return;
+			e.Cancel = true;
+			BeginInvoke(new MethodInvoker(dockable.PerformClick));
 		}
 	}
 }

@@ -1,12 +1,13 @@
 // Stand-in for the window that holds floating docked controls, which this copy lacks.
 using System;
+using System.Collections;
 using System.Drawing;
 using System.Windows.Forms;
 
 namespace Syncfusion.Windows.Forms.Tools
 {
 	/// <summary>
-	/// A small tool window holding one or more floating docked windows.
+	/// A small tool window holding one or more floating docked windows, owned by the host form.
 	/// </summary>
 	[Syncfusion.Documentation.DocumentationExclude]
 	public class FloatingForm : Form, IDraggable
@@ -20,7 +21,30 @@ namespace Syncfusion.Windows.Forms.Tools
 			FormBorderStyle = FormBorderStyle.SizableToolWindow;
 			ShowInTaskbar = false;
 			StartPosition = FormStartPosition.Manual;
+			ControlBox = mgr.CloseEnabled;
+			Owner = mgr.HostForm;
 			ffcInternal = new FloatingFormController(mgr, this);
+		}
+
+		protected override void OnLayout(LayoutEventArgs e)
+		{
+			base.OnLayout(e);
+			ffcInternal.AdjustLayout();
+		}
+
+		/// <summary>
+		/// The close box hides the floating windows instead of closing the form.
+		/// </summary>
+		protected override void OnFormClosing(FormClosingEventArgs e)
+		{
+			base.OnFormClosing(e);
+			if (e.CloseReason != CloseReason.UserClosing)
+				return;
+			e.Cancel = true;
+			ArrayList al = new ArrayList();
+			DockUtilities.RecGetChildControllers(ffcInternal, al);
+			foreach (DockHostController dhc in al)
+				dhc.DockVisibility = false;
 		}
 
 		public DockControllerBase InternalController

@@ -7,11 +7,14 @@ using System.Windows.Forms;
 namespace Syncfusion.Windows.Forms.Tools
 {
 	/// <summary>
-	/// The root node of a FloatingForm, holding the windows floated together in it.
+	/// The root node of a FloatingForm, holding the windows floated together in it; the form
+	/// is shown while one of them is.
 	/// </summary>
 	[Syncfusion.Documentation.DocumentationExclude]
 	public class FloatingFormController : DockStateControllerBase
 	{
+		private bool bInLayout = false;
+
 		public FloatingFormController(DockingManager mgr, FloatingForm form) : base(mgr)
 		{
 			hostControl = form;
@@ -26,6 +29,33 @@ namespace Syncfusion.Windows.Forms.Tools
 		public bool AttemptDCRDocking(DockHostController dhc, IEnumerator iedcr)
 		{
 			return false;
+		}
+
+		/// <summary>
+		/// Gives the form's client area to the shown child, and hides the form when none is.
+		/// </summary>
+		public override void AdjustLayout()
+		{
+			if (bInLayout)
+				return;
+			bInLayout = true;
+			Form ff = (Form)hostControl;
+			bool bshown = false;
+			foreach (DockControllerBase dc in children)
+			{
+				if (dc.IsShown)
+				{
+					dc.LayoutRect = ff.ClientRectangle;
+					dc.AdjustLayout();
+					bshown = true;
+				}
+			}
+			Form host = dockingManager.HostForm;
+			if (!bshown)
+				ff.Hide();
+			else if (!ff.Visible && host != null && host.Visible)
+				ff.Show();
+			bInLayout = false;
 		}
 
 		public override void EnterAutoHideMode()

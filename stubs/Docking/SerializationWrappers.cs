@@ -60,7 +60,8 @@ namespace Syncfusion.Windows.Forms.Tools
 	}
 
 	/// <summary>
-	/// The saved state of one docked control.
+	/// The saved state of one docked control; its placement is a dock to a side of the host form
+	/// or the floating window's screen bounds.
 	/// </summary>
 	[Serializable]
 	[Syncfusion.Documentation.DocumentationExclude]
@@ -83,7 +84,7 @@ namespace Syncfusion.Windows.Forms.Tools
 			bDockVisibility = dhc.DockVisibility;
 			bFloatOnly = dhc.FloatOnly;
 			bInMDIMode = dhc.bInMDIMode;
-			diCurrent = new DockInfo(dhc.DICurrent);
+			diCurrent = dhc.Floating ? dhc.GetFloatPlacement(dhc.HostControl.FindForm().Bounds) : dhc.GetDockPlacement();
 			diPrevious = new DockInfo(dhc.DIPrevious);
 		}
 	}

@@ -1,0 +1,268 @@
+using System;
+using System.Drawing;
+using System.Runtime.InteropServices;
+using System.Threading;
+using System.Windows.Forms;
+using Syncfusion.Windows.Forms.Tools;
+using Syncfusion.Windows.Forms.Tools.XPMenus;
+using Xunit;
+
+namespace SIDL.Tests
+{
+	using Control = System.Windows.Forms.Control;
+	using Point = System.Drawing.Point;
+	using Size = System.Drawing.Size;
+
+	/// <summary>
+	/// The library's DockingManager on a shown 600x400 form, through its public calls: a text box
+	/// "a" and a list box "b" enabled for docking.
+	/// </summary>
+	public class DockingTests : IDisposable
+	{
+		[DllImport("libX11")] static extern IntPtr XOpenDisplay(IntPtr name);
+		[DllImport("libX11")] static extern int XFlush(IntPtr display);
+		[DllImport("libXtst.so.6")] static extern int XTestFakeMotionEvent(IntPtr display, int screen, int x, int y, IntPtr delay);
+		[DllImport("libXtst.so.6")] static extern int XTestFakeButtonEvent(IntPtr display, int button, bool press, IntPtr delay);
+		static IntPtr display = XOpenDisplay(IntPtr.Zero);
+
+		Form mForm;
+		DockingManager mManager;
+		TextBox mA = new TextBox();
+		ListBox mB = new ListBox();
+		string mEvents = "";
+
+		public DockingTests()
+		{
+			mA.Multiline = true;
+			mManager = Open(out mForm, mA, mB);
+			mManager.DockStateChanged += delegate(object s, DockStateChangeEventArgs e) { mEvents += "state " + e.Controls[0].Name + ";"; };
+			mManager.DockVisibilityChanged += delegate(object s, DockVisibilityChangedEventArgs e) { mEvents += "visibility " + e.Control.Name + ";"; };
+		}
+
+		/// <summary>
+		/// A shown form whose manager has the two controls enabled for docking, labelled "A" and "B".
+		/// </summary>
+		static DockingManager Open(out Form form, Control a, Control b)
+		{
+			form = new Form();
+			form.StartPosition = FormStartPosition.Manual;
+			form.Location = Point.Empty;
+			form.ClientSize = new Size(600, 400);
+			a.Name = "a";
+			b.Name = "b";
+			DockingManager manager = new DockingManager();
+			manager.HostForm = form;
+			manager.SetEnableDocking(a, true);
+			manager.SetEnableDocking(b, true);
+			manager.SetDockLabel(a, "A");
+			manager.SetDockLabel(b, "B");
+			form.Show();
+			Pump();
+			return manager;
+		}
+
+		static void Pump()
+		{
+			XFlush(display);
+			for (int i = 0; i < 20; i++)
+			{
+				Thread.Sleep(10);
+				Application.DoEvents();
+			}
+		}
+
+		public void Dispose()
+		{
+			mForm.Close();
+			mManager.Dispose();
+		}
+
+		/// <summary>
+		/// The host (captioned panel) around a docked control.
+		/// </summary>
+		static Control Host(Control c)
+		{
+			return c.Parent;
+		}
+
+		[Fact]
+		public void DockedControlsSitOnTheirSidesWithTheirSizes()
+		{
+			mManager.DockControl(mA, mForm, DockingStyle.Left, 150);
+			mManager.DockControl(mB, mForm, DockingStyle.Bottom, 100);
+			Pump();
+			Assert.Equal(new Rectangle(0, 0, 150, 400), Host(mA).Bounds);
+			Assert.Equal("A", Host(mA).Text);
+			Assert.True(mA.Top > 0 && mA.Bottom == 400);
+			Assert.Equal(400, Host(mB).Bottom);
+			Assert.Equal(100, Host(mB).Height);
+			Assert.True(Host(mB).Left > 150 && Host(mB).Right == 600);
+
+			// Docking b below a splits a's column: b keeps its height, a takes the rest.
+			mManager.DockControl(mB, mA, DockingStyle.Bottom, 120);
+			Pump();
+			Assert.Equal(new Rectangle(0, 280, 150, 120), Host(mB).Bounds);
+			Assert.True(Host(mA).Height > 0 && Host(mA).Bottom < 280);
+			Assert.Equal("state a;state b;state b;", mEvents);
+		}
+
+		[Fact]
+		public void FloatedControlDocksBackIntoTheForm()
+		{
+			mManager.DockControl(mA, mForm, DockingStyle.Left, 150);
+			mManager.FloatControl(mA, new Rectangle(100, 100, 200, 250));
+			Pump();
+			Assert.True(mManager.IsFloating(mA));
+			Assert.IsType<FloatingForm>(mA.FindForm());
+			Assert.Equal(new Rectangle(100, 100, 200, 250), mA.FindForm().Bounds);
+			Assert.True(mA.FindForm().Visible);
+
+			mManager.DockControl(mA, mForm, DockingStyle.Right, 120);
+			Pump();
+			Assert.False(mManager.IsFloating(mA));
+			Assert.Same(mForm, mA.FindForm());
+			Assert.Equal(new Rectangle(480, 0, 120, 400), Host(mA).Bounds);
+		}
+
+		[Fact]
+		public void HidingAControlGivesItsRoomAwayAndShowingTakesItBack()
+		{
+			mManager.DockControl(mA, mForm, DockingStyle.Left, 150);
+			mManager.DockControl(mB, mForm, DockingStyle.Left, 100);
+			Pump();
+			Assert.Equal(154, Host(mB).Left);
+
+			mEvents = "";
+			mManager.SetDockVisibility(mA, false);
+			Pump();
+			Assert.False(mManager.GetDockVisibility(mA));
+			Assert.False(Host(mA).Visible);
+			Assert.Equal(0, Host(mB).Left);
+			Assert.Equal("visibility a;", mEvents);
+
+			mManager.SetDockVisibility(mA, true);
+			Pump();
+			Assert.True(Host(mA).Visible);
+			Assert.Equal(154, Host(mB).Left);
+			Assert.Equal("visibility a;visibility a;", mEvents);
+		}
+
+		[Fact]
+		public void TabbedDockPutsBothControlsIntoOneTabControl()
+		{
+			mManager.DockControl(mA, mForm, DockingStyle.Left, 150);
+			mManager.DockControl(mB, mA, DockingStyle.Tabbed, 150);
+			Pump();
+			DockTabControl tabs = null;
+			foreach (Control c in mForm.Controls)
+			{
+				if (c is DockTabControl)
+					tabs = (DockTabControl)c;
+			}
+			Assert.Equal(2, tabs.TabPages.Count);
+			Assert.Same(mA, ((DockTabPage)tabs.TabPages[0]).dhcClient.HostControl.Controls[0]);
+			Assert.Same(mB, ((DockTabPage)tabs.TabPages[1]).dhcClient.HostControl.Controls[0]);
+			Assert.Equal(1, tabs.SelectedIndex);
+			Assert.True(Host(mB).Visible && !Host(mA).Visible);
+			Assert.Equal(new Rectangle(0, 0, 150, tabs.Top), Host(mB).Bounds);
+
+			tabs.SelectedIndex = 0;
+			Pump();
+			Assert.True(Host(mA).Visible && !Host(mB).Visible);
+		}
+
+		[Fact]
+		public void AutoHideCollapsesToATabThatShowsTheControlOnDemand()
+		{
+			mManager.DockControl(mA, mForm, DockingStyle.Left, 150);
+			mManager.DockControl(mB, mForm, DockingStyle.Left, 100);
+			mManager.SetAutoHideMode(mA, true);
+			Pump();
+			AHTabControl strip = null;
+			foreach (Control c in mForm.Controls)
+			{
+				if (c is AHTabControl)
+					strip = (AHTabControl)c;
+			}
+			Assert.True(mManager.GetAutoHideMode(mA));
+			Assert.False(Host(mA).Visible);
+			Assert.Equal(new Rectangle(0, 0, strip.Width, 400), strip.Bounds);
+			Assert.Equal(strip.Right, Host(mB).Left);
+
+			Click(strip, new Point(strip.Width / 2, 12), 1);
+			Assert.True(Host(mA).Visible);
+			Assert.Equal(new Rectangle(strip.Right, 0, 150, 400), Host(mA).Bounds);
+
+			mManager.SetAutoHideMode(mA, false);
+			Pump();
+			Assert.False(strip.Visible);
+			Assert.Equal(new Rectangle(0, 0, 150, 400), Host(mA).Bounds);
+		}
+
+		/// <summary>
+		/// Press and release mouse button 1 (left) or 3 (right) at a client point of c.
+		/// </summary>
+		static void Click(Control c, Point p, int button)
+		{
+			p = c.PointToScreen(p);
+			XTestFakeMotionEvent(display, -1, p.X, p.Y, IntPtr.Zero);
+			Pump();
+			XTestFakeButtonEvent(display, button, true, IntPtr.Zero);
+			XTestFakeButtonEvent(display, button, false, IntPtr.Zero);
+			Pump();
+		}
+
+		[Fact]
+		public void CaptionMenuAndCloseButtonActOnTheControl()
+		{
+			mManager.EnableContextMenu = true;
+			mManager.DockControl(mA, mForm, DockingStyle.Left, 150);
+			Pump();
+			PopupMenu menu = null;
+			mManager.DockContextMenu += delegate(object s, DockContextMenuEventArgs e) { menu = e.ContextMenu; };
+			Click(Host(mA), new Point(20, 8), 3);
+			string texts = "";
+			foreach (BarItem item in menu.ParentBarItem.Items)
+				texts += item.Text + ";";
+			Assert.Equal("Hide;Floating;Auto Hide;", texts);
+
+			menu.ParentBarItem.Items[1].PerformClick();
+			Click(mForm, new Point(400, 200), 1);
+			Assert.True(mManager.IsFloating(mA) && mManager.GetFloatOnly(mA));
+			mManager.SetFloatOnly(mA, false);
+			Assert.False(mManager.IsFloating(mA));
+
+			Pump();
+			Click(Host(mA), new Point(Host(mA).Width - 10, 8), 1);
+			Assert.False(mManager.GetDockVisibility(mA));
+		}
+
+		[Fact]
+		public void SavedLayoutLoadsIntoANewManager()
+		{
+			mManager.DockControl(mA, mForm, DockingStyle.Left, 150);
+			mManager.DockControl(mB, mForm, DockingStyle.Bottom, 100);
+			mManager.SaveDockState();
+
+			Form form;
+			TextBox a = new TextBox();
+			ListBox b = new ListBox();
+			DockingManager manager = Open(out form, a, b);
+			try
+			{
+				manager.DockControl(a, form, DockingStyle.Right, 90);
+				manager.FloatControl(b, new Rectangle(50, 50, 200, 200));
+				Assert.True(manager.LoadDockState());
+				Pump();
+				Assert.Equal(new Rectangle(0, 0, 150, 400), Host(a).Bounds);
+				Assert.Same(form, b.FindForm());
+				Assert.Equal(new Rectangle(154, 300, 446, 100), Host(b).Bounds);
+			}
+			finally
+			{
+				form.Close();
+				manager.Dispose();
+			}
+		}
+	}
+}
