@@ -23,10 +23,19 @@ namespace SIDL.Tests
 		}
 
 		/// <summary>
-		/// Open a copy of the sample folder in the browser singleton and return its path.
+		/// Start a new browser singleton, free of what earlier tests subscribed to the old one.
+		/// </summary>
+		public static void Reset()
+		{
+			typeof(SIDLBrowser).GetField("_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+		}
+
+		/// <summary>
+		/// Open a copy of the sample folder in a new browser singleton and return its path.
 		/// </summary>
 		public static string Open()
 		{
+			Reset();
 			string dir = Copy();
 			SIDLReader r = new SIDLReader(dir);
 			SIDLBrowser.Instance.Directory = r.Directory;

@@ -164,7 +164,7 @@ namespace SIDL
 		{
 			try
 			{
-				if(context.Instance is System.Array)
+				if(context == null || context.Instance is System.Array)
 				{
 					return false;
 				}

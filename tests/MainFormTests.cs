@@ -1,0 +1,182 @@
+using System;
+using System.Collections;
+using System.Drawing;
+using System.Reflection;
+using System.Windows.Forms;
+using System.Xml;
+using BELTATRA.Controls;
+using BELTATRA.Glyphs;
+using SIDLControls;
+using SIDLEditor;
+using Syncfusion.Windows.Forms.Tools;
+using Syncfusion.Windows.Forms.Tools.XPMenus;
+using Xunit;
+
+namespace SIDL.Tests
+{
+	using Point = System.Drawing.Point;
+
+	/// <summary>
+	/// The editor's main form as Main creates it, with the sample folder open.
+	/// </summary>
+	public class MainFormTests : IDisposable
+	{
+		MainForm mForm;
+		string mDir;
+
+		public MainFormTests()
+		{
+			Sample.Reset();
+			mForm = new MainForm();
+			mForm.Show();
+			Application.DoEvents();
+			mDir = Sample.Copy();
+			mForm.OpenFolder(mDir);
+			Application.DoEvents();
+		}
+
+		public void Dispose()
+		{
+			mForm.Close();
+		}
+
+		static object Field(object o, string name)
+		{
+			return o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+		}
+
+		static void Raise(System.Windows.Forms.Control c, string method, EventArgs e)
+		{
+			typeof(System.Windows.Forms.Control).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { e });
+		}
+
+		TreeView Tree
+		{
+			get { return (TreeView)Field(mForm.browser, "tvFiles"); }
+		}
+
+		TreeNode ItemNode(string item)
+		{
+			foreach (TreeNode file in Tree.Nodes)
+				foreach (TreeNode n in file.Nodes)
+					if (((XmlNode)n.Tag).Attributes["item"].Value == item)
+						return n;
+			return null;
+		}
+
+		frmSIDLBase OpenEditor(string item)
+		{
+			Tree.SelectedNode = ItemNode(item);
+			Raise(Tree, "OnDoubleClick", EventArgs.Empty);
+			Application.DoEvents();
+			return (frmSIDLBase)mForm.ActiveMdiChild;
+		}
+
+		[Fact]
+		public void OpeningAFolderFillsTheTreeWithItsFilesAndItems()
+		{
+			Assert.Equal(2, Tree.Nodes.Count);
+			Assert.Equal("EQUI_Animations.xml", Tree.Nodes[0].Text);
+			Assert.Equal("[Screen] TestWnd", Tree.Nodes[1].Nodes[3].Text);
+
+			mForm.OpenFolder(Sample.Copy());
+			Assert.Equal(2, Tree.Nodes.Count);
+			Assert.Equal(4, Tree.Nodes[1].Nodes.Count);
+		}
+
+		[Fact]
+		public void SelectingAnItemShowsItInThePropertyGrid()
+		{
+			Tree.SelectedNode = ItemNode("TW_OKButton");
+			Assert.IsType<SIDL.Button>(mForm.pgProperties.SelectedObject);
+			Assert.Equal("TW_OKButton", ((SIDLBase)mForm.pgProperties.SelectedObject).item);
+		}
+
+		[Fact]
+		public void DoubleClickOpensAnEditorWhoseSelectionReachesTheProperties()
+		{
+			frmSIDLBase editor = OpenEditor("TestWnd");
+			Assert.IsType<frmScreenPiece>(editor);
+			Assert.Equal("TestWnd", editor.SIDLObject.item);
+			Assert.Equal("[Screen] TestWnd", editor.Text);
+			GraphicCompositeSurface surface = (GraphicCompositeSurface)Field(editor, "gcSurface");
+			Assert.Same(editor.Graphic, surface.drawingObjects);
+			Assert.Same(editor, OpenEditor("TestWnd"));
+			Assert.Single(mForm.MdiChildren);
+
+			Tree.SelectedNode = ItemNode("TW_Label");
+			Assert.Equal("TW_Label", ((SIDLGraphic)surface.SelectedObjects[0]).SIDLObject.item);
+
+			editor.SetSelectedObject(((SIDLGraphic)editor.Graphic[0]).SIDLObject);
+			surface.SelectedObjects.Add(editor.Graphic[2]);
+			surface.OnSelectionChanged(new BELTATRA.Controls.SelectionChangedEventArgs(surface.SelectedObjects));
+			Assert.Equal(2, mForm.cbSelected.Items.Count);
+			Assert.Equal("TW_OKButton", ((SIDLBase)mForm.pgProperties.SelectedObject).item);
+			mForm.cbSelected.SelectedIndex = 1;
+			Assert.Equal("TW_Anim", ((SIDLBase)mForm.pgProperties.SelectedObject).item);
+		}
+
+		[Fact]
+		public void SaveWritesTheChangedFile()
+		{
+			SIDL.Button button = (SIDL.Button)SIDLBrowser.Instance.CreateObject(SIDLBrowser.Instance.FindNodeByItem("TW_OKButton"));
+			button.Text = "Go";
+			mForm.saveItem.PerformClick();
+			XmlDocument saved = new XmlDocument();
+			saved.Load(mDir + "EQUI_TestWnd.xml");
+			Assert.Equal("Go", saved.SelectSingleNode("/XML/Button/Text").InnerText);
+		}
+
+		[Fact]
+		public void ATemplateDroppedOnAScreenAddsAPiece()
+		{
+			frmSIDLBase editor = OpenEditor("TestWnd");
+			GListBox list = (GListBox)mForm.toolbox.GroupBarItems[0].Client;
+			GListBoxItem label = null;
+			foreach (GListBoxItem item in list.Items)
+				if (item.Text == "Label")
+					label = item;
+			Hashtable nodes = (Hashtable)Field(mForm, "templateNodes");
+			SIDLDragDrop drag = new SIDLDragDrop((XmlNode)nodes[label], label.Text);
+
+			System.Windows.Forms.Control surface = (System.Windows.Forms.Control)Field(editor, "gcSurface");
+			Point drop = surface.PointToScreen(new Point(surface.Width / 2, surface.Height / 2));
+			Raise(surface, "OnDragDrop", new DragEventArgs(new DataObject(drag), 0, drop.X, drop.Y, DragDropEffects.Copy | DragDropEffects.Link, DragDropEffects.Copy));
+
+			Screen screen = (Screen)editor.SIDLObject;
+			Assert.Equal(4, screen.Pieces.Count);
+			Assert.Equal("CopyOfLabel", screen.Pieces[3].item);
+			Assert.NotNull(ItemNode("CopyOfLabel"));
+		}
+
+		[Fact]
+		public void TheOutputShowsGetterErrorsAndItsMenuClearsThem()
+		{
+			RichTextBox box = (RichTextBox)Field(mForm.output, "rtbOutput");
+			XmlNode x = SIDLBrowser.Instance.FindNodeByItem("TW_Label").SelectSingleNode("Location/X");
+			x.InnerText = "left";
+			ScreenPiece label = (ScreenPiece)SIDLBrowser.Instance.CreateObject(x.ParentNode.ParentNode);
+			Assert.Equal(0, label.Location.X);
+			Assert.Contains("Error getting X", box.Text);
+
+			PopupMenu menu = (PopupMenu)Field(mForm.output, "popupMenu1");
+			menu.ParentBarItem.Items[0].PerformClick();
+			Assert.Equal("", box.Text);
+		}
+
+		[Fact]
+		public void EditCopyWithTheOutputFocusedCopiesItsSelection()
+		{
+			RichTextBox box = (RichTextBox)Field(mForm.output, "rtbOutput");
+			box.Text = "one two";
+			box.Select(4, 3);
+			Raise(mForm.output, "OnEnter", EventArgs.Empty);
+			Assert.True(mForm.copyItem.Enabled);
+			mForm.copyItem.PerformClick();
+			Assert.Equal("two", Clipboard.GetText());
+
+			Raise(mForm.browser, "OnEnter", EventArgs.Empty);
+			Assert.False(mForm.copyItem.Enabled);
+		}
+	}
+}
