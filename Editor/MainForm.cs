@@ -344,7 +344,11 @@ namespace SIDLEditor
 			foreach (System.Windows.Forms.Control c in editor.Controls)
 			{
 				if (c is ICommandManagerHolder)
+				{
+					c.Enter -= new System.EventHandler(this.holder_Enter);
+					c.Enter += new System.EventHandler(this.holder_Enter);
 					BindEditCommands((ICommandManagerHolder)c);
+				}
 			}
 		}
 

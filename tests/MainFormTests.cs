@@ -127,26 +127,47 @@ namespace SIDL.Tests
 			Assert.Equal("Go", saved.SelectSingleNode("/XML/Button/Text").InnerText);
 		}
 
+		/// <summary>
+		/// What the toolbox hands to a drag of the named template.
+		/// </summary>
+		DataObject TemplateDrag(string name)
+		{
+			GListBox list = (GListBox)mForm.toolbox.GroupBarItems[0].Client;
+			Hashtable nodes = (Hashtable)Field(mForm, "templateNodes");
+			foreach (GListBoxItem item in list.Items)
+				if (item.Text == name)
+					return new DataObject(new SIDLDragDrop((XmlNode)nodes[item], item.Text));
+			return null;
+		}
+
 		[Fact]
 		public void ATemplateDroppedOnAScreenAddsAPiece()
 		{
 			frmSIDLBase editor = OpenEditor("TestWnd");
-			GListBox list = (GListBox)mForm.toolbox.GroupBarItems[0].Client;
-			GListBoxItem label = null;
-			foreach (GListBoxItem item in list.Items)
-				if (item.Text == "Label")
-					label = item;
-			Hashtable nodes = (Hashtable)Field(mForm, "templateNodes");
-			SIDLDragDrop drag = new SIDLDragDrop((XmlNode)nodes[label], label.Text);
-
 			System.Windows.Forms.Control surface = (System.Windows.Forms.Control)Field(editor, "gcSurface");
 			Point drop = surface.PointToScreen(new Point(surface.Width / 2, surface.Height / 2));
-			Raise(surface, "OnDragDrop", new DragEventArgs(new DataObject(drag), 0, drop.X, drop.Y, DragDropEffects.Copy | DragDropEffects.Link, DragDropEffects.Copy));
+			Raise(surface, "OnDragDrop", new DragEventArgs(TemplateDrag("Label"), 0, drop.X, drop.Y, DragDropEffects.Copy | DragDropEffects.Link, DragDropEffects.Copy));
 
 			Screen screen = (Screen)editor.SIDLObject;
 			Assert.Equal(4, screen.Pieces.Count);
 			Assert.Equal("CopyOfLabel", screen.Pieces[3].item);
 			Assert.NotNull(ItemNode("CopyOfLabel"));
+		}
+
+		[Fact]
+		public void ATemplateDroppedOnAFileOfTheTreeAddsAnItemOfANewTypeAndShowsIt()
+		{
+			Rectangle file = Tree.Nodes[1].Bounds;
+			Point drop = Tree.PointToScreen(new Point(file.X + 5, file.Y + 2));
+			Cursor.Position = drop;
+			DragEventArgs e = new DragEventArgs(TemplateDrag("Editbox"), 0, drop.X, drop.Y, DragDropEffects.Copy | DragDropEffects.Link, DragDropEffects.None);
+			Raise(Tree, "OnDragOver", e);
+			Assert.Equal(DragDropEffects.Copy, e.Effect);
+			Raise(Tree, "OnDragDrop", e);
+
+			Assert.Equal("[Editbox] CopyOfEditbox", Tree.SelectedNode.Text);
+			Assert.Equal("CopyOfEditbox", ((SIDLBase)mForm.pgProperties.SelectedObject).item);
+			Assert.Equal("EQUI_TestWnd.xml", SIDLBrowser.Instance.GetOwnerFileName(SIDLBrowser.Instance.FindNodeByItem("CopyOfEditbox")));
 		}
 
 		[Fact]
