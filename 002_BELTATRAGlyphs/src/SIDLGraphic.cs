@@ -98,8 +98,6 @@ namespace BELTATRA.Glyphs
 			Clear();
 			foreach(SIDLBase b in pieces)
 			{
-				if(b == null)
-					continue;
 				SIDLGraphic found = null;
 				foreach(SIDLGraphic g in old)
 				{
