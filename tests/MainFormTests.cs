@@ -93,6 +93,54 @@ namespace SIDL.Tests
 		}
 
 		[Fact]
+		public void OpeningAnotherFolderClearsTheProperties()
+		{
+			Tree.SelectedNode = ItemNode("TW_OKButton");
+			mForm.OpenFolder(Sample.Copy());
+			Assert.Null(mForm.browser.SelectedObject);
+			Assert.Null(mForm.pgProperties.SelectedObject);
+		}
+
+		[Fact]
+		public void AClickInAListOfOneTypeShowsTheItem()
+		{
+			ComboBox types = (ComboBox)Field(mForm.browser, "gcbItems");
+			for (int i = 0; i < types.Items.Count; i++)
+				if (types.Items[i].ToString() == "Button")
+					types.SelectedIndex = i;
+			ListBox list = (ListBox)((TabControl)Field(mForm.browser, "tabControl1")).SelectedTab.Controls[0];
+			Input.Pump();
+			Input.Click(list, new Point(10, list.GetItemRectangle(0).Y + 5), 1);
+			Assert.Equal("TW_OKButton", ((SIDLBase)mForm.pgProperties.SelectedObject).item);
+		}
+
+		[Fact]
+		public void DraggingWithCtrlHeldCopies()
+		{
+			DataObject data = new DataObject(new SIDLDragDrop(SIDLBrowser.Instance.FindNodeByItem("TW_Label")));
+			frmSIDLBase editor = OpenEditor("TestWnd");
+			System.Windows.Forms.Control surface = (System.Windows.Forms.Control)Field(editor, "gcSurface");
+			Point onTree = Tree.PointToScreen(new Point(Tree.Nodes[0].Bounds.X + 5, Tree.Nodes[0].Bounds.Y + 2));
+			Point onSurface = surface.PointToScreen(new Point(surface.Width / 2, surface.Height / 2));
+			DragDropEffects all = DragDropEffects.Copy | DragDropEffects.Move | DragDropEffects.Link;
+			DragEventArgs overTree = new DragEventArgs(data, 0, onTree.X, onTree.Y, all, DragDropEffects.None);
+			DragEventArgs overSurface = new DragEventArgs(data, 0, onSurface.X, onSurface.Y, all, DragDropEffects.None);
+			Cursor.Position = onTree;
+			Input.Hold(Keys.ControlKey, true);
+			try
+			{
+				Raise(Tree, "OnDragOver", overTree);
+				Raise(surface, "OnDragOver", overSurface);
+			}
+			finally
+			{
+				Input.Hold(Keys.ControlKey, false);
+			}
+			Assert.Equal(DragDropEffects.Copy, overTree.Effect);
+			Assert.Equal(DragDropEffects.Copy, overSurface.Effect);
+		}
+
+		[Fact]
 		public void DoubleClickOpensAnEditorWhoseSelectionReachesTheProperties()
 		{
 			frmSIDLBase editor = OpenEditor("TestWnd");

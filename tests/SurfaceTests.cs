@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using BELTATRA.Controls;
@@ -90,17 +89,6 @@ namespace SIDL.Tests
 			return Color.FromArgb(c.R, c.G, c.B);
 		}
 
-		/// <summary>
-		/// Holds the shift key down or lets it go, in mono's record of the keyboard that Control.ModifierKeys reads.
-		/// </summary>
-		static void Shift(bool down)
-		{
-			Type x11 = typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUIX11");
-			object keyboard = x11.GetField("Keyboard", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-			byte[] keys = (byte[])keyboard.GetType().GetField("key_state_table", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(keyboard);
-			keys[(int)Keys.ShiftKey] = (byte)(down ? 0x80 : 0);
-		}
-
 		[Fact]
 		public void TheScreenDrawsItsPiecesFromTheirTextures()
 		{
@@ -155,7 +143,7 @@ namespace SIDL.Tests
 			mSurface.ClickAt(mSurface.At(15, 55));
 			Assert.Equal(new string[] { "TW_Anim" }, Selected());
 
-			Shift(true);
+			Input.Hold(Keys.ShiftKey, true);
 			try
 			{
 				mSurface.ClickAt(mSurface.At(65, 12));
@@ -165,7 +153,7 @@ namespace SIDL.Tests
 			}
 			finally
 			{
-				Shift(false);
+				Input.Hold(Keys.ShiftKey, false);
 			}
 
 			mSurface.ClickAt(mSurface.At(100, 60));

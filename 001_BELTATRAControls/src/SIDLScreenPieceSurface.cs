@@ -90,7 +90,7 @@ namespace BELTATRA.Controls
 						{
 							e.Effect = DragDropEffects.Copy;
 						}
-						else if((e.KeyState & 8)==8)// Ctl
+						else if((e.KeyState & 8)==8 || (ModifierKeys & Keys.Control)==Keys.Control)// Ctl
 						{
 							e.Effect = DragDropEffects.Copy;
 						}

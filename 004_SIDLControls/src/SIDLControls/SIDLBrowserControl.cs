@@ -190,6 +190,11 @@ namespace SIDLControls
       System.DateTime lastScroll = System.DateTime.MinValue;
 
       /// <summary>
+      /// dragBox the area around a press in a list that the mouse leaves to start a drag.
+      /// </summary>
+      Rectangle dragBox = Rectangle.Empty;
+
+      /// <summary>
       ///  Find the specific file node under the Files branch in the tree
       /// </summary>
       protected TreeNode FindFileNode(string parentName)
@@ -408,10 +413,10 @@ namespace SIDLControls
       }
       protected void ClearBrowser()
       {
+         tvFiles.SelectedNode = null;
          tvFiles.Nodes.Clear();
-         TabPage filesTab = tabControl1.TabPages[0];
-         tabControl1.TabPages.Clear();
-         tabControl1.TabPages.Add(filesTab);
+         while (tabControl1.TabPages.Count > 1)
+            tabControl1.TabPages.RemoveAt(1);
 
          GComboBoxItem filesItem = (GComboBoxItem)gcbItems.Items[0];
          gcbItems.Items.Clear();
@@ -499,6 +504,7 @@ namespace SIDLControls
          lb.Enter += new System.EventHandler(this.this_Enter);
          lb.Leave += new System.EventHandler(this.this_Leave);
          lb.MouseDown += new MouseEventHandler(ListBox_MouseDown);
+         lb.MouseMove += new MouseEventHandler(ListBox_MouseMove);
          lb.DoubleClick += new System.EventHandler(this.tvFiles_DoubleClick);
          lb.AllowDrop=true;
          tp.Controls.Add(lb);
@@ -552,6 +558,17 @@ namespace SIDLControls
       #region DragDropHandlers
       private void ListBox_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
       {
+         Size dragSize = SystemInformation.DragSize;
+         dragBox = new Rectangle(new Point(e.X - dragSize.Width / 2, e.Y - dragSize.Height / 2), dragSize);
+      }
+
+      /// <summary>
+      /// Drag the selected item once the mouse leaves the drag box of its press.
+      /// </summary>
+      private void ListBox_MouseMove(object sender, System.Windows.Forms.MouseEventArgs e)
+      {
+         if (e.Button != MouseButtons.Left || dragBox.IsEmpty || dragBox.Contains(e.X, e.Y)) return;
+         dragBox = Rectangle.Empty;
          if (SelectedNode == null || SelectedNode.Attributes == null || SelectedNode.Attributes["item"] == null) return;
          SIDL.SIDLDragDrop thisNode = new SIDL.SIDLDragDrop(SelectedNode);
          ListBox theListBox = (ListBox)sender;
@@ -630,7 +647,7 @@ namespace SIDLControls
                e.Effect = DragDropEffects.Copy;
                return;
             }
-            if ((e.KeyState & 8) == 8)
+            if ((e.KeyState & 8) == 8 || (ModifierKeys & Keys.Control) == Keys.Control)
             {
                e.Effect = DragDropEffects.Copy;
                return;
@@ -659,7 +676,7 @@ namespace SIDLControls
             {
                e.Effect = DragDropEffects.Copy;
             }
-            else if ((e.KeyState & 8)==8)
+            else if ((e.KeyState & 8)==8 || (ModifierKeys & Keys.Control) == Keys.Control)
             {
                e.Effect = DragDropEffects.Copy;
             }
