@@ -3,6 +3,7 @@ using System.Collections;
 using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
+using System.Windows.Forms.Design;
 using System.Xml;
 using BELTATRA.Controls;
 using BELTATRA.Glyphs;
@@ -162,6 +163,56 @@ namespace SIDL.Tests
 			Assert.Equal("TW_OKButton", ((SIDLBase)mForm.pgProperties.SelectedObject).item);
 			mForm.cbSelected.SelectedIndex = 1;
 			Assert.Equal("TW_Anim", ((SIDLBase)mForm.pgProperties.SelectedObject).item);
+		}
+
+		/// <summary>
+		/// Shows a collection editor's dialog and presses its Add, then OK.
+		/// </summary>
+		class AddAndOK : IWindowsFormsEditorService
+		{
+			public DialogResult ShowDialog(Form dialog)
+			{
+				dialog.Shown += delegate
+				{
+					foreach (string text in new string[] { "Add", "OK" })
+						foreach (System.Windows.Forms.Control c in dialog.Controls)
+							if (c.Text == text)
+								((System.Windows.Forms.Button)c).PerformClick();
+				};
+				return dialog.ShowDialog();
+			}
+			public void DropDownControl(System.Windows.Forms.Control control) { }
+			public void CloseDropDown() { }
+		}
+
+		[Fact]
+		public void TheCollectionEditorAddsAnItemOfTheElementType()
+		{
+			Tree.SelectedNode = ItemNode("A_Blink");
+			GridItem frames = mForm.pgProperties.SelectedGridItem;
+			while (frames.Parent != null)
+				frames = frames.Parent;
+			frames = Find(frames, "Frames");
+			frames.GetType().GetMethod("EditValue").Invoke(frames, new object[] { new AddAndOK() });
+
+			Ui2DAnimation blink = (Ui2DAnimation)SIDLBrowser.Instance.CreateObject(SIDLBrowser.Instance.FindNodeByItem("A_Blink"));
+			Assert.Equal(3, blink.Frames.Count);
+			Assert.IsType<Frame>(blink.Frames[2]);
+			mForm.saveItem.PerformClick();
+			XmlDocument saved = new XmlDocument();
+			saved.Load(mDir + "EQUI_Animations.xml");
+			Assert.Equal(3, saved.SelectNodes("//Ui2DAnimation[@item='A_Blink']/Frames").Count);
+		}
+
+		static GridItem Find(GridItem parent, string label)
+		{
+			foreach (GridItem g in parent.GridItems)
+			{
+				GridItem found = g.Label == label ? g : Find(g, label);
+				if (found != null)
+					return found;
+			}
+			return null;
 		}
 
 		[Fact]

@@ -100,6 +100,14 @@ namespace SIDL.Tests
 		}
 
 		[Fact]
+		public void DrawingTextLeavesTheSharedStringFormatsAsTheyWere()
+		{
+			StringFormatFlags flags = new StringFormat().FormatFlags;
+			mSurface.Render();
+			Assert.Equal(flags, StringFormat.GenericDefault.FormatFlags);
+		}
+
+		[Fact]
 		public void AScreenWithoutADrawTemplateStillDrawsItsPieces()
 		{
 			mScreen.Node.RemoveChild(mScreen.Node.SelectSingleNode("DrawTemplate"));

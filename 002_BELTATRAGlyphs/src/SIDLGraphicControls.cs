@@ -413,7 +413,7 @@ namespace BELTATRA.Glyphs
 		public static void DrawString(Graphics g,Rectangle bounds,bool alignRight,bool noWrap,
 						bool alignCenter,int fontSize,System.Drawing.Color textColor,string theText, bool centerLine, int EQType)
 		{
-			StringFormat strFormat = StringFormat.GenericDefault;
+			StringFormat strFormat = new StringFormat(StringFormat.GenericDefault);
 			int size = 9;
 			int xOffest = -1;
 			int yOffest = 0;
@@ -424,7 +424,7 @@ namespace BELTATRA.Glyphs
 				case 1:
 					size=9;  xOffest = -1; yOffest = 0; break;
 				case 2:
-					size=11; xOffest = 0; strFormat = StringFormat.GenericTypographic; break;
+					size=11; xOffest = 0; strFormat = new StringFormat(StringFormat.GenericTypographic); break;
 				case 3:
 					size=12; xOffest = 0; break;
 				case 4:
@@ -432,7 +432,7 @@ namespace BELTATRA.Glyphs
 				case 5:
 					size=16; xOffest = -2; bold = true; break;
 				case 6:
-					size=20; xOffest = 0; bold = true; strFormat = StringFormat.GenericTypographic; break;
+					size=20; xOffest = 0; bold = true; strFormat = new StringFormat(StringFormat.GenericTypographic); break;
 			}
 
 

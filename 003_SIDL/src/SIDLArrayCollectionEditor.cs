@@ -13,7 +13,7 @@ namespace SIDL
 	/// </summary>
 	public class SIDLArrayCollectionEditor : CollectionEditor
 	{
-		private Type[] types;
+		private Type[] types = new Type[] { typeof (SIDLBase) };
 		private Type mSIDLArrayType; 
 
 		public Type SIDLArrayType
@@ -31,12 +31,11 @@ namespace SIDL
 
 		public void CreateTypes()
 		{
-			types = new Type[] { SIDLArrayType };
+			types[0] = SIDLArrayType;
 		}
 
 		public SIDLArrayCollectionEditor(Type type) : base(type)
 		{
-			types = new Type[] { typeof (SIDLBase) };
 		}
 	
 		protected override System.Object CreateInstance(System.Type itemType) 
