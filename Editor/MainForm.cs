@@ -112,6 +112,7 @@ namespace SIDLEditor
 			this.fileMenu.Items.AddRange(new BarItem[] { this.openItem, this.saveItem, this.saveToSkinItem, this.exitItem });
 			this.editMenu.Items.AddRange(new BarItem[] { this.cutItem, this.copyItem, this.pasteItem, this.deleteItem });
 			this.viewMenu.Items.AddRange(new BarItem[] { this.animateItem });
+			this.viewMenu.Popup += new System.EventHandler(this.viewMenu_Popup);
 			this.mainFrameBarManager.Items.AddRange(new BarItem[] { this.fileMenu, this.editMenu, this.viewMenu,
 				this.openItem, this.saveItem, this.saveToSkinItem, this.exitItem,
 				this.cutItem, this.copyItem, this.pasteItem, this.deleteItem, this.animateItem });
@@ -338,7 +339,6 @@ namespace SIDLEditor
 		private void MainForm_MdiChildActivate(object sender, System.EventArgs e)
 		{
 			frmSIDLBase editor = ActiveMdiChild as frmSIDLBase;
-			animateItem.Checked = editor != null && editor.Animate;
 			if (editor == null)
 				return;
 			foreach (System.Windows.Forms.Control c in editor.Controls)
@@ -350,6 +350,16 @@ namespace SIDLEditor
 					BindEditCommands((ICommandManagerHolder)c);
 				}
 			}
+		}
+
+		/// <summary>
+		/// Check Animate by the editor that is active when the View menu opens: mono does not
+		/// tell the form of every change of the active editor.
+		/// </summary>
+		private void viewMenu_Popup(object sender, System.EventArgs e)
+		{
+			frmSIDLBase editor = ActiveMdiChild as frmSIDLBase;
+			animateItem.Checked = editor != null && editor.Animate;
 		}
 
 		private void openItem_Click(object sender, System.EventArgs e)

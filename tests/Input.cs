@@ -17,6 +17,8 @@ namespace SIDL.Tests
 		[DllImport("libX11")] static extern int XFlush(IntPtr display);
 		[DllImport("libXtst.so.6")] static extern int XTestFakeMotionEvent(IntPtr display, int screen, int x, int y, IntPtr delay);
 		[DllImport("libXtst.so.6")] static extern int XTestFakeButtonEvent(IntPtr display, int button, bool press, IntPtr delay);
+		[DllImport("libXtst.so.6")] static extern int XTestFakeKeyEvent(IntPtr display, int keycode, bool press, IntPtr delay);
+		[DllImport("libX11")] static extern int XKeysymToKeycode(IntPtr display, IntPtr keysym);
 		static IntPtr display = XOpenDisplay(IntPtr.Zero);
 
 		/// <summary>
@@ -42,6 +44,17 @@ namespace SIDL.Tests
 			Pump();
 			XTestFakeButtonEvent(display, button, true, IntPtr.Zero);
 			XTestFakeButtonEvent(display, button, false, IntPtr.Zero);
+			Pump();
+		}
+
+		/// <summary>
+		/// Press and release an arrow key (X's arrow keysyms run Left, Up, Right, Down as the Keys do).
+		/// </summary>
+		public static void Press(Keys arrow)
+		{
+			int keycode = XKeysymToKeycode(display, new IntPtr(0xff51 + arrow - Keys.Left));
+			XTestFakeKeyEvent(display, keycode, true, IntPtr.Zero);
+			XTestFakeKeyEvent(display, keycode, false, IntPtr.Zero);
 			Pump();
 		}
 

@@ -216,6 +216,22 @@ namespace SIDL.Tests
 		}
 
 		[Fact]
+		public void TheAnimateCheckFollowsTheActiveEditor()
+		{
+			frmSIDLBase screen = OpenEditor("TestWnd");
+			mForm.animateItem.PerformClick();
+			frmSIDLBase label = OpenEditor("TW_Label");
+			mForm.viewMenu.OnPopup(EventArgs.Empty);
+			Assert.False(mForm.animateItem.Checked);
+
+			label.Close();
+			Application.DoEvents();
+			mForm.viewMenu.OnPopup(EventArgs.Empty);
+			Assert.Same(screen, mForm.ActiveMdiChild);
+			Assert.True(mForm.animateItem.Checked);
+		}
+
+		[Fact]
 		public void SaveWritesTheChangedFile()
 		{
 			SIDL.Button button = (SIDL.Button)SIDLBrowser.Instance.CreateObject(SIDLBrowser.Instance.FindNodeByItem("TW_OKButton"));

@@ -27,7 +27,6 @@ namespace SIDL.Tests
 			public void Up(Point p) { OnMouseUp(new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0)); Render(); }
 			public void ClickAt(Point p) { Down(p); Up(p); }
 			public void Wheel(int delta) { OnMouseWheel(new MouseEventArgs(MouseButtons.None, 0, 0, 0, delta)); }
-			public bool Key(Keys k) { return IsInputKey(k); }
 			public void Release(Keys k) { OnKeyUp(new KeyEventArgs(k)); }
 
 			public Bitmap Render()
@@ -167,11 +166,17 @@ namespace SIDL.Tests
 			mSurface.ClickAt(mSurface.At(100, 60));
 			Assert.Empty(Selected());
 
+			int told = -1;
+			mSurface.SelectionChanged += delegate(object sender, SelectionChangedEventArgs e) { told = e.SelectedObjects.Count; };
 			mSurface.Down(mSurface.At(100, 60));
 			mSurface.Drag(mSurface.At(70, 40));
 			mSurface.Drag(mSurface.At(40, 20));
 			mSurface.Up(mSurface.At(40, 20));
 			Assert.Equal(new string[] { "TW_OKButton", "TW_Label" }, Selected());
+			Assert.Equal(2, told);
+
+			mSurface.ClickAt(mSurface.At(100, 60));
+			Assert.Empty(Selected());
 		}
 
 		[Fact]
@@ -198,9 +203,11 @@ namespace SIDL.Tests
 			Assert.Equal(new Size(50, 35), button.Size.SystemSize);
 			Assert.Equal(new Point(10, 10), button.Location.SystemPoint);
 
-			Assert.True(mSurface.Key(Keys.Right));
-			Assert.True(mSurface.Key(Keys.Up));
-			Assert.Equal(new Point(11, 9), button.Location.SystemPoint);
+			Input.Click(mSurface, mSurface.At(15, 15), 1);
+			Input.Press(Keys.Right);
+			Input.Press(Keys.Right);
+			Input.Press(Keys.Up);
+			Assert.Equal(new Point(12, 9), button.Location.SystemPoint);
 		}
 
 		[Fact]
@@ -226,8 +233,11 @@ namespace SIDL.Tests
 			mSurface.Release(Keys.Delete);
 			Assert.Equal(3, mScreen.Pieces.Count);
 
+			int told = -1;
+			mSurface.SelectionChanged += delegate(object sender, SelectionChangedEventArgs e) { told = e.SelectedObjects.Count; };
 			Answer("OK");
 			mSurface.Release(Keys.Delete);
+			Assert.Equal(0, told);
 			Assert.Equal(2, mScreen.Pieces.Count);
 			Assert.Equal("TW_Label", mScreen.Pieces[0].item);
 			Assert.Equal(2, mSurface.drawingObjects.Count);

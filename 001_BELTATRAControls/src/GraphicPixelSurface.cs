@@ -799,9 +799,21 @@ namespace BELTATRA.Controls
 		#endregion 
 
 		#region Keyboard Input
+		/// <summary>
+		/// The arrow keys are input keys while something is selected; OnKeyDown nudges with them.
+		/// </summary>
 		protected override bool IsInputKey(Keys key)
 		{
-			if (this.SelectedObjects.Count < 1) return base.IsInputKey(key);
+			if (this.SelectedObjects.Count > 0 && (key == Keys.Up || key == Keys.Down || key == Keys.Right || key == Keys.Left)) return true;
+			return base.IsInputKey(key);
+		}
+
+		/// <summary>
+		/// Moves the selection one unit in the arrow key's direction.
+		/// </summary>
+		private void Nudge(Keys key)
+		{
+			if (this.SelectedObjects.Count < 1) return;
 
 			int amount = 1;
 
@@ -832,12 +844,11 @@ namespace BELTATRA.Controls
 					break;
 
 				default:
-					return base.IsInputKey(key);
+					return;
 			}
 
 			mInvalidated.MakeInfinite();
 			this.Invalidate();
-			return true;
 		}
 		#endregion 
 
@@ -891,6 +902,7 @@ namespace BELTATRA.Controls
 				}
 				this.Cursor = System.Windows.Forms.Cursors.Hand;
 			}
+			Nudge(k);
 
 			base.OnKeyDown (e);
 		}

@@ -325,8 +325,8 @@ namespace BELTATRA.Controls
 					LocalizedPoint.Y,
 					0));
 			}
-			mGS.OnSelectionChanged(new SelectionChangedEventArgs(mGS.SelectedObjects));			
 			mMovingMachine.ChangeState();
+			mGS.OnSelectionChanged(new SelectionChangedEventArgs(mGS.SelectedObjects));			
 			mMovingMachine.ChangeState(MovingState.Moving);
 			mInvalidated.MakeInfinite();
 		}

@@ -327,6 +327,7 @@ namespace BELTATRA.Controls
 		protected void HandleSelectionDraggingLeftDown()
 		{
 			mMouseMachine.GS.SelectionRect = new Rectangle(mMouseMachine.Mouse.X, mMouseMachine.Mouse.Y,0,0);
+			mMouseMachine.GS.DrawnSelectionRect = Rectangle.Empty;
 		}
 
 		protected void HandleSelectionDraggingLeftMoving()

@@ -144,6 +144,7 @@ namespace BELTATRA.Controls
 
 					SIDLSelectedObjects sso = (SIDLSelectedObjects)this.SelectedObjects;
 					sso.DeleteAllFrom((BELTATRA.Glyphs.SIDLGraphic)this.drawingObjects);
+					this.drawingObjects_CollectionChanged(this, EventArgs.Empty);
 					this.Invalidate();
 					break;
 			}
