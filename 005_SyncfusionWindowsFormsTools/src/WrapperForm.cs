@@ -173,6 +173,11 @@ namespace Syncfusion.Windows.Forms.Tools
 		/// slides along the same axis the show used.
 		/// </summary>
 		private SlideStyle slideStyle;
+		/// <summary>
+		/// The size the last hide step asked for; a form found at another size is kept larger by
+		/// the platform (or a window manager), and the hide ends.
+		/// </summary>
+		private Size hideSize;
 
 		/// <exclude/>
 		[DocumentationExclude]
@@ -363,7 +368,7 @@ namespace Syncfusion.Windows.Forms.Tools
 		/// Reverses the show along the same axis, moving Top down on vertical slides, until one
 		/// more step would leave 1 pixel or less; then the form is hidden and the timer stops. For
 		/// example, a width of 204 at speed 50 goes 154, 104, 54, 4, and since 4 - 50 is not above
-		/// 1 the form hides.
+		/// 1 the form hides. It hides as well once the form is not at the size the last step asked.
 		/// </summary>
 		private void HandleHideAnimationTimer(object sender, System.Timers.ElapsedEventArgs e)
 		{
@@ -372,8 +377,9 @@ namespace Syncfusion.Windows.Forms.Tools
 			switch (slideStyle)
 			{
 				case SlideStyle.Horizontal:
-					if(Width - increment > 1)
+					if(Width - increment > 1 && Size == hideSize)
 					{
+						hideSize.Width -= increment;
 						Width -= increment;
 					}
 					else
@@ -385,8 +391,9 @@ namespace Syncfusion.Windows.Forms.Tools
 				
 				case SlideStyle.Vertical:
 				default:
-					if(Height - increment > 1)
+					if(Height - increment > 1 && Size == hideSize)
 					{
+						hideSize.Height -= increment;
 						Height -= increment;
 						Top += increment;
 					}
@@ -635,6 +642,7 @@ namespace Syncfusion.Windows.Forms.Tools
 		/// </summary>
 		private void HideWindowAnimated()
 		{
+			hideSize = Size;
 			hideAnimationTimer.Enabled = true;
 			hideAnimationTimer.Start();
 		}

@@ -287,6 +287,12 @@ namespace Syncfusion.Windows.Forms
 		}
 
 		/// <summary>
+		/// The control of the active form that had the focus when the host showed; mono gives a
+		/// shown form the focus, so it goes back there when the host hides.
+		/// </summary>
+		private Control focused;
+
+		/// <summary>
 		/// Shows the host at location, sized to its content.
 		/// </summary>
 		public void ShowAt(Point location)
@@ -294,8 +300,23 @@ namespace Syncfusion.Windows.Forms
 			Control content = Controls[0];
 			Bounds = new Rectangle(location, content.Size);
 			if (!Visible)
+			{
+				focused = Form.ActiveForm;
+				while (focused is ContainerControl && ((ContainerControl)focused).ActiveControl != null)
+					focused = ((ContainerControl)focused).ActiveControl;
 				Show();
+			}
 			content.Invalidate();
+		}
+
+		/// <summary>
+		/// Gives the focus back when the host hides.
+		/// </summary>
+		protected override void OnVisibleChanged(EventArgs e)
+		{
+			base.OnVisibleChanged(e);
+			if (!Visible && focused != null)
+				focused.Focus();
 		}
 	}
 

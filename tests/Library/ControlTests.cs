@@ -281,18 +281,27 @@ namespace SIDL.Tests
 			Assert.NotEqual("", errors);
 		}
 
+		/// <summary>
+		/// Keeps a form at least 110 pixels wide, as a window manager keeps the splash.
+		/// </summary>
+		static void KeepWide(object sender, EventArgs e)
+		{
+			Form form = (Form)sender;
+			form.Width = Math.Max(form.Width, 110);
+		}
+
 		[Fact]
 		public void SplashClosesAfterItsTimeOrWhenHidden()
 		{
 			mForm.Show();
 			SplashPanel splash = new SplashPanel();
 			splash.Size = new Size(120, 60);
-			splash.ShowAnimation = false;
 			splash.TimerInterval = 200;
 			string closes = "";
 			splash.SplashClosing += delegate(object sender, SplashClosedEventArgs e) { closes += e.SplashCloseType + ";"; };
 
 			splash.ShowSplash(Point.Empty, mForm, false);
+			splash.SplashWrapperForm.SizeChanged += new EventHandler(KeepWide);
 			Assert.True(splash.IsShowing());
 			for (int i = 0; i < 50 && splash.IsShowing(); i++)
 				Pump();
@@ -300,9 +309,12 @@ namespace SIDL.Tests
 
 			splash.TimerInterval = -1;
 			splash.ShowSplash(Point.Empty, mForm, false);
+			splash.SplashWrapperForm.SizeChanged += new EventHandler(KeepWide);
 			Pump();
 			Assert.True(splash.IsShowing());
 			splash.HideSplash();
+			for (int i = 0; i < 50 && splash.IsShowing(); i++)
+				Pump();
 			Assert.False(splash.IsShowing());
 			Assert.Equal("TimedOut;Canceled;", closes);
 		}

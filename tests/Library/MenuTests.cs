@@ -36,7 +36,7 @@ namespace SIDL.Tests
 			[DllImport("libXtst.so.6")] static extern int XTestFakeButtonEvent(IntPtr display, int button, bool press, IntPtr delay);
 			[DllImport("libXtst.so.6")] static extern int XTestFakeKeyEvent(IntPtr display, int keycode, bool press, IntPtr delay);
 
-			public const int Control = 0xffe3, Escape = 0xff1b, Right = 0xff53, N = 0x6e, Z = 0x7a;
+			public const int Control = 0xffe3, Alt = 0xffe9, Escape = 0xff1b, Right = 0xff53, F = 0x66, N = 0x6e, Z = 0x7a;
 			static IntPtr display = XOpenDisplay(IntPtr.Zero);
 
 			public static void Move(Control c, Point p)
@@ -259,6 +259,44 @@ namespace SIDL.Tests
 			Assert.Null(PopupManager.ActivePopupClient);
 			Assert.Equal(2, mPopupsClosed);
 			Assert.Equal("", mClicks);
+		}
+
+		/// <summary>
+		/// The bar as drawn, one ARGB value per pixel.
+		/// </summary>
+		static int[] Look(Control bar)
+		{
+			using (Bitmap b = new Bitmap(bar.Width, bar.Height))
+			{
+				bar.DrawToBitmap(b, new Rectangle(Point.Empty, bar.Size));
+				int[] pixels = new int[b.Width * b.Height];
+				for (int i = 0; i < pixels.Length; i++)
+					pixels[i] = b.GetPixel(i % b.Width, i / b.Width).ToArgb();
+				return pixels;
+			}
+		}
+
+		[Fact]
+		public void TopItemLosesItsHighlightWhenItsMenuCloses()
+		{
+			Build(false);
+			int[] plain = Look(MenuBar);
+			X.Click(MenuBar, new Point(12, MenuBar.Height / 2), 1);
+			MenuGrid menu = OpenMenu(false);
+			X.Click(menu, RowOf(menu, mFile, mNew), 1);
+			Assert.Equal(plain, Look(MenuBar));
+		}
+
+		[Fact]
+		public void FocusGoesBackWhenTheMenuCloses()
+		{
+			Build(false);
+			X.Activate(mForm);
+			mText.Focus();
+			X.Keys(X.Alt, X.F);
+			Assert.NotNull(OpenMenu(false));
+			X.Keys(X.Escape);
+			Assert.True(mText.Focused);
 		}
 
 		[Fact]

@@ -418,6 +418,7 @@ namespace Syncfusion.Windows.Forms.Tools.XPMenus
         {
             this.popupChild = null;
             this.ShowingDropDown = false;
+            this.HotTrack = false;
         }
 
         public virtual void AfterChildClosing()
