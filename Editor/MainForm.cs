@@ -40,6 +40,10 @@ namespace SIDLEditor
 		internal CBarItem pasteItem;
 		internal CBarItem deleteItem;
 		internal CBarItem animateItem;
+		internal CBarItem browserItem;
+		internal CBarItem toolboxItem;
+		internal CBarItem propertiesItem;
+		internal CBarItem outputItem;
 		private Hashtable templateNodes = new Hashtable();
 
 		public MainForm()
@@ -106,15 +110,21 @@ namespace SIDLEditor
 			this.pasteItem = new CBarItem("Paste", new EventHandler(this.editItem_Click));
 			this.deleteItem = new CBarItem("Delete", new EventHandler(this.editItem_Click));
 			this.animateItem = new CBarItem("Animate", new EventHandler(this.animateItem_Click));
+			this.browserItem = new CBarItem("Browser", new EventHandler(this.paneItem_Click));
+			this.toolboxItem = new CBarItem("Toolbox", new EventHandler(this.paneItem_Click));
+			this.propertiesItem = new CBarItem("Properties", new EventHandler(this.paneItem_Click));
+			this.outputItem = new CBarItem("Output", new EventHandler(this.paneItem_Click));
 			this.fileMenu = new CParentBarItem("&File");
 			this.editMenu = new CParentBarItem("&Edit");
 			this.viewMenu = new CParentBarItem("&View");
 			this.fileMenu.Items.AddRange(new BarItem[] { this.openItem, this.saveItem, this.saveToSkinItem, this.exitItem });
 			this.editMenu.Items.AddRange(new BarItem[] { this.cutItem, this.copyItem, this.pasteItem, this.deleteItem });
 			this.viewMenu.Items.AddRange(new BarItem[] { this.animateItem });
+			this.viewMenu.Items.AddRange(new BarItem[] { this.browserItem, this.toolboxItem, this.propertiesItem, this.outputItem });
 			this.mainFrameBarManager.Items.AddRange(new BarItem[] { this.fileMenu, this.editMenu, this.viewMenu,
 				this.openItem, this.saveItem, this.saveToSkinItem, this.exitItem,
 				this.cutItem, this.copyItem, this.pasteItem, this.deleteItem, this.animateItem });
+			this.mainFrameBarManager.Items.AddRange(new BarItem[] { this.browserItem, this.toolboxItem, this.propertiesItem, this.outputItem });
 			Bar mainMenu = new Bar(this.mainFrameBarManager, "MainMenu");
 			mainMenu.BarStyle = BarStyle.IsMainMenu | BarStyle.Visible | BarStyle.UseWholeRow;
 			mainMenu.Items.AddRange(new BarItem[] { this.fileMenu, this.editMenu, this.viewMenu });
@@ -160,7 +170,11 @@ namespace SIDLEditor
 			// dockingManager
 			// 
 			this.dockingManager = new DockingManager(this.components);
+			this.dockingManager.BeginInit();
 			this.dockingManager.HostForm = this;
+			this.dockingManager.EnableContextMenu = true;
+			this.dockingManager.PersistState = true;
+			this.dockingManager.DockVisibilityChanged += new DockVisibilityChangedEventHandler(this.dockingManager_DockVisibilityChanged);
 			this.dockingManager.SetEnableDocking(this.browser, true);
 			this.dockingManager.SetEnableDocking(this.toolbox, true);
 			this.dockingManager.SetEnableDocking(this.propertiesPane, true);
@@ -173,6 +187,15 @@ namespace SIDLEditor
 			this.dockingManager.DockControl(this.browser, this, DockingStyle.Left, 240);
 			this.dockingManager.DockControl(this.toolbox, this.browser, DockingStyle.Bottom, 240);
 			this.dockingManager.DockControl(this.propertiesPane, this, DockingStyle.Right, 260);
+			this.browserItem.Tag = this.browser;
+			this.toolboxItem.Tag = this.toolbox;
+			this.propertiesItem.Tag = this.propertiesPane;
+			this.outputItem.Tag = this.output;
+			this.browserItem.Checked = true;
+			this.toolboxItem.Checked = true;
+			this.propertiesItem.Checked = true;
+			this.outputItem.Checked = true;
+			this.dockingManager.EndInit();
 			this.mainFrameBarManager.EndInit();
 			this.ResumeLayout(false);
 		}
@@ -381,6 +404,24 @@ namespace SIDLEditor
 		private void editItem_Click(object sender, System.EventArgs e)
 		{
 			((ICommandHolder)sender).Command.Execute();
+		}
+
+		/// <summary>
+		/// A pane's View entry shows the pane, or hides it while it shows.
+		/// </summary>
+		private void paneItem_Click(object sender, System.EventArgs e)
+		{
+			System.Windows.Forms.Control pane = (System.Windows.Forms.Control)((BarItem)sender).Tag;
+			dockingManager.SetDockVisibility(pane, !dockingManager.GetDockVisibility(pane));
+		}
+
+		/// <summary>
+		/// Keep each pane's View entry checked while the pane shows.
+		/// </summary>
+		private void dockingManager_DockVisibilityChanged(object sender, DockVisibilityChangedEventArgs e)
+		{
+			foreach (BarItem item in new BarItem[] { browserItem, toolboxItem, propertiesItem, outputItem })
+				item.Checked = dockingManager.GetDockVisibility((System.Windows.Forms.Control)item.Tag);
 		}
 
 		private void animateItem_Click(object sender, System.EventArgs e)

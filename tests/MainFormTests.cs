@@ -186,6 +186,29 @@ namespace SIDL.Tests
 		}
 
 		[Fact]
+		public void AClosedPaneComesBackFromItsViewEntry()
+		{
+			mForm.dockingManager.SetDockVisibility(mForm.output, false);
+			Assert.False(mForm.outputItem.Checked);
+			mForm.outputItem.PerformClick();
+			Assert.True(mForm.dockingManager.GetDockVisibility(mForm.output));
+			Assert.True(mForm.outputItem.Checked);
+		}
+
+		[Fact]
+		public void TheNextMainFormKeepsTheDockLayout()
+		{
+			mForm.dockingManager.SetDockVisibility(mForm.toolbox, false);
+			mForm.Close();
+			mForm = new MainForm();
+			mForm.Show();
+			Application.DoEvents();
+			bool shown = mForm.dockingManager.GetDockVisibility(mForm.toolbox);
+			mForm.dockingManager.SetDockVisibility(mForm.toolbox, true);
+			Assert.False(shown);
+		}
+
+		[Fact]
 		public void EditCopyWithTheOutputFocusedCopiesItsSelection()
 		{
 			RichTextBox box = (RichTextBox)Field(mForm.output, "rtbOutput");

@@ -165,13 +165,14 @@ namespace Syncfusion.Runtime.Serialization
 	}
 
 	/// <summary>
-	/// Keeps persisted application state, serialized, for the life of the process only.
+	/// Keeps persisted application state, serialized: the instance in the application's key of
+	/// the user's registry (under mono, ~/.mono/registry/CurrentUser/software/...), the isolated
+	/// objects for the life of the process only.
 	/// </summary>
 	public class AppStateSerializer
 	{
 		private static AppStateSerializer instance = new AppStateSerializer();
 		private static Hashtable isolated = new Hashtable();
-		private Hashtable values = new Hashtable();
 
 		public static void SetBindingInfo(string assemblyName, Assembly assembly)
 		{
@@ -198,12 +199,12 @@ namespace Syncfusion.Runtime.Serialization
 
 		public void SerializeObject(string key, object value)
 		{
-			values[key] = Serialize(value);
+			Application.UserAppDataRegistry.SetValue(key, Serialize(value));
 		}
 
 		public object DeserializeObject(string key)
 		{
-			return Deserialize(values[key]);
+			return Deserialize(Application.UserAppDataRegistry.GetValue(key));
 		}
 
 		public static void SerializeIsolatedObject(SerializeMode mode, object persistPath, string key, object value)

@@ -66,20 +66,20 @@ namespace Syncfusion.Runtime.InteropServices
 			get { return Environment.OSVersion.Platform == PlatformID.Win32NT; }
 		}
 
-		[DllImport("user32.dll")]
-		public static extern IntPtr GetDCEx(IntPtr hWnd, IntPtr hrgnClip, int flags);
-		[DllImport("gdi32.dll")]
-		public static extern IntPtr SelectObject(IntPtr hdc, IntPtr hObject);
-		[DllImport("gdi32.dll")]
-		public static extern bool PatBlt(IntPtr hdc, int x, int y, int width, int height, int rop);
-		[DllImport("gdi32.dll")]
-		public static extern bool DeleteObject(IntPtr hObject);
-		[DllImport("user32.dll")]
-		public static extern int ReleaseDC(IntPtr hWnd, IntPtr hdc);
-		[DllImport("gdi32.dll")]
-		public static extern IntPtr CreateBitmap(int width, int height, int planes, int bitsPerPixel, short[] bits);
-		[DllImport("gdi32.dll")]
-		public static extern IntPtr CreateBrushIndirect(ref LOGBRUSH lb);
+		[DllImport("user32.dll", EntryPoint = "GetDCEx")]
+		private static extern IntPtr GetDCEx32(IntPtr hWnd, IntPtr hrgnClip, int flags);
+		[DllImport("gdi32.dll", EntryPoint = "SelectObject")]
+		private static extern IntPtr SelectObject32(IntPtr hdc, IntPtr hObject);
+		[DllImport("gdi32.dll", EntryPoint = "PatBlt")]
+		private static extern bool PatBlt32(IntPtr hdc, int x, int y, int width, int height, int rop);
+		[DllImport("gdi32.dll", EntryPoint = "DeleteObject")]
+		private static extern bool DeleteObject32(IntPtr hObject);
+		[DllImport("user32.dll", EntryPoint = "ReleaseDC")]
+		private static extern int ReleaseDC32(IntPtr hWnd, IntPtr hdc);
+		[DllImport("gdi32.dll", EntryPoint = "CreateBitmap")]
+		private static extern IntPtr CreateBitmap32(int width, int height, int planes, int bitsPerPixel, short[] bits);
+		[DllImport("gdi32.dll", EntryPoint = "CreateBrushIndirect")]
+		private static extern IntPtr CreateBrushIndirect32(ref LOGBRUSH lb);
 		[DllImport("user32.dll")]
 		public static extern IntPtr CopyImage(IntPtr hImage, int type, int cx, int cy, int flags);
 		[DllImport("user32.dll")]
@@ -109,6 +109,53 @@ namespace Syncfusion.Runtime.InteropServices
 		private static extern bool SetWindowPos32(IntPtr hWnd, IntPtr after, int x, int y, int cx, int cy, int flags);
 		[DllImport("shell32.dll", EntryPoint = "SHAppBarMessage")]
 		private static extern uint SHAppBarMessage32(int message, ref APPBARDATA data);
+
+		/// <summary>
+		/// The screen's device context; off Windows a token that PatBlt takes for the screen.
+		/// </summary>
+		public static IntPtr GetDCEx(IntPtr hWnd, IntPtr hrgnClip, int flags)
+		{
+			return IsWin32 ? GetDCEx32(hWnd, hrgnClip, flags) : new IntPtr(1);
+		}
+
+		public static IntPtr SelectObject(IntPtr hdc, IntPtr hObject)
+		{
+			return IsWin32 ? SelectObject32(hdc, hObject) : IntPtr.Zero;
+		}
+
+		/// <summary>
+		/// Paints a rectangle with the selected brush; off Windows PATINVERT xors that part of the
+		/// screen with grey (which shows on white and on grey alike), so the same call again
+		/// restores it.
+		/// </summary>
+		public static bool PatBlt(IntPtr hdc, int x, int y, int width, int height, int rop)
+		{
+			if (IsWin32)
+				return PatBlt32(hdc, x, y, width, height, rop);
+			if (rop == PATINVERT)
+				ControlPaint.FillReversibleRectangle(new System.Drawing.Rectangle(x, y, width, height), System.Drawing.Color.Gray);
+			return true;
+		}
+
+		public static bool DeleteObject(IntPtr hObject)
+		{
+			return IsWin32 ? DeleteObject32(hObject) : true;
+		}
+
+		public static int ReleaseDC(IntPtr hWnd, IntPtr hdc)
+		{
+			return IsWin32 ? ReleaseDC32(hWnd, hdc) : 1;
+		}
+
+		public static IntPtr CreateBitmap(int width, int height, int planes, int bitsPerPixel, short[] bits)
+		{
+			return IsWin32 ? CreateBitmap32(width, height, planes, bitsPerPixel, bits) : new IntPtr(1);
+		}
+
+		public static IntPtr CreateBrushIndirect(ref LOGBRUSH lb)
+		{
+			return IsWin32 ? CreateBrushIndirect32(ref lb) : new IntPtr(1);
+		}
 
 		/// <summary>
 		/// Sends a message; off Windows it is handed to the control's WndProc.
@@ -202,6 +249,11 @@ namespace Syncfusion.Runtime.InteropServices
 			return true;
 		}
 
+		/// <summary>
+		/// The innermost control at the screen point; off Windows it is looked for in the last
+		/// opened shown top-level form holding the point (owned forms open after their owner and
+		/// stay above it).
+		/// </summary>
 		public static IntPtr WindowFromPoint(int x, int y)
 		{
 			POINT pt = new POINT();
@@ -209,9 +261,10 @@ namespace Syncfusion.Runtime.InteropServices
 			pt.Y = y;
 			if (IsWin32)
 				return WindowFromPoint32(pt);
-			foreach (Form form in Application.OpenForms)
+			for (int i = Application.OpenForms.Count - 1; i >= 0; i--)
 			{
-				if (form.Visible && form.Bounds.Contains(x, y))
+				Form form = Application.OpenForms[i];
+				if (form.Visible && !form.IsMdiChild && form.Bounds.Contains(x, y))
 				{
 					Control control = form;
 					Control child = form.GetChildAtPoint(form.PointToClient(new System.Drawing.Point(x, y)));

@@ -195,15 +195,28 @@ namespace Syncfusion.Windows.Forms.Tools
 		}
 
 		/// <summary>
-		/// Fills di with where a control dropped at the screen point would dock on this node.
+		/// Fills di with where a control dropped at the screen point would dock on this node; a
+		/// null controller means it docks nowhere here.
 		/// </summary>
 		public virtual void GetDockInfo(Control ctrl, Point ptscreen, DockInfo di)
 		{
+			di.dController = null;
 		}
 
+		/// <summary>
+		/// Asks DockAllow whether the dragged host may dock as its DragDockInfo says; the target
+		/// control is the window docked to, or null for the host form.
+		/// </summary>
 		public virtual bool ProceedWithDock(Control ctrl, DockingStyle style)
 		{
-			return true;
+			DockHost dh = ctrl as DockHost;
+			if (dh == null || dh.DragDockInfo.dController == null)
+				return true;
+			DockHostController target = dh.DragDockInfo.dController as DockHostController;
+			DockAllowEventArgs arg = new DockAllowEventArgs(dh.Controls[0], target == null ? null : target.ClientControl, style);
+			dockingManager.FireDockAllowEvent(arg);
+			dh.bRefused = arg.Cancel;
+			return !arg.Cancel;
 		}
 
 		/// <summary>

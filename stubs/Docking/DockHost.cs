@@ -8,17 +8,19 @@ namespace Syncfusion.Windows.Forms.Tools
 {
 	/// <summary>
 	/// The panel around a docked control, with a caption bar at its top that shows the dock
-	/// label and a close button; a right click on the caption asks the manager for its menu.
+	/// label and a close button; a right click on the caption asks the manager for its menu,
+	/// and dragging the caption with the left button docks or floats the window where it is let go.
 	/// </summary>
 	[Syncfusion.Documentation.DocumentationExclude]
 	[ToolboxItem(false)]
-	public class DockHost : ContainerControl, IDraggable
+	public class DockHost : ContainerControl, IDraggable, ITabFeedback
 	{
 		protected DockingManager dockingManager;
 		protected DockHostController dhcInternal;
 		protected DockInfo diDrag = DockInfo.NullInfo;
 		protected Rectangle rcDrag = Rectangle.Empty;
 		protected DockTitleBar titleBar;
+		internal bool bRefused = false;
 
 		public DockHost(DockingManager mgr, Control ctrl)
 		{
@@ -63,9 +65,19 @@ namespace Syncfusion.Windows.Forms.Tools
 			return dc != dhcInternal;
 		}
 
+		/// <summary>
+		/// A docked window may be dragged (not one alone in a floating window, nor an auto-hidden
+		/// one); the drag rectangle is the host on the screen, moved down to the point when the
+		/// drag starts off it (on the window's tab).
+		/// </summary>
 		public bool InitiateDrag(MouseAction action, Point pt)
 		{
-			return false;
+			if (dhcInternal.HideCaption || dhcInternal.AutoHideMode)
+				return false;
+			rcDrag = RectangleToScreen(ClientRectangle);
+			if (!rcDrag.Contains(pt))
+				rcDrag.Y = pt.Y - DockTitleBar.CaptionHeight / 2;
+			return true;
 		}
 
 		public DragAxis AllowedDragAxis(Point ptdrag)
@@ -78,8 +90,49 @@ namespace Syncfusion.Windows.Forms.Tools
 			return true;
 		}
 
+		/// <summary>
+		/// Ends the drag where it is, erasing the outline; the window stays where it was.
+		/// </summary>
 		public void AbortDrag()
 		{
+			dockingManager.DragProvider.TerminateDragFeedback(this, Control.MousePosition);
+		}
+
+		/// <summary>
+		/// Leaves the outline of a drop that tabs with this window to the drag provider.
+		/// </summary>
+		public bool ProvideTabFeedback(IDraggable idg, MouseAction action)
+		{
+			return false;
+		}
+
+		/// <summary>
+		/// Moves the drag to the screen point; the target asks DockAllow again.
+		/// </summary>
+		internal void DragTo(Point ptscreen)
+		{
+			bRefused = false;
+			dockingManager.DragProvider.ProcessMouseMove(this, ptscreen);
+		}
+
+		/// <summary>
+		/// Lets the left button go at the screen point: when a drag was showing, the window docks
+		/// where its outline was, or floats there when no target takes it; a refused dock leaves
+		/// it where it was. True when a drag was showing.
+		/// </summary>
+		internal bool EndDrag(Point ptscreen)
+		{
+			bool bdragging = dockingManager.DragProvider.IDragging == this;
+			dockingManager.DragProvider.ProcessLBtnUp(this, ptscreen);
+			if (!bdragging || bRefused)
+				return bdragging;
+			DockHostController target = diDrag.dController as DockHostController;
+			int nsize = diDrag.dStyle == DockingStyle.Left || diDrag.dStyle == DockingStyle.Right ? diDrag.rcDockArea.Width : diDrag.rcDockArea.Height;
+			if (diDrag.dController == null)
+				dockingManager.FloatControl(Controls[0], diDrag.rcDockArea);
+			else
+				dockingManager.DockControl(Controls[0], target == null ? dockingManager.HostForm : target.ClientControl, diDrag.dStyle, nsize);
+			return true;
 		}
 
 		/// <summary>
@@ -148,11 +201,28 @@ namespace Syncfusion.Windows.Forms.Tools
 			base.OnMouseDown(e);
 			if (Controls.Count > 0 && !CloseRect.Contains(e.X, e.Y))
 				Controls[0].Focus();
+			if (e.Button == MouseButtons.Left && titleBar.CaptionRect.Contains(e.X, e.Y) && !(dockingManager.CloseEnabled && CloseRect.Contains(e.X, e.Y)))
+				dockingManager.DragProvider.ProcessLBtnDown(this, PointToScreen(new Point(e.X, e.Y)));
+		}
+
+		protected override void OnMouseMove(MouseEventArgs e)
+		{
+			base.OnMouseMove(e);
+			if (e.Button == MouseButtons.Left)
+				DragTo(PointToScreen(new Point(e.X, e.Y)));
+		}
+
+		protected override void OnDoubleClick(EventArgs e)
+		{
+			base.OnDoubleClick(e);
+			dockingManager.DragProvider.ProcessDoubleClick(this, Control.MousePosition);
 		}
 
 		protected override void OnMouseUp(MouseEventArgs e)
 		{
 			base.OnMouseUp(e);
+			if (e.Button == MouseButtons.Left && EndDrag(PointToScreen(new Point(e.X, e.Y))))
+				return;
 			if (dhcInternal.HideCaption || !titleBar.CaptionRect.Contains(e.X, e.Y))
 				return;
 			if (e.Button == MouseButtons.Left && dockingManager.CloseEnabled && CloseRect.Contains(e.X, e.Y))

@@ -198,6 +198,161 @@ namespace Syncfusion.Windows.Forms.Tools
 			return new DockInfo(null, DockingStyle.Fill, 0, -1, DockPreference.None, rcscreen);
 		}
 
+		/// <summary>
+		/// Whether the screen point lies over the shown window, or over the tab strip of the
+		/// group it is shown in.
+		/// </summary>
+		public override bool IsTargetController(Point ptscreen)
+		{
+			DockTabControl tab = DockTab;
+			if (AutoHideMode || !hostControl.Visible)
+				return false;
+			return base.IsTargetController(ptscreen) || (tab != null && tab.RectangleToScreen(tab.ClientRectangle).Contains(ptscreen));
+		}
+
+		/// <summary>
+		/// On the caption (or the group's tab strip) the dragged window docks as a tab with this
+		/// one; elsewhere it docks at the side of this window nearest the point, taking half of it.
+		/// </summary>
+		public override void GetDockInfo(Control ctrl, Point ptscreen, DockInfo di)
+		{
+			Rectangle rc = hostControl.RectangleToScreen(hostControl.ClientRectangle);
+			di.dController = this;
+			di.nPriority = -1;
+			if ((!HideCaption && ptscreen.Y < rc.Top + DockTitleBar.CaptionHeight) || ptscreen.Y >= rc.Bottom)
+			{
+				di.dStyle = DockingStyle.Tabbed;
+				di.DP = DockPreference.Tabbed;
+				di.nDockIndex = DockTab == null ? 1 : DockTab.TabPages.Count;
+				di.rcDockArea = rc;
+				return;
+			}
+			int distance;
+			di.dStyle = Syncfusion.Windows.Forms.Tools.MainFormController.NearestSide(rc, ptscreen, out distance);
+			bool bvert = di.dStyle == DockingStyle.Left || di.dStyle == DockingStyle.Right;
+			di.DP = bvert ? DockPreference.Horizontal : DockPreference.Vertical;
+			di.nDockIndex = 0;
+			di.rcDockArea = Syncfusion.Windows.Forms.Tools.MainFormController.Carve(ref rc, di.dStyle, bvert ? rc.Width / 2 : rc.Height / 2);
+		}
+
+		/// <summary>
+		/// The records of the window's place: one relationship per node from its root down, naming
+		/// the node (by its place in the manager's list, from 1), its layout and the position of
+		/// the branch that leads to the window.
+		/// </summary>
+		internal ArrayList GetDCRList()
+		{
+			ArrayList al = new ArrayList();
+			for (DockControllerBase dc = this; dc.ParentController != null; dc = dc.ParentController)
+			{
+				DockControllerBase node = dc.ParentController;
+				DockPreference dp = node is DockTabController ? DockPreference.Tabbed : DockPreference.None;
+				if (node is SizingController)
+					dp = ((SizingController)node).Layout;
+				int nindex = 0;
+				for (int i = 0; i < node.GetChildHostIndex(dc); i++)
+				{
+					if (!(node.GetChildAt(i) is SplitterController))
+						nindex++;
+				}
+				al.Insert(0, new DCRelationship(dockingManager.alControllers.IndexOf(node) + 1, true, dp, nindex));
+			}
+			return al;
+		}
+
+		/// <summary>
+		/// The position that the records of a window under dc give its branch in the node named
+		/// by relation, or -1.
+		/// </summary>
+		private static int RecordedIndex(DockControllerBase dc, int relation, bool bfloat)
+		{
+			ArrayList al = new ArrayList();
+			DockUtilities.RecGetChildControllers(dc, al);
+			foreach (DockHostController dhc in al)
+			{
+				foreach (DCRelationship dcr in bfloat ? dhc.FloatDCRList : dhc.DockDCRList)
+				{
+					if (dcr.nRelation == relation)
+						return dcr.nIndex;
+				}
+			}
+			return -1;
+		}
+
+		/// <summary>
+		/// Places the window by its records under the root: a recorded node that is there is
+		/// entered; a branch that stands for a missing node is split (or tabbed) with the window,
+		/// which becomes that node; else the window joins the node at its recorded position.
+		/// DINew gives the window's side and size, and is kept.
+		/// </summary>
+		internal void DockByRecords(DockControllerBase root, ArrayList records, bool bfloat)
+		{
+			DockInfo diplace = DINew;
+			Rectangle rc = new Rectangle(Point.Empty, diplace.rcDockArea.Size);
+			DockControllerBase node = root;
+			for (int i = 0; i < records.Count; i++)
+			{
+				DCRelationship dcr = (DCRelationship)records[i];
+				DCRelationship next = i + 1 < records.Count ? (DCRelationship)records[i + 1] : null;
+				DockControllerBase branch = null;
+				for (int j = 0; next != null && branch == null && j < node.ChildCount; j++)
+				{
+					DockControllerBase dc = node.GetChildAt(j);
+					if ((!(dc is DockHostController) && dc.DCRCurrent != null && dc.DCRCurrent.nRelation == next.nRelation) || RecordedIndex(dc, next.nRelation, bfloat) >= 0)
+						branch = dc;
+				}
+				if (branch != null && !(branch is DockHostController) && branch.DCRCurrent != null && branch.DCRCurrent.nRelation == next.nRelation)
+				{
+					node = branch;
+					continue;
+				}
+				if (branch != null)
+				{
+					bool bafter = next.nIndex > RecordedIndex(branch, next.nRelation, bfloat);
+					DockingStyle style = next.DP == DockPreference.Horizontal ? (bafter ? DockingStyle.Right : DockingStyle.Left) : (bafter ? DockingStyle.Bottom : DockingStyle.Top);
+					if (next.DP == DockPreference.Tabbed)
+						style = DockingStyle.Tabbed;
+					DINew = new DockInfo(branch, style, -1, 0, next.DP, rc);
+					if (style == DockingStyle.Tabbed)
+					{
+						branch.InvokeDocking(this);
+						((DockTabController)ParentController).MovePage(this, bafter ? 1 : 0);
+					}
+					else
+						dockingManager.DockToNewSizingController(this);
+					ParentController.AddToDCR(next);
+					break;
+				}
+				int nindex = -1, ntab = 0;
+				for (int j = 0; j < node.ChildCount; j++)
+				{
+					int nrecorded = RecordedIndex(node.GetChildAt(j), dcr.nRelation, bfloat);
+					if (nrecorded > dcr.nIndex && nindex < 0)
+						nindex = j;
+					else if (nrecorded >= 0 && nrecorded < dcr.nIndex)
+						ntab++;
+				}
+				DINew = new DockInfo(node, diplace.dStyle, nindex, nindex < 0 ? node.ChildCount : nindex, dcr.DP, rc);
+				if (node.MainFormController)
+				{
+					DINew.DP = diplace.DP;
+					dockingManager.DockToFormController(this);
+					if (next != null)
+						ParentController.AddToDCR(next);
+				}
+				else if (node is DockTabController)
+				{
+					DINew.dStyle = DockingStyle.Tabbed;
+					node.InvokeDocking(this);
+					((DockTabController)node).MovePage(this, ntab);
+				}
+				else
+					dockingManager.DockToSizingController(this);
+				break;
+			}
+			DINew = diplace;
+		}
+
 		public override void AdjustLayout()
 		{
 			if (AutoHideMode)
@@ -251,8 +406,11 @@ namespace Syncfusion.Windows.Forms.Tools
 		/// <summary>
 		/// Takes the window out of its place and docks it where DINew says, or floats it; the
 		/// placement it leaves becomes DIPrevious when it changes between docked and floating.
+		/// Given records, the window goes back to the place they name (a floating window that
+		/// none holds gets a new one, which the records' root then names); a window placed by
+		/// other means drops the records of the state it enters.
 		/// </summary>
-		protected void Transit(bool bfloat)
+		protected void Transit(bool bfloat, ArrayList records)
 		{
 			Control[] ctrls = { ClientControl };
 			dockingManager.FireDockStateChangeEvent("DockStateChanging", new DockStateChangeEventArgs(ctrls));
@@ -268,10 +426,20 @@ namespace Syncfusion.Windows.Forms.Tools
 				else
 					ffc.AdjustLayout();
 			}
-			if (bfloat)
-				CreateFloatingFrame(((DockHost)hostControl).DragRectangle.Location);
-			else
+			if (!bfloat && records != null)
+				DockByRecords(dockingManager.dcHostForm, records, false);
+			else if (!bfloat)
 				DINew.dController.InvokeDocking(this);
+			else if (records == null || !dockingManager.AttemptFloatingFormDCRDocking(this, records.GetEnumerator()))
+			{
+				CreateFloatingFrame(((DockHost)hostControl).DragRectangle.Location);
+				if (records != null)
+					ParentController.AddToDCR((DCRelationship)records[0]);
+			}
+			if (records == null && bfloat)
+				alFloatDCR = new ArrayList();
+			else if (records == null)
+				alDockDCR = new ArrayList();
 			if (bwasfloating != Floating)
 				DIPrevious = diprev;
 			dockingManager.HostForm.ResumeLayout(false);
@@ -280,27 +448,27 @@ namespace Syncfusion.Windows.Forms.Tools
 
 		public void TransitDockToDock()
 		{
-			Transit(false);
+			Transit(false, null);
 		}
 
 		public void TransitDockToDockInFloat()
 		{
-			Transit(false);
+			Transit(false, null);
 		}
 
 		public void TransitDockToFloat()
 		{
-			Transit(true);
+			Transit(true, null);
 		}
 
 		public void TransitFloatToDock()
 		{
-			Transit(false);
+			Transit(false, null);
 		}
 
 		public void TransitFloatToDockInFloat()
 		{
-			Transit(false);
+			Transit(false, null);
 		}
 
 		/// <summary>
@@ -313,7 +481,7 @@ namespace Syncfusion.Windows.Forms.Tools
 			DINew = new DockInfo(DIPrevious);
 			if (DINew.dController == null || DINew.DP == DockPreference.None)
 				DINew = new DockInfo(dockingManager.dcHostForm, DockingStyle.Left, -1, 0, DockPreference.Horizontal, new Rectangle(Point.Empty, hostControl.Size));
-			TransitFloatToDock();
+			Transit(false, alDockDCR.Count > 0 ? alDockDCR : null);
 		}
 
 		/// <summary>
@@ -334,7 +502,7 @@ namespace Syncfusion.Windows.Forms.Tools
 				dtc.RemoveDockHostFromTab(this, false);
 			DINew = GetFloatPlacement(rc);
 			((DockHost)hostControl).DragRectangle = rc;
-			TransitDockToFloat();
+			Transit(true, alFloatDCR.Count > 0 ? alFloatDCR : null);
 		}
 
 		public void ToggleAutoHideMode()

@@ -14,6 +14,7 @@ namespace Syncfusion.Windows.Forms.Tools
 	{
 		protected DockHostController dhcHost = null;
 		protected bool bPauseActivation = false;
+		protected DockHost dhDrag = null;
 		internal const int StripHeight = 24;
 
 		public DockTabController(DockingManager mgr, DockTabControl tabcontrol) : base(mgr)
@@ -125,20 +126,66 @@ namespace Syncfusion.Windows.Forms.Tools
 			children.Add(dhc);
 		}
 
+		/// <summary>
+		/// Moves a window within the tab group to the given tab position.
+		/// </summary>
+		internal void MovePage(DockHostController dhc, int index)
+		{
+			DockTabControl tab = TabControl;
+			for (int i = 0; i < tab.TabPages.Count; i++)
+			{
+				DockTabPage page = (DockTabPage)tab.TabPages[i];
+				if (page.dhcClient == dhc && i != index)
+				{
+					tab.TabPages.RemoveAt(i);
+					tab.InsertTab(index, page);
+					break;
+				}
+			}
+		}
+
+		/// <summary>
+		/// Whether the screen point lies in the group's place, so its windows are looked at.
+		/// </summary>
+		public override bool IsTargetController(Point ptscreen)
+		{
+			return hostControl.Parent != null && hostControl.Parent.RectangleToScreen(rcLayout).Contains(ptscreen);
+		}
+
+		/// <summary>
+		/// Pressing a tab with the left button arms a drag of its window.
+		/// </summary>
 		public void HandleMouseDownImp(MouseButtons button, Point ptclient)
 		{
+			int index = TabControl.GetTabHitIndex(ptclient);
+			dhDrag = null;
+			if (button != MouseButtons.Left || index < 0)
+				return;
+			dhDrag = (DockHost)((DockTabPage)TabControl.TabPages[index]).dhcClient.HostControl;
+			dockingManager.DragProvider.ProcessLBtnDown(dhDrag, TabControl.PointToScreen(ptclient));
 		}
 
 		public void HandleMouseMoveImp(MouseButtons button, Point ptclient)
 		{
+			if (dhDrag != null && button == MouseButtons.Left)
+				dhDrag.DragTo(TabControl.PointToScreen(ptclient));
 		}
 
+		/// <summary>
+		/// Letting the button go ends the drag: the window leaves the group for where it was dropped.
+		/// </summary>
 		public void HandleMouseUpImp(MouseButtons button, Point ptclient)
 		{
+			DockHost dh = dhDrag;
+			dhDrag = null;
+			if (dh != null && button == MouseButtons.Left)
+				dh.EndDrag(TabControl.PointToScreen(ptclient));
 		}
 
 		public void HandleDoubleClickImp(Point ptclient)
 		{
+			if (dhDrag != null)
+				dockingManager.DragProvider.ProcessDoubleClick(dhDrag, TabControl.PointToScreen(ptclient));
 		}
 
 		/// <summary>

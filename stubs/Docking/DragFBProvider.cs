@@ -10,13 +10,14 @@ namespace Syncfusion.Windows.Forms.Tools
 		/// <summary>
 		/// Starts the feedback of a drag: takes the mouse and keyboard through the drag filter,
 		/// aborts on deactivation, and draws the first outline by the same rules as
-		/// ProcessMouseMove, so TerminateDragFeedback erases it.
+		/// ProcessMouseMove, so TerminateDragFeedback erases it. The outline keeps the offset
+		/// from the point where the button was pressed.
 		/// </summary>
 		protected void InitiateDragFeedback(IDraggable ctrl, Point ptscreen)
 		{
 			iDragging = ctrl;
 			Rectangle rcdrag = ctrl.DragRectangle;
-			ptDelta = new Point(ptscreen.X - rcdrag.X, ptscreen.Y - rcdrag.Y);
+			ptDelta = new Point(ptMoveStart.X - rcdrag.X, ptMoveStart.Y - rcdrag.Y);
 			ctrl.DragDockInfo = new DockInfo(null, DockingStyle.Fill, 0, -1, DockPreference.All, rcdrag);
 
 			mfDragFilter.fbProvider = this;

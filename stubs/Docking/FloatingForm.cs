@@ -26,6 +26,14 @@ namespace Syncfusion.Windows.Forms.Tools
 			ffcInternal = new FloatingFormController(mgr, this);
 		}
 
+		/// <summary>
+		/// The form shows only while one of its windows does.
+		/// </summary>
+		protected override void SetVisibleCore(bool value)
+		{
+			base.SetVisibleCore(value && ffcInternal.IsShown);
+		}
+
 		protected override void OnLayout(LayoutEventArgs e)
 		{
 			base.OnLayout(e);

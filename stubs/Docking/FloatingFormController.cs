@@ -24,11 +24,36 @@ namespace Syncfusion.Windows.Forms.Tools
 
 		/// <summary>
 		/// Docks the window back into this floating window by the relationships the enumerator
-		/// yields; true when one of them fits.
+		/// yields; true when one of them names this window's root, which holds another window,
+		/// and the window's float records lead below it. The window takes half the room.
 		/// </summary>
 		public bool AttemptDCRDocking(DockHostController dhc, IEnumerator iedcr)
 		{
+			while (iedcr.MoveNext())
+			{
+				DCRelationship dcr = iedcr.Current as DCRelationship;
+				if (dcr != null && dcrCurrent != null && dcr.nRelation == dcrCurrent.nRelation && ChildCount > 0 && dhc.FloatDCRList.Count > 1)
+				{
+					Size size = ((Form)hostControl).ClientSize;
+					dhc.DINew = new DockInfo(this, DockingStyle.Fill, -1, 0, DockPreference.None, new Rectangle(0, 0, size.Width / 2, size.Height / 2));
+					dhc.DockByRecords(this, dhc.FloatDCRList, true);
+					return true;
+				}
+			}
 			return false;
+		}
+
+		internal override bool IsShown
+		{
+			get
+			{
+				foreach (DockControllerBase dc in children)
+				{
+					if (dc.IsShown)
+						return true;
+				}
+				return false;
+			}
 		}
 
 		/// <summary>

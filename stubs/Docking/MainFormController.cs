@@ -16,12 +16,14 @@ namespace Syncfusion.Windows.Forms.Tools
 	{
 		protected Hashtable htAHTabs = new Hashtable();
 		protected Hashtable htSplitters = new Hashtable();
+		protected Rectangle rcClient = Rectangle.Empty;
 		private bool bInLayout = false;
 
 		public MainFormController(DockingManager mgr, Form form) : base(mgr)
 		{
 			hostControl = form;
 			form.Layout += new LayoutEventHandler(HostForm_Layout);
+			form.Shown += new EventHandler(HostForm_Shown);
 			// The form's window is made first, so that the hosts' windows are made inside it.
 			IntPtr handle = form.Handle;
 		}
@@ -29,6 +31,22 @@ namespace Syncfusion.Windows.Forms.Tools
 		private void HostForm_Layout(object sender, LayoutEventArgs e)
 		{
 			AdjustLayoutDockArea();
+		}
+
+		/// <summary>
+		/// Shows again the floating windows shown before the form (as a loaded layout's are):
+		/// under X a window shown before its owner stays below it.
+		/// </summary>
+		private void HostForm_Shown(object sender, EventArgs e)
+		{
+			foreach (FloatingFormController ffc in dockingManager.alFFControllers)
+			{
+				if (ffc.HostControl.Visible)
+				{
+					ffc.HostControl.Hide();
+					ffc.HostControl.Show();
+				}
+			}
 		}
 
 		/// <summary>
@@ -105,7 +123,7 @@ namespace Syncfusion.Windows.Forms.Tools
 		/// <summary>
 		/// Takes a strip of the given size off the side of the rectangle and returns it.
 		/// </summary>
-		private static Rectangle Carve(ref Rectangle rc, DockingStyle style, int size)
+		internal static Rectangle Carve(ref Rectangle rc, DockingStyle style, int size)
 		{
 			Rectangle strip = rc;
 			if (style == DockingStyle.Left || style == DockingStyle.Right)
@@ -181,7 +199,54 @@ namespace Syncfusion.Windows.Forms.Tools
 					ctrl.Bounds = rc;
 				}
 			}
+			rcClient = rc;
 			bInLayout = false;
+		}
+
+		/// <summary>
+		/// The side of the rectangle nearest the screen point, and the distance to it.
+		/// </summary>
+		internal static DockingStyle NearestSide(Rectangle rc, Point pt, out int distance)
+		{
+			DockingStyle style = DockingStyle.Left;
+			distance = pt.X - rc.Left;
+			if (rc.Right - pt.X < distance)
+			{
+				style = DockingStyle.Right;
+				distance = rc.Right - pt.X;
+			}
+			if (pt.Y - rc.Top < distance)
+			{
+				style = DockingStyle.Top;
+				distance = pt.Y - rc.Top;
+			}
+			if (rc.Bottom - pt.Y < distance)
+			{
+				style = DockingStyle.Bottom;
+				distance = rc.Bottom - pt.Y;
+			}
+			return style;
+		}
+
+		/// <summary>
+		/// Near an edge of the client area left free by the docked windows (within 40 pixels, or
+		/// a quarter of the area when it is small), the window docks to that side of the form,
+		/// beside the client area, at its own size up to half the area; elsewhere it docks nowhere.
+		/// </summary>
+		public override void GetDockInfo(Control ctrl, Point ptscreen, DockInfo di)
+		{
+			Rectangle rc = hostControl.RectangleToScreen(rcClient);
+			int distance;
+			DockingStyle style = NearestSide(rc, ptscreen, out distance);
+			di.dController = null;
+			if (!rc.Contains(ptscreen) || distance >= Math.Min(40, Math.Min(rc.Width, rc.Height) / 4))
+				return;
+			bool bvert = style == DockingStyle.Left || style == DockingStyle.Right;
+			di.dController = this;
+			di.dStyle = style;
+			di.DP = bvert ? DockPreference.Horizontal : DockPreference.Vertical;
+			di.nPriority = -1;
+			di.rcDockArea = Carve(ref rc, style, bvert ? Math.Min(ctrl.Width, rc.Width / 2) : Math.Min(ctrl.Height, rc.Height / 2));
 		}
 
 		public override void EnterAutoHideMode()
@@ -195,6 +260,7 @@ namespace Syncfusion.Windows.Forms.Tools
 		public override void Dispose()
 		{
 			hostControl.Layout -= new LayoutEventHandler(HostForm_Layout);
+			((Form)hostControl).Shown -= new EventHandler(HostForm_Shown);
 			base.Dispose();
 		}
 	}

@@ -61,7 +61,8 @@ namespace Syncfusion.Windows.Forms.Tools
 
 	/// <summary>
 	/// The saved state of one docked control; its placement is a dock to a side of the host form
-	/// or the floating window's screen bounds.
+	/// or the floating window's screen bounds, and the records of its place in the docking
+	/// tree are those of its state (docked or floating), the other list left empty.
 	/// </summary>
 	[Serializable]
 	[Syncfusion.Documentation.DocumentationExclude]
@@ -78,8 +79,8 @@ namespace Syncfusion.Windows.Forms.Tools
 
 		public DHCSerializationWrapper(DockHostController dhc)
 		{
-			alDockDCR = new ArrayList(dhc.DockDCRList);
-			alFloatDCR = new ArrayList(dhc.FloatDCRList);
+			alDockDCR = dhc.Floating ? new ArrayList() : dhc.GetDCRList();
+			alFloatDCR = dhc.Floating ? dhc.GetDCRList() : new ArrayList();
 			bAutoHideMode = dhc.AutoHideMode;
 			bDockVisibility = dhc.DockVisibility;
 			bFloatOnly = dhc.FloatOnly;

@@ -33,6 +33,14 @@ namespace Syncfusion.Windows.Forms.Tools
 			set { dcPriority = value; }
 		}
 
+		/// <summary>
+		/// Horizontal (side by side) or Vertical (one above another).
+		/// </summary>
+		internal DockPreference Layout
+		{
+			get { return dpLayout; }
+		}
+
 		internal override bool IsShown
 		{
 			get
@@ -85,9 +93,12 @@ namespace Syncfusion.Windows.Forms.Tools
 				dockingManager.RemoveController(this);
 		}
 
+		/// <summary>
+		/// Whether the screen point lies in the node's area, so its children are looked at.
+		/// </summary>
 		public override bool IsTargetController(Point ptscreen)
 		{
-			return false;
+			return hostControl.RectangleToScreen(rcLayout).Contains(ptscreen);
 		}
 
 		public override void InvokeDocking(DockHostController dhc)

@@ -23,6 +23,8 @@ namespace SIDL.Tests
 		[DllImport("libX11")] static extern int XFlush(IntPtr display);
 		[DllImport("libXtst.so.6")] static extern int XTestFakeMotionEvent(IntPtr display, int screen, int x, int y, IntPtr delay);
 		[DllImport("libXtst.so.6")] static extern int XTestFakeButtonEvent(IntPtr display, int button, bool press, IntPtr delay);
+		[DllImport("libXtst.so.6")] static extern int XTestFakeKeyEvent(IntPtr display, int keycode, bool press, IntPtr delay);
+		[DllImport("libX11")] static extern int XKeysymToKeycode(IntPtr display, IntPtr keysym);
 		static IntPtr display = XOpenDisplay(IntPtr.Zero);
 
 		Form mForm;
@@ -210,6 +212,111 @@ namespace SIDL.Tests
 			XTestFakeButtonEvent(display, button, true, IntPtr.Zero);
 			XTestFakeButtonEvent(display, button, false, IntPtr.Zero);
 			Pump();
+		}
+
+		/// <summary>
+		/// Press the left button at a client point of c, move to a screen point and let go there;
+		/// with escape, press Esc before letting go.
+		/// </summary>
+		static void Drag(Control c, Point from, Point to, bool escape)
+		{
+			from = c.PointToScreen(from);
+			XTestFakeMotionEvent(display, -1, from.X, from.Y, IntPtr.Zero);
+			XTestFakeButtonEvent(display, 1, true, IntPtr.Zero);
+			XTestFakeMotionEvent(display, -1, (from.X + to.X) / 2, (from.Y + to.Y) / 2, IntPtr.Zero);
+			XTestFakeMotionEvent(display, -1, to.X, to.Y, IntPtr.Zero);
+			if (escape)
+			{
+				Pump();
+				XTestFakeKeyEvent(display, XKeysymToKeycode(display, (IntPtr)0xff1b), true, IntPtr.Zero);
+				XTestFakeKeyEvent(display, XKeysymToKeycode(display, (IntPtr)0xff1b), false, IntPtr.Zero);
+				Pump();
+			}
+			XTestFakeButtonEvent(display, 1, false, IntPtr.Zero);
+			Pump();
+		}
+
+		[Fact]
+		public void ACaptionDroppedNearASideDocksThereOnACaptionTabsAndElsewhereFloats()
+		{
+			mManager.DockControl(mA, mForm, DockingStyle.Left, 150);
+			mManager.DockControl(mB, mForm, DockingStyle.Bottom, 100);
+			Pump();
+			Drag(Host(mB), new Point(20, 8), Host(mA).PointToScreen(new Point(75, 390)), false);
+			Assert.Equal(new Rectangle(0, 200, 150, 200), Host(mB).Bounds);
+
+			Drag(Host(mB), new Point(20, 8), Host(mA).PointToScreen(new Point(75, 8)), false);
+			Assert.IsType<DockTabController>(((DockHost)Host(mB)).InternalController.ParentController);
+
+			Drag(Host(mB), new Point(20, 8), mForm.PointToScreen(new Point(375, 200)), false);
+			Assert.True(mManager.IsFloating(mB));
+			Assert.Equal(mForm.PointToScreen(new Point(355, 192)), mB.FindForm().Location);
+		}
+
+		[Fact]
+		public void AnEscapedOrRefusedDropLeavesTheControlWhereItWas()
+		{
+			mManager.DockControl(mA, mForm, DockingStyle.Left, 150);
+			mManager.DockControl(mB, mForm, DockingStyle.Bottom, 100);
+			Pump();
+			Drag(Host(mB), new Point(20, 8), mForm.PointToScreen(new Point(375, 200)), true);
+			Assert.False(mManager.IsFloating(mB));
+
+			string asked = "";
+			mManager.DockAllow += delegate(object s, DockAllowEventArgs e) { asked = e.DragControl.Name + " " + e.TargetControl.Name + " " + e.DockStyle; e.Cancel = true; };
+			Drag(Host(mB), new Point(20, 8), Host(mA).PointToScreen(new Point(145, 200)), false);
+			Assert.Equal("b a Right", asked);
+			Assert.False(mManager.IsFloating(mB));
+			Assert.Equal(new Rectangle(154, 300, 446, 100), Host(mB).Bounds);
+		}
+
+		[Fact]
+		public void ADraggedTabLeavesItsGroup()
+		{
+			mManager.DockControl(mA, mForm, DockingStyle.Left, 150);
+			mManager.DockControl(mB, mA, DockingStyle.Tabbed, 150);
+			Pump();
+			DockTabControl tabs = ((DockHost)Host(mB)).InternalController.ParentController.HostControl as DockTabControl;
+			Rectangle tab = tabs.GetTabRect(1);
+			Drag(tabs, new Point(tab.X + 5, tab.Y + 5), mForm.PointToScreen(new Point(590, 200)), false);
+			Assert.True(tabs.IsDisposed);
+			Assert.Equal(600, Host(mB).Right);
+			Assert.Equal(new Rectangle(0, 0, 150, 400), Host(mA).Bounds);
+		}
+
+		[Fact]
+		public void ANestedAndAFloatedControlComeBackFromASavedLayout()
+		{
+			ListBox c = new ListBox();
+			c.Name = "c";
+			mManager.SetEnableDocking(c, true);
+			mManager.DockControl(mA, mForm, DockingStyle.Left, 150);
+			mManager.DockControl(mB, mA, DockingStyle.Bottom, 120);
+			mManager.FloatControl(c, new Rectangle(300, 100, 200, 150));
+			Pump();
+			Rectangle a = Host(mA).Bounds, b = Host(mB).Bounds;
+			mManager.SaveDockState();
+
+			Form form;
+			TextBox a2 = new TextBox();
+			ListBox b2 = new ListBox(), c2 = new ListBox();
+			DockingManager manager = Open(out form, a2, b2);
+			try
+			{
+				c2.Name = "c";
+				manager.SetEnableDocking(c2, true);
+				Assert.True(manager.LoadDockState());
+				Pump();
+				Assert.Equal(a, Host(a2).Bounds);
+				Assert.Equal(b, Host(b2).Bounds);
+				Assert.True(manager.IsFloating(c2));
+				Assert.Equal(new Rectangle(300, 100, 200, 150), c2.FindForm().Bounds);
+			}
+			finally
+			{
+				form.Close();
+				manager.Dispose();
+			}
 		}
 
 		[Fact]
