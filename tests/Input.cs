@@ -48,11 +48,39 @@ namespace SIDL.Tests
 		}
 
 		/// <summary>
+		/// Press the left button at a client point of c, move to a screen point and let go there;
+		/// with escape, press Esc before letting go.
+		/// </summary>
+		public static void Drag(System.Windows.Forms.Control c, System.Drawing.Point from, System.Drawing.Point to, bool escape)
+		{
+			from = c.PointToScreen(from);
+			XTestFakeMotionEvent(display, -1, from.X, from.Y, IntPtr.Zero);
+			XTestFakeButtonEvent(display, 1, true, IntPtr.Zero);
+			XTestFakeMotionEvent(display, -1, (from.X + to.X) / 2, (from.Y + to.Y) / 2, IntPtr.Zero);
+			XTestFakeMotionEvent(display, -1, to.X, to.Y, IntPtr.Zero);
+			if (escape)
+			{
+				Pump();
+				Key(0xff1b);
+			}
+			XTestFakeButtonEvent(display, 1, false, IntPtr.Zero);
+			Pump();
+		}
+
+		/// <summary>
 		/// Press and release an arrow key (X's arrow keysyms run Left, Up, Right, Down as the Keys do).
 		/// </summary>
 		public static void Press(Keys arrow)
 		{
-			int keycode = XKeysymToKeycode(display, new IntPtr(0xff51 + arrow - Keys.Left));
+			Key(0xff51 + arrow - Keys.Left);
+		}
+
+		/// <summary>
+		/// Press and release the key of an X keysym.
+		/// </summary>
+		static void Key(int keysym)
+		{
+			int keycode = XKeysymToKeycode(display, new IntPtr(keysym));
 			XTestFakeKeyEvent(display, keycode, true, IntPtr.Zero);
 			XTestFakeKeyEvent(display, keycode, false, IntPtr.Zero);
 			Pump();

@@ -1,7 +1,5 @@
 using System;
 using System.Drawing;
-using System.Runtime.InteropServices;
-using System.Threading;
 using System.Windows.Forms;
 using Syncfusion.Windows.Forms.Tools;
 using Syncfusion.Windows.Forms.Tools.XPMenus;
@@ -19,14 +17,6 @@ namespace SIDL.Tests
 	/// </summary>
 	public class DockingTests : IDisposable
 	{
-		[DllImport("libX11")] static extern IntPtr XOpenDisplay(IntPtr name);
-		[DllImport("libX11")] static extern int XFlush(IntPtr display);
-		[DllImport("libXtst.so.6")] static extern int XTestFakeMotionEvent(IntPtr display, int screen, int x, int y, IntPtr delay);
-		[DllImport("libXtst.so.6")] static extern int XTestFakeButtonEvent(IntPtr display, int button, bool press, IntPtr delay);
-		[DllImport("libXtst.so.6")] static extern int XTestFakeKeyEvent(IntPtr display, int keycode, bool press, IntPtr delay);
-		[DllImport("libX11")] static extern int XKeysymToKeycode(IntPtr display, IntPtr keysym);
-		static IntPtr display = XOpenDisplay(IntPtr.Zero);
-
 		Form mForm;
 		DockingManager mManager;
 		TextBox mA = new TextBox();
@@ -59,18 +49,8 @@ namespace SIDL.Tests
 			manager.SetDockLabel(a, "A");
 			manager.SetDockLabel(b, "B");
 			form.Show();
-			Pump();
+			Input.Pump();
 			return manager;
-		}
-
-		static void Pump()
-		{
-			XFlush(display);
-			for (int i = 0; i < 20; i++)
-			{
-				Thread.Sleep(10);
-				Application.DoEvents();
-			}
 		}
 
 		public void Dispose()
@@ -92,7 +72,7 @@ namespace SIDL.Tests
 		{
 			mManager.DockControl(mA, mForm, DockingStyle.Left, 150);
 			mManager.DockControl(mB, mForm, DockingStyle.Bottom, 100);
-			Pump();
+			Input.Pump();
 			Assert.Equal(new Rectangle(0, 0, 150, 400), Host(mA).Bounds);
 			Assert.Equal("A", Host(mA).Text);
 			Assert.True(mA.Top > 0 && mA.Bottom == 400);
@@ -102,7 +82,7 @@ namespace SIDL.Tests
 
 			// Docking b below a splits a's column: b keeps its height, a takes the rest.
 			mManager.DockControl(mB, mA, DockingStyle.Bottom, 120);
-			Pump();
+			Input.Pump();
 			Assert.Equal(new Rectangle(0, 280, 150, 120), Host(mB).Bounds);
 			Assert.True(Host(mA).Height > 0 && Host(mA).Bottom < 280);
 			Assert.Equal("state a;state b;state b;", mEvents);
@@ -113,14 +93,14 @@ namespace SIDL.Tests
 		{
 			mManager.DockControl(mA, mForm, DockingStyle.Left, 150);
 			mManager.FloatControl(mA, new Rectangle(100, 100, 200, 250));
-			Pump();
+			Input.Pump();
 			Assert.True(mManager.IsFloating(mA));
 			Assert.IsType<FloatingForm>(mA.FindForm());
 			Assert.Equal(new Rectangle(100, 100, 200, 250), mA.FindForm().Bounds);
 			Assert.True(mA.FindForm().Visible);
 
 			mManager.DockControl(mA, mForm, DockingStyle.Right, 120);
-			Pump();
+			Input.Pump();
 			Assert.False(mManager.IsFloating(mA));
 			Assert.Same(mForm, mA.FindForm());
 			Assert.Equal(new Rectangle(480, 0, 120, 400), Host(mA).Bounds);
@@ -131,19 +111,19 @@ namespace SIDL.Tests
 		{
 			mManager.DockControl(mA, mForm, DockingStyle.Left, 150);
 			mManager.DockControl(mB, mForm, DockingStyle.Left, 100);
-			Pump();
+			Input.Pump();
 			Assert.Equal(154, Host(mB).Left);
 
 			mEvents = "";
 			mManager.SetDockVisibility(mA, false);
-			Pump();
+			Input.Pump();
 			Assert.False(mManager.GetDockVisibility(mA));
 			Assert.False(Host(mA).Visible);
 			Assert.Equal(0, Host(mB).Left);
 			Assert.Equal("visibility a;", mEvents);
 
 			mManager.SetDockVisibility(mA, true);
-			Pump();
+			Input.Pump();
 			Assert.True(Host(mA).Visible);
 			Assert.Equal(154, Host(mB).Left);
 			Assert.Equal("visibility a;visibility a;", mEvents);
@@ -154,7 +134,7 @@ namespace SIDL.Tests
 		{
 			mManager.DockControl(mA, mForm, DockingStyle.Left, 150);
 			mManager.DockControl(mB, mA, DockingStyle.Tabbed, 150);
-			Pump();
+			Input.Pump();
 			DockTabControl tabs = null;
 			foreach (Control c in mForm.Controls)
 			{
@@ -169,7 +149,7 @@ namespace SIDL.Tests
 			Assert.Equal(new Rectangle(0, 0, 150, tabs.Top), Host(mB).Bounds);
 
 			tabs.SelectedIndex = 0;
-			Pump();
+			Input.Pump();
 			Assert.True(Host(mA).Visible && !Host(mB).Visible);
 		}
 
@@ -179,7 +159,7 @@ namespace SIDL.Tests
 			mManager.DockControl(mA, mForm, DockingStyle.Left, 150);
 			mManager.DockControl(mB, mForm, DockingStyle.Left, 100);
 			mManager.SetAutoHideMode(mA, true);
-			Pump();
+			Input.Pump();
 			AHTabControl strip = null;
 			foreach (Control c in mForm.Controls)
 			{
@@ -191,49 +171,14 @@ namespace SIDL.Tests
 			Assert.Equal(new Rectangle(0, 0, strip.Width, 400), strip.Bounds);
 			Assert.Equal(strip.Right, Host(mB).Left);
 
-			Click(strip, new Point(strip.Width / 2, 12), 1);
+			Input.Click(strip, new Point(strip.Width / 2, 12), 1);
 			Assert.True(Host(mA).Visible);
 			Assert.Equal(new Rectangle(strip.Right, 0, 150, 400), Host(mA).Bounds);
 
 			mManager.SetAutoHideMode(mA, false);
-			Pump();
+			Input.Pump();
 			Assert.False(strip.Visible);
 			Assert.Equal(new Rectangle(0, 0, 150, 400), Host(mA).Bounds);
-		}
-
-		/// <summary>
-		/// Press and release mouse button 1 (left) or 3 (right) at a client point of c.
-		/// </summary>
-		static void Click(Control c, Point p, int button)
-		{
-			p = c.PointToScreen(p);
-			XTestFakeMotionEvent(display, -1, p.X, p.Y, IntPtr.Zero);
-			Pump();
-			XTestFakeButtonEvent(display, button, true, IntPtr.Zero);
-			XTestFakeButtonEvent(display, button, false, IntPtr.Zero);
-			Pump();
-		}
-
-		/// <summary>
-		/// Press the left button at a client point of c, move to a screen point and let go there;
-		/// with escape, press Esc before letting go.
-		/// </summary>
-		static void Drag(Control c, Point from, Point to, bool escape)
-		{
-			from = c.PointToScreen(from);
-			XTestFakeMotionEvent(display, -1, from.X, from.Y, IntPtr.Zero);
-			XTestFakeButtonEvent(display, 1, true, IntPtr.Zero);
-			XTestFakeMotionEvent(display, -1, (from.X + to.X) / 2, (from.Y + to.Y) / 2, IntPtr.Zero);
-			XTestFakeMotionEvent(display, -1, to.X, to.Y, IntPtr.Zero);
-			if (escape)
-			{
-				Pump();
-				XTestFakeKeyEvent(display, XKeysymToKeycode(display, (IntPtr)0xff1b), true, IntPtr.Zero);
-				XTestFakeKeyEvent(display, XKeysymToKeycode(display, (IntPtr)0xff1b), false, IntPtr.Zero);
-				Pump();
-			}
-			XTestFakeButtonEvent(display, 1, false, IntPtr.Zero);
-			Pump();
 		}
 
 		[Fact]
@@ -241,14 +186,14 @@ namespace SIDL.Tests
 		{
 			mManager.DockControl(mA, mForm, DockingStyle.Left, 150);
 			mManager.DockControl(mB, mForm, DockingStyle.Bottom, 100);
-			Pump();
-			Drag(Host(mB), new Point(20, 8), Host(mA).PointToScreen(new Point(75, 390)), false);
+			Input.Pump();
+			Input.Drag(Host(mB), new Point(20, 8), Host(mA).PointToScreen(new Point(75, 390)), false);
 			Assert.Equal(new Rectangle(0, 200, 150, 200), Host(mB).Bounds);
 
-			Drag(Host(mB), new Point(20, 8), Host(mA).PointToScreen(new Point(75, 8)), false);
+			Input.Drag(Host(mB), new Point(20, 8), Host(mA).PointToScreen(new Point(75, 8)), false);
 			Assert.IsType<DockTabController>(((DockHost)Host(mB)).InternalController.ParentController);
 
-			Drag(Host(mB), new Point(20, 8), mForm.PointToScreen(new Point(375, 200)), false);
+			Input.Drag(Host(mB), new Point(20, 8), mForm.PointToScreen(new Point(375, 200)), false);
 			Assert.True(mManager.IsFloating(mB));
 			Assert.Equal(mForm.PointToScreen(new Point(355, 192)), mB.FindForm().Location);
 		}
@@ -258,13 +203,13 @@ namespace SIDL.Tests
 		{
 			mManager.DockControl(mA, mForm, DockingStyle.Left, 150);
 			mManager.DockControl(mB, mForm, DockingStyle.Bottom, 100);
-			Pump();
-			Drag(Host(mB), new Point(20, 8), mForm.PointToScreen(new Point(375, 200)), true);
+			Input.Pump();
+			Input.Drag(Host(mB), new Point(20, 8), mForm.PointToScreen(new Point(375, 200)), true);
 			Assert.False(mManager.IsFloating(mB));
 
 			string asked = "";
 			mManager.DockAllow += delegate(object s, DockAllowEventArgs e) { asked = e.DragControl.Name + " " + e.TargetControl.Name + " " + e.DockStyle; e.Cancel = true; };
-			Drag(Host(mB), new Point(20, 8), Host(mA).PointToScreen(new Point(145, 200)), false);
+			Input.Drag(Host(mB), new Point(20, 8), Host(mA).PointToScreen(new Point(145, 200)), false);
 			Assert.Equal("b a Right", asked);
 			Assert.False(mManager.IsFloating(mB));
 			Assert.Equal(new Rectangle(154, 300, 446, 100), Host(mB).Bounds);
@@ -275,10 +220,10 @@ namespace SIDL.Tests
 		{
 			mManager.DockControl(mA, mForm, DockingStyle.Left, 150);
 			mManager.DockControl(mB, mA, DockingStyle.Tabbed, 150);
-			Pump();
+			Input.Pump();
 			DockTabControl tabs = ((DockHost)Host(mB)).InternalController.ParentController.HostControl as DockTabControl;
 			Rectangle tab = tabs.GetTabRect(1);
-			Drag(tabs, new Point(tab.X + 5, tab.Y + 5), mForm.PointToScreen(new Point(590, 200)), false);
+			Input.Drag(tabs, new Point(tab.X + 5, tab.Y + 5), mForm.PointToScreen(new Point(590, 200)), false);
 			Assert.True(tabs.IsDisposed);
 			Assert.Equal(600, Host(mB).Right);
 			Assert.Equal(new Rectangle(0, 0, 150, 400), Host(mA).Bounds);
@@ -293,7 +238,7 @@ namespace SIDL.Tests
 			mManager.DockControl(mA, mForm, DockingStyle.Left, 150);
 			mManager.DockControl(mB, mA, DockingStyle.Bottom, 120);
 			mManager.FloatControl(c, new Rectangle(300, 100, 200, 150));
-			Pump();
+			Input.Pump();
 			Rectangle a = Host(mA).Bounds, b = Host(mB).Bounds;
 			mManager.SaveDockState();
 
@@ -306,7 +251,7 @@ namespace SIDL.Tests
 				c2.Name = "c";
 				manager.SetEnableDocking(c2, true);
 				Assert.True(manager.LoadDockState());
-				Pump();
+				Input.Pump();
 				Assert.Equal(a, Host(a2).Bounds);
 				Assert.Equal(b, Host(b2).Bounds);
 				Assert.True(manager.IsFloating(c2));
@@ -324,23 +269,23 @@ namespace SIDL.Tests
 		{
 			mManager.EnableContextMenu = true;
 			mManager.DockControl(mA, mForm, DockingStyle.Left, 150);
-			Pump();
+			Input.Pump();
 			PopupMenu menu = null;
 			mManager.DockContextMenu += delegate(object s, DockContextMenuEventArgs e) { menu = e.ContextMenu; };
-			Click(Host(mA), new Point(20, 8), 3);
+			Input.Click(Host(mA), new Point(20, 8), 3);
 			string texts = "";
 			foreach (BarItem item in menu.ParentBarItem.Items)
 				texts += item.Text + ";";
 			Assert.Equal("Hide;Floating;Auto Hide;", texts);
 
 			menu.ParentBarItem.Items[1].PerformClick();
-			Click(mForm, new Point(400, 200), 1);
+			Input.Click(mForm, new Point(400, 200), 1);
 			Assert.True(mManager.IsFloating(mA) && mManager.GetFloatOnly(mA));
 			mManager.SetFloatOnly(mA, false);
 			Assert.False(mManager.IsFloating(mA));
 
-			Pump();
-			Click(Host(mA), new Point(Host(mA).Width - 10, 8), 1);
+			Input.Pump();
+			Input.Click(Host(mA), new Point(Host(mA).Width - 10, 8), 1);
 			Assert.False(mManager.GetDockVisibility(mA));
 		}
 
@@ -360,7 +305,7 @@ namespace SIDL.Tests
 				manager.DockControl(a, form, DockingStyle.Right, 90);
 				manager.FloatControl(b, new Rectangle(50, 50, 200, 200));
 				Assert.True(manager.LoadDockState());
-				Pump();
+				Input.Pump();
 				Assert.Equal(new Rectangle(0, 0, 150, 400), Host(a).Bounds);
 				Assert.Same(form, b.FindForm());
 				Assert.Equal(new Rectangle(154, 300, 446, 100), Host(b).Bounds);
