@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Globalization;
-using System.Threading;
 using System.Windows.Forms;
 using Syncfusion.Windows.Forms.Tools;
 using Xunit;
@@ -77,15 +76,6 @@ namespace SIDL.Tests
 			mForm.Dispose();
 		}
 
-		static void Pump()
-		{
-			for (int i = 0; i < 20; i++)
-			{
-				Thread.Sleep(10);
-				Application.DoEvents();
-			}
-		}
-
 		static Point Centre(Rectangle r)
 		{
 			return new Point(r.X + r.Width / 2, r.Y + r.Height / 2);
@@ -99,7 +89,7 @@ namespace SIDL.Tests
 				tabs.TabPages.Add(new TabPageExt("Page " + i));
 			mForm.Controls.Add(tabs);
 			mForm.Show();
-			Pump();
+			Input.Pump();
 			return tabs;
 		}
 
@@ -143,14 +133,14 @@ namespace SIDL.Tests
 		{
 			Tabs tabs = ShowTabs(8, 200);
 			tabs.Multiline = true;
-			Pump();
+			Input.Pump();
 			Rectangle first = tabs.GetTabRect(0);
 			int upper = 7;
 			Assert.True(tabs.GetTabRect(upper).Bottom <= first.Top);
 			TabPageExt page = tabs.TabPages[upper];
 
 			tabs.Press(Centre(tabs.GetTabRect(upper)));
-			Pump();
+			Input.Pump();
 			Assert.Same(page, tabs.SelectedTab);
 			Assert.True(page.Visible);
 			Assert.Equal(first.Top, tabs.GetTabRect(tabs.SelectedIndex).Top);
@@ -165,7 +155,7 @@ namespace SIDL.Tests
 			foreach (Type style in new Type[] { typeof(TabRenderer2D), typeof(TabRendererWorkbookMode), typeof(TabRenderer3D) })
 			{
 				tabs.TabStyle = style;
-				Pump();
+				Input.Pump();
 				Assert.Equal(style, tabs.TabStyle);
 				Assert.Equal(1, tabs.HitTestTabs(Centre(tabs.GetTabRect(1))));
 				tabs.Render();
@@ -194,10 +184,10 @@ namespace SIDL.Tests
 			bar.GroupBarItemSelected += delegate { selections++; };
 			mForm.Controls.Add(bar);
 			mForm.Show();
-			Pump();
+			Input.Pump();
 
 			bar.ClickAt(new Point(100, bar.ClientSize.Height - 8));
-			Pump();
+			Input.Pump();
 			Assert.Equal(2, bar.SelectedItem);
 			Assert.Equal(1, selections);
 			Assert.False(lists[0].Visible);
@@ -225,7 +215,7 @@ namespace SIDL.Tests
 			bar.GroupBarItemRenamed += delegate(object sender, GroupItemRenamedEventArgs e) { renamed += e.Index + ":" + e.OldLabel + ">" + e.NewLabel + ";"; };
 			mForm.Controls.Add(bar);
 			mForm.Show();
-			Pump();
+			Input.Pump();
 
 			bar.InplaceRenameItem(1);
 			RenameTextBox box = null;
@@ -255,7 +245,7 @@ namespace SIDL.Tests
 			box.ValidationError += delegate(object sender, ValidationErrorArgs e) { errors += e.InvalidText + ";"; };
 			mForm.Controls.Add(box);
 			mForm.Show();
-			Pump();
+			Input.Pump();
 
 			box.DecimalValue = 0;
 			box.SelectAll();
@@ -304,17 +294,17 @@ namespace SIDL.Tests
 			splash.SplashWrapperForm.SizeChanged += new EventHandler(KeepWide);
 			Assert.True(splash.IsShowing());
 			for (int i = 0; i < 50 && splash.IsShowing(); i++)
-				Pump();
+				Input.Pump();
 			Assert.False(splash.IsShowing());
 
 			splash.TimerInterval = -1;
 			splash.ShowSplash(Point.Empty, mForm, false);
 			splash.SplashWrapperForm.SizeChanged += new EventHandler(KeepWide);
-			Pump();
+			Input.Pump();
 			Assert.True(splash.IsShowing());
 			splash.HideSplash();
 			for (int i = 0; i < 50 && splash.IsShowing(); i++)
-				Pump();
+				Input.Pump();
 			Assert.False(splash.IsShowing());
 			Assert.Equal("TimedOut;Canceled;", closes);
 		}
