@@ -56,6 +56,7 @@ namespace SIDL.Tests
 			from = c.PointToScreen(from);
 			XTestFakeMotionEvent(display, -1, from.X, from.Y, IntPtr.Zero);
 			XTestFakeButtonEvent(display, 1, true, IntPtr.Zero);
+			Pump();
 			XTestFakeMotionEvent(display, -1, (from.X + to.X) / 2, (from.Y + to.Y) / 2, IntPtr.Zero);
 			XTestFakeMotionEvent(display, -1, to.X, to.Y, IntPtr.Zero);
 			if (escape)

@@ -204,15 +204,15 @@ namespace Syncfusion.Windows.Forms.Tools
 		}
 
 		/// <summary>
-		/// Asks DockAllow whether the dragged host may dock as its DragDockInfo says; the target
-		/// control is the window docked to, or null for the host form.
+		/// Asks DockAllow whether the dragged host (or the floating window of one) may dock as its
+		/// DragDockInfo says; the target control is the window docked to, or null for the host form.
 		/// </summary>
 		public virtual bool ProceedWithDock(Control ctrl, DockingStyle style)
 		{
-			DockHost dh = ctrl as DockHost;
-			if (dh == null || dh.DragDockInfo.dController == null)
+			DockHost dh = ctrl is FloatingForm ? ((FloatingForm)ctrl).Pane : ctrl as DockHost;
+			if (dh == null || ((IDraggable)ctrl).DragDockInfo.dController == null)
 				return true;
-			DockHostController target = dh.DragDockInfo.dController as DockHostController;
+			DockHostController target = ((IDraggable)ctrl).DragDockInfo.dController as DockHostController;
 			DockAllowEventArgs arg = new DockAllowEventArgs(dh.Controls[0], target == null ? null : target.ClientControl, style);
 			dockingManager.FireDockAllowEvent(arg);
 			dh.bRefused = arg.Cancel;

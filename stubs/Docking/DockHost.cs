@@ -96,6 +96,7 @@ namespace Syncfusion.Windows.Forms.Tools
 		public void AbortDrag()
 		{
 			dockingManager.DragProvider.TerminateDragFeedback(this, Control.MousePosition);
+			DragFBProvider.UpdateWindows(Application.OpenForms);
 		}
 
 		/// <summary>
@@ -124,15 +125,24 @@ namespace Syncfusion.Windows.Forms.Tools
 		{
 			bool bdragging = dockingManager.DragProvider.IDragging == this;
 			dockingManager.DragProvider.ProcessLBtnUp(this, ptscreen);
-			if (!bdragging || bRefused)
-				return bdragging;
-			DockHostController target = diDrag.dController as DockHostController;
-			int nsize = diDrag.dStyle == DockingStyle.Left || diDrag.dStyle == DockingStyle.Right ? diDrag.rcDockArea.Width : diDrag.rcDockArea.Height;
-			if (diDrag.dController == null)
-				dockingManager.FloatControl(Controls[0], diDrag.rcDockArea);
+			if (bdragging)
+				DragFBProvider.UpdateWindows(Application.OpenForms);
+			if (bdragging && !bRefused)
+				DockAt(diDrag);
+			return bdragging;
+		}
+
+		/// <summary>
+		/// Docks the window where di says, or floats it there when di names no target.
+		/// </summary>
+		internal void DockAt(DockInfo di)
+		{
+			DockHostController target = di.dController as DockHostController;
+			int nsize = di.dStyle == DockingStyle.Left || di.dStyle == DockingStyle.Right ? di.rcDockArea.Width : di.rcDockArea.Height;
+			if (di.dController == null)
+				dockingManager.FloatControl(Controls[0], di.rcDockArea);
 			else
-				dockingManager.DockControl(Controls[0], target == null ? dockingManager.HostForm : target.ClientControl, diDrag.dStyle, nsize);
-			return true;
+				dockingManager.DockControl(Controls[0], target == null ? dockingManager.HostForm : target.ClientControl, di.dStyle, nsize);
 		}
 
 		/// <summary>

@@ -1,5 +1,6 @@
 // Stand-in for the half of the drag-feedback provider that this copy lacks: starting the feedback.
 using System;
+using System.Collections;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -43,6 +44,20 @@ namespace Syncfusion.Windows.Forms.Tools
 			}
 			else
 				DrawDragFBRectangle(ctrl.DragDockInfo.rcDockArea);
+		}
+
+		/// <summary>
+		/// Once a drag has ended, lets each window paint that was invalidated while the drag
+		/// filter dropped its WM_PAINT: under mono it waits for that paint and gets no other.
+		/// </summary>
+		internal static void UpdateWindows(IEnumerable ctrls)
+		{
+			foreach (Control ctrl in ctrls)
+			{
+				if (ctrl.IsHandleCreated)
+					ctrl.Update();
+				UpdateWindows(ctrl.Controls);
+			}
 		}
 	}
 }

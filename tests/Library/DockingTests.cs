@@ -216,6 +216,45 @@ namespace SIDL.Tests
 		}
 
 		[Fact]
+		public void AWindowInvalidatedDuringADragPaintsAfterIt()
+		{
+			Panel panel = new Panel();
+			panel.Bounds = new Rectangle(300, 50, 100, 100);
+			mForm.Controls.Add(panel);
+			int paints = 0;
+			panel.Paint += delegate(object s, PaintEventArgs e) { paints++; };
+			mManager.DockControl(mA, mForm, DockingStyle.Left, 150);
+			mManager.DockControl(mB, mForm, DockingStyle.Bottom, 100);
+			Input.Pump();
+			mManager.DockAllow += delegate(object s, DockAllowEventArgs e) { panel.Invalidate(); paints = 0; };
+			Input.Drag(Host(mB), new Point(20, 8), Host(mA).PointToScreen(new Point(145, 200)), true);
+			Assert.True(paints > 0);
+		}
+
+		[Fact]
+		public void AFloatingWindowDraggedByItsCaptionMovesOrDocksWhereItIsLetGo()
+		{
+			mManager.DockControl(mB, mForm, DockingStyle.Bottom, 100);
+			mManager.FloatControl(mA, new Rectangle(300, 100, 150, 200));
+			Input.Pump();
+			Form floating = mA.FindForm();
+			Point caption = new Point(20, -8);
+			Point start = floating.PointToScreen(caption);
+			Input.Drag(floating, caption, new Point(start.X + 400, start.Y + 500), false);
+			Assert.True(mManager.IsFloating(mA));
+			Assert.Equal(new Point(700, 600), floating.Location);
+
+			bool refuse = true;
+			mManager.DockAllow += delegate(object s, DockAllowEventArgs e) { e.Cancel = refuse; };
+			Input.Drag(floating, new Point(40, -8), mForm.PointToScreen(new Point(10, 150)), false);
+			Assert.Equal(new Point(700, 600), floating.Location);
+			refuse = false;
+			Input.Drag(floating, new Point(60, -8), mForm.PointToScreen(new Point(10, 150)), false);
+			Assert.False(mManager.IsFloating(mA));
+			Assert.Equal(new Rectangle(0, 0, 150, 296), Host(mA).Bounds);
+		}
+
+		[Fact]
 		public void ADraggedTabLeavesItsGroup()
 		{
 			mManager.DockControl(mA, mForm, DockingStyle.Left, 150);
@@ -281,7 +320,12 @@ namespace SIDL.Tests
 			menu.ParentBarItem.Items[1].PerformClick();
 			Input.Click(mForm, new Point(400, 200), 1);
 			Assert.True(mManager.IsFloating(mA) && mManager.GetFloatOnly(mA));
-			mManager.SetFloatOnly(mA, false);
+
+			// The floating window's own caption gives the same menu, without Auto Hide.
+			menu = null;
+			Input.Click(mA.FindForm(), new Point(20, -8), 3);
+			Assert.Equal(2, menu.ParentBarItem.Items.Count);
+			menu.ParentBarItem.Items[1].PerformClick();
 			Assert.False(mManager.IsFloating(mA));
 
 			Input.Pump();
