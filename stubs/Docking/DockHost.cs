@@ -60,9 +60,12 @@ namespace Syncfusion.Windows.Forms.Tools
 			set { rcDrag = value; }
 		}
 
+		/// <summary>
+		/// A window in float-only mode docks nowhere; else anywhere but on itself.
+		/// </summary>
 		public bool IsSuitableDockTarget(DockControllerBase dc)
 		{
-			return dc != dhcInternal;
+			return dc != dhcInternal && !dhcInternal.FloatOnly;
 		}
 
 		/// <summary>

@@ -416,7 +416,7 @@ namespace Syncfusion.Windows.Forms.Tools
 			dockingManager.FireDockStateChangeEvent("DockStateChanging", new DockStateChangeEventArgs(ctrls));
 			dockingManager.HostForm.SuspendLayout();
 			bool bwasfloating = Floating;
-			DockInfo diprev = bwasfloating ? GetFloatPlacement(hostControl.FindForm().Bounds) : GetDockPlacement();
+			DockInfo diprev = bwasfloating ? GetFloatPlacement(((FloatingForm)hostControl.FindForm()).ScreenBounds) : GetDockPlacement();
 			FloatingFormController ffc = ToplevelController as FloatingFormController;
 			dockingManager.UndockFromController(this);
 			if (ffc != null)

@@ -167,20 +167,35 @@ namespace Syncfusion.Windows.Forms.Tools
 			set { rcDrag = value; }
 		}
 
+		/// <summary>
+		/// The window the form stands for docks anywhere outside the form, unless it is in
+		/// float-only mode.
+		/// </summary>
 		public bool IsSuitableDockTarget(DockControllerBase dc)
 		{
-			return dc.ToplevelController != ffcInternal;
+			return dc.ToplevelController != ffcInternal && Pane.IsSuitableDockTarget(dc);
 		}
 
 		/// <summary>
-		/// The drag rectangle is the form on the screen, taken from where its client area is
-		/// (under mono a window manager's frame can leave the form's own Location at 0,0).
+		/// The form's bounds on the screen, taken from where its client area is (under mono a
+		/// window manager's frame can leave the form's own Location at 0,0).
+		/// </summary>
+		internal Rectangle ScreenBounds
+		{
+			get
+			{
+				Rectangle rc = RectangleToScreen(ClientRectangle);
+				int nborder = (Width - rc.Width) / 2;
+				return new Rectangle(rc.X - nborder, rc.Bottom + nborder - Height, Width, Height);
+			}
+		}
+
+		/// <summary>
+		/// The drag rectangle is the form on the screen.
 		/// </summary>
 		public bool InitiateDrag(MouseAction action, Point pt)
 		{
-			Rectangle rc = RectangleToScreen(ClientRectangle);
-			int nborder = (Width - rc.Width) / 2;
-			rcDrag = new Rectangle(rc.X - nborder, rc.Bottom + nborder - Height, Width, Height);
+			rcDrag = ScreenBounds;
 			return true;
 		}
 

@@ -85,7 +85,7 @@ namespace Syncfusion.Windows.Forms.Tools
 			bDockVisibility = dhc.DockVisibility;
 			bFloatOnly = dhc.FloatOnly;
 			bInMDIMode = dhc.bInMDIMode;
-			diCurrent = dhc.Floating ? dhc.GetFloatPlacement(dhc.HostControl.FindForm().Bounds) : dhc.GetDockPlacement();
+			diCurrent = dhc.Floating ? dhc.GetFloatPlacement(((FloatingForm)dhc.HostControl.FindForm()).ScreenBounds) : dhc.GetDockPlacement();
 			diPrevious = new DockInfo(dhc.DIPrevious);
 		}
 	}

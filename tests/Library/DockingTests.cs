@@ -255,6 +255,26 @@ namespace SIDL.Tests
 		}
 
 		[Fact]
+		public void AFloatOnlyWindowDraggedOverTheFormOnlyMoves()
+		{
+			mManager.DockControl(mA, mForm, DockingStyle.Left, 150);
+			mManager.SetFloatOnly(mA, true);
+			Input.Pump();
+			Form floating = mA.FindForm();
+			Point start = floating.PointToScreen(new Point(20, -8)), side = mForm.PointToScreen(new Point(10, 150));
+			Point moved = new Point(floating.Location.X + side.X - start.X, floating.Location.Y + side.Y - start.Y);
+			Input.Drag(floating, new Point(20, -8), side, false);
+			Assert.True(mManager.IsFloating(mA));
+			Assert.Equal(moved, floating.Location);
+
+			mManager.DockControl(mB, mA, DockingStyle.Bottom, 100);
+			Input.Pump();
+			Input.Drag(Host(mA), new Point(20, 8), side, false);
+			Assert.True(mManager.IsFloating(mA));
+			Assert.NotSame(mB.FindForm(), mA.FindForm());
+		}
+
+		[Fact]
 		public void ADraggedTabLeavesItsGroup()
 		{
 			mManager.DockControl(mA, mForm, DockingStyle.Left, 150);
