@@ -57,7 +57,8 @@ namespace Syncfusion.Windows.Forms.Tools
 		}
 
 		/// <summary>
-		/// Gives the form's client area to the shown child, and hides the form when none is.
+		/// Gives the form's client area to the shown child, and hides the form when none is; a
+		/// form holding one window takes that window's label as its caption.
 		/// </summary>
 		public override void AdjustLayout()
 		{
@@ -75,6 +76,8 @@ namespace Syncfusion.Windows.Forms.Tools
 					bshown = true;
 				}
 			}
+			if (ChildCount == 1 && children[0] is DockHostController)
+				ff.Text = ((DockHostController)children[0]).DockLabel;
 			Form host = dockingManager.HostForm;
 			if (!bshown)
 				ff.Hide();

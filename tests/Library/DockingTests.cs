@@ -272,6 +272,7 @@ namespace SIDL.Tests
 			Input.Drag(Host(mA), new Point(20, 8), side, false);
 			Assert.True(mManager.IsFloating(mA));
 			Assert.NotSame(mB.FindForm(), mA.FindForm());
+			Assert.Equal("B", mB.FindForm().Text);
 		}
 
 		[Fact]
