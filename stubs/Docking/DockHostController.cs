@@ -397,7 +397,6 @@ namespace Syncfusion.Windows.Forms.Tools
 				size = hostControl.Size;
 			FloatingForm ff = new FloatingForm(dockingManager);
 			ff.Bounds = new Rectangle(ptscreen, size);
-			ff.Text = DockLabel;
 			ff.Controls.Add(hostControl);
 			ff.InternalController.AddChild(this, DockingStyle.Fill);
 			ff.InternalController.AdjustLayout();

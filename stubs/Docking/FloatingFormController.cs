@@ -65,7 +65,7 @@ namespace Syncfusion.Windows.Forms.Tools
 			if (bInLayout)
 				return;
 			bInLayout = true;
-			Form ff = (Form)hostControl;
+			FloatingForm ff = (FloatingForm)hostControl;
 			bool bshown = false;
 			foreach (DockControllerBase dc in children)
 			{
@@ -76,8 +76,8 @@ namespace Syncfusion.Windows.Forms.Tools
 					bshown = true;
 				}
 			}
-			if (ChildCount == 1 && children[0] is DockHostController)
-				ff.Text = ((DockHostController)children[0]).DockLabel;
+			if (ff.Pane != null)
+				ff.Text = ff.Pane.Text;
 			Form host = dockingManager.HostForm;
 			if (!bshown)
 				ff.Hide();
