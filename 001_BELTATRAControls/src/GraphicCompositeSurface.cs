@@ -188,7 +188,18 @@ namespace BELTATRA.Controls
 
 			// this is being used so that onto the main thread can invoke the method we need it to
 
-			if (c.IsHandleCreated) c.Invoke(new MethodInvoker(DoAnimationSafe));
+			if (c.IsDisposed || !c.IsHandleCreated) return;
+
+			try
+			{
+				c.Invoke(new MethodInvoker(DoAnimationSafe));
+			}
+			catch (ObjectDisposedException)
+			{
+			}
+			catch (InvalidOperationException)
+			{
+			}
 		}
 	}
 }
