@@ -79,6 +79,7 @@ namespace BELTATRA.Controls
 				{
 					components.Dispose();
 				}
+				if (mBackground != null) mBackground.Dispose();
 			}
 			base.Dispose( disposing );
 		}
@@ -338,10 +339,12 @@ namespace BELTATRA.Controls
 				if (mSurfacebounds.Width == 0) mSurfacebounds.Width = 1;
 				if (mSurfacebounds.Height == 0) mSurfacebounds.Height = 1;
 
+				if (this.mBackground != null) this.mBackground.Dispose();
 				this.mBackground = new Bitmap(mSurfacebounds.Width ,mSurfacebounds.Height ,System.Drawing.Imaging.PixelFormat.Format32bppPArgb);
 				Graphics g = Graphics.FromImage(mBackground);
 
 				g.Clear(mBackgroundColor);
+				g.Dispose();
 
 				this.Invalidate();				
 			}
@@ -359,7 +362,7 @@ namespace BELTATRA.Controls
 
 			set
 			{
-				mSurfacebounds.Size =  value ;
+				this.SurfaceBounds = new Rectangle(mSurfacebounds.Location, value);
 			}
 		}
 		#endregion
@@ -514,6 +517,7 @@ namespace BELTATRA.Controls
 				g.TranslateTransform(-this.drawingObjectOffset.X, -this.drawingObjectOffset.Y);
 				this.drawingObjects.Draw(g);
 
+				g.Dispose();
 				//draw this entire composite onto the doc surface 
 				g = e.Graphics;
 				Rectangle bounds =  this.ZoomRectangle(this.mSurfacebounds);
@@ -522,7 +526,7 @@ namespace BELTATRA.Controls
 				bounds.Offset(this.AutoScrollPosition);
 				e.Graphics.Clear(this.NonPrintingAreaColor);
 				g.DrawImage(mBackground, bounds, srcRect, GraphicsUnit.Pixel);
-				g.Clip = new Region(bounds);
+				g.SetClip(bounds);
 
 				//since we have scaeled.....We need to translate at this point so that zoom does not mess us up
 				//we are back into document coordinates
@@ -545,6 +549,7 @@ namespace BELTATRA.Controls
 						DrawSelectedObjects(g);
 					}
 
+				if (mInvalidated != null) mInvalidated.Dispose();
 				mInvalidated = new Region();
 				mInvalidated.MakeEmpty();
 			}
@@ -587,6 +592,7 @@ namespace BELTATRA.Controls
 				p.DashStyle = DashStyle.Solid;
 
 				SolidBrush b = new SolidBrush(Color.White);				
+				if (myPath != null) myPath.Dispose();
 				myPath = new System.Drawing.Drawing2D.GraphicsPath();
 
 				Rectangle r = new Rectangle(0, 0, 6, 6);
@@ -616,7 +622,8 @@ namespace BELTATRA.Controls
 				r.Offset(0, - selectionBounds.Height / 2);
 				myPath.AddRectangle(r);
 
-				g.FillPath(new SolidBrush(Color.White), myPath);
+				g.FillPath(b, myPath);
+				b.Dispose();
 				g.DrawPath(p, myPath);
 			}
 			else
@@ -624,6 +631,7 @@ namespace BELTATRA.Controls
 				myPath.Reset();
 			}
 
+			p.Dispose();
 			mSelectionHandlesPath = myPath;
 		}
 		private void DrawSelectionRectangle(Graphics g, Rectangle selectionRect)
@@ -653,7 +661,11 @@ namespace BELTATRA.Controls
 			}
 		
 			g.FillRectangle(b, mDrawnSelectionRect);
-			g.DrawRectangle(new Pen(Color.Blue, 1), mDrawnSelectionRect);
+			b.Dispose();
+			using (Pen pen = new Pen(Color.Blue, 1))
+			{
+				g.DrawRectangle(pen, mDrawnSelectionRect);
+			}
 		}
 		#endregion 
 
