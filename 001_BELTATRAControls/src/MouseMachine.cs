@@ -211,7 +211,10 @@ namespace BELTATRA.Controls
 
 			// Check the resize squares - if we get a hit
 			// initiate the Resizing moving machine.
-			if(mPath.IsVisible(mMouse.X, mMouse.Y, mGS.CreateGraphics()))
+			bool hitHandle;
+			using(Graphics g = mGS.CreateGraphics())
+				hitHandle = mPath.IsVisible(mMouse.X, mMouse.Y, g);
+			if(hitHandle)
 				mMovingMachine.ChangeState(MovingState.Resizing);
 			
 			else  // Not a hit on a resize outline, check interior.
