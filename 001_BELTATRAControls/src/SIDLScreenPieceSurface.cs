@@ -30,6 +30,7 @@ namespace BELTATRA.Controls
 				{
 					components.Dispose();
 				}
+				DetachSize();
 			}
 			base.Dispose( disposing );
 		}
@@ -62,6 +63,7 @@ namespace BELTATRA.Controls
 			get{return base.drawingObjects;}
 			set
 			{
+				DetachSize();
 				base.drawingObjects = value;
 				((SIDL.ScreenPiece)((SIDLGraphic)this.ScreenPiece).SIDLObject).Size.NodeValueChanged+=new NodeValueChangedHandler(UpdateSize);
 			}
@@ -70,6 +72,13 @@ namespace BELTATRA.Controls
 		protected void UpdateSize(object sender, NodeValueChangedArgs e)
 		{
 			this.SurfaceBounds = new Rectangle(new Point(0,0), ((SIDL.ScreenPiece)((SIDLGraphic)ScreenPiece).SIDLObject).Size.SystemSize);
+		}
+
+		private void DetachSize()
+		{
+			SIDLGraphic old = base.drawingObjects as SIDLGraphic;
+			if(old != null && old.SIDLObject is SIDL.ScreenPiece)
+				((SIDL.ScreenPiece)old.SIDLObject).Size.NodeValueChanged-=new NodeValueChangedHandler(UpdateSize);
 		}
 
 		private void CheckDragDropOver(DragEventArgs e)
