@@ -129,8 +129,15 @@ namespace BELTATRA.Controls
 		{
 			System.Windows.Forms.Control test = (System.Windows.Forms.Control)obj;
 		 
-			if(test.IsHandleCreated)
-				test.Invoke(new MethodInvoker(DoAnimationSafe));
+			try
+			{
+				if(test.IsHandleCreated && !test.IsDisposed)
+					test.Invoke(new MethodInvoker(DoAnimationSafe));
+			}
+			catch(InvalidOperationException)
+			{
+				// The surface was closed while this callback was pending.
+			}
 		}
 	}
 }
