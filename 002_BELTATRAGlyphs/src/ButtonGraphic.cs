@@ -216,10 +216,12 @@ namespace BELTATRA.Glyphs
 
             if(HasChanges)
             {
-                Graphics myGraphics = System.Drawing.Graphics.FromImage(mImage);
-                myGraphics.Clear(Color.Transparent);
-                MyGraphics.Setup(myGraphics);
-                mButtonTemplate.Draw(myGraphics,mButtonState);
+                using (Graphics myGraphics = System.Drawing.Graphics.FromImage(mImage))
+                {
+                    myGraphics.Clear(Color.Transparent);
+                    MyGraphics.Setup(myGraphics);
+                    mButtonTemplate.Draw(myGraphics,mButtonState);
+                }
                 HasChanges=false;
             }
             g.DrawImage(mImage,Bounds,new Rectangle(0,0,Width,Height),GraphicsUnit.Pixel);
