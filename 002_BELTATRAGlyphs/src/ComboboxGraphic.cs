@@ -86,8 +86,8 @@ namespace BELTATRA.Glyphs
             if(mCombobox==null || mCombobox.Button==null || mCombobox.Button.Normal==null || mCombobox.Button.Normal.Frames.Count<1)
                 return;
 
-            mButtonTemplate.Recalculate(new Rectangle(WindowBounds.Width -((SIDL.Frame)mCombobox.Button.Normal.Frames[0]).Size.CX,WindowBounds.Y,((SIDL.Frame)mCombobox.Button.Normal.Frames[0]).Size.CX,WindowBounds.Height));
             base.UpdateSize (sender, e);
+            mButtonTemplate.Recalculate(new Rectangle(WindowBounds.Width+WindowBounds.X -((SIDL.Frame)mCombobox.Button.Normal.Frames[0]).Size.CX,WindowBounds.Y,((SIDL.Frame)mCombobox.Button.Normal.Frames[0]).Size.CX,WindowBounds.Height));
         }
 
         /// <summary>
@@ -155,6 +155,7 @@ namespace BELTATRA.Glyphs
                 base.Draw(myGraphics);
 
                 mButtonTemplate.Draw(myGraphics);
+                myGraphics.Dispose();
                 HasChanges=false;
             }
             g.DrawImage(mImage,X,Y);
