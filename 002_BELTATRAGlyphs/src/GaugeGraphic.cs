@@ -83,6 +83,7 @@ namespace BELTATRA.Glyphs
                 gr.Clear(Color.Transparent);
                 MyGraphics.Setup(gr);
                 mGaugeTemplate.Draw(gr);
+                gr.Dispose();
                 HasChanges = false;
             }
             g.DrawImage(mImage, this.X, this.Y);
