@@ -67,6 +67,8 @@ namespace BELTATRA.Glyphs
 				Fill.Draw(g);
 			if (Lines != null)
 				Lines.Draw(g);
+			if (LinesFill != null && ((Gauge)Control).DrawLinesFill)
+				LinesFill.Draw(g);
 		}
 
 		public override void Recalculate(Rectangle bounds)
