@@ -61,11 +61,13 @@ namespace BELTATRA.Glyphs
             if (HasChanges)
             {
                 // draw background
-                Graphics gr = System.Drawing.Graphics.FromImage(mImage);
-                gr.Clear(Color.Transparent);
-                MyGraphics.Setup(gr);
-                mCurrentAnimation.Size = Size;
-                mCurrentAnimation.Draw(gr);
+                using (Graphics gr = System.Drawing.Graphics.FromImage(mImage))
+                {
+                    gr.Clear(Color.Transparent);
+                    MyGraphics.Setup(gr);
+                    mCurrentAnimation.Size = Size;
+                    mCurrentAnimation.Draw(gr);
+                }
                 HasChanges = false;
             }
 
