@@ -94,6 +94,7 @@ namespace BELTATRA.Glyphs
 				// Clear the graphics
 				myGraphics.Clear(Color.Transparent);
                 TemplateImagers.DrawString(myGraphics,new Rectangle(0,0,Width,Height),mLabel.AlignRight,mLabel.NoWrap,mLabel.AlignCenter,mLabel.Font,mLabel.TextColor.Color,mLabel.Text,mLabel.EQType);
+				myGraphics.Dispose();
 				HasChanges=false;
 			}
 			g.DrawImage(mImage,Location.X,Location.Y,Width,Height);
