@@ -130,13 +130,15 @@ namespace BELTATRA.Glyphs
                 myGraphics.Clear(Color.Transparent);
                 base.Draw(myGraphics);
 
-                myGraphics.Clip=new Region(WindowBounds);
+                using(Region clip=new Region(WindowBounds))
+                    myGraphics.Clip=clip;
                 myGraphics.TranslateTransform(WindowBounds.X,WindowBounds.Y);
 
                 if(mColumnHeaders.Length>0)
                     DrawColumns(myGraphics);
 
 
+                myGraphics.Dispose();
                 HasChanges=false;
             }
             g.DrawImage(mImage,Location.X,Location.Y);
