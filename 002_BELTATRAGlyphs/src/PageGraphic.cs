@@ -99,18 +99,15 @@ namespace BELTATRA.Glyphs
         override public void StopAnimation()
         {
             base.StopAnimation();
-            mTabIcon.StopAnimation();
-            mTabIconActive.StopAnimation();
+            if (mTabIcon != null) mTabIcon.StopAnimation();
+            if (mTabIconActive != null) mTabIconActive.StopAnimation();
         }
 
         override public bool CheckAnimation()
         {
             if (base.CheckAnimation()) HasChanges = true;
-            if (IsActive)
-            {
-                if (mTabIconActive.CheckAnimation()) HasChanges = true;
-                else if (mTabIcon.CheckAnimation()) HasChanges = true;
-            }
+            if (IsActive && mTabIconActive != null && mTabIconActive.CheckAnimation()) HasChanges = true;
+            else if (mTabIcon != null && mTabIcon.CheckAnimation()) HasChanges = true;
             return HasChanges;
         }
 
@@ -133,8 +130,8 @@ namespace BELTATRA.Glyphs
             get
             {
                 if ((base.IsAnimated) ||
-                    (mTabIcon.IsAnimated) ||
-                    (mTabIconActive.IsAnimated)) return true;
+                    (mTabIcon != null && mTabIcon.IsAnimated) ||
+                    (mTabIconActive != null && mTabIconActive.IsAnimated)) return true;
                 return false;
             }
         }
@@ -145,12 +142,14 @@ namespace BELTATRA.Glyphs
             if (mImage == null) RebuildImage();
             if (HasChanges)
             {
-                Graphics gr = System.Drawing.Graphics.FromImage(mImage);
-                gr.Clear(Color.Transparent);
-                MyGraphics.Setup(gr);
-                base.Draw(gr);
-                for (int i = 0; i < Count; i++)
-                    if (WindowBounds.IntersectsWith(((ScreenPieceGraphic)this[i]).Bounds)) this[i].Draw(gr);
+                using (Graphics gr = System.Drawing.Graphics.FromImage(mImage))
+                {
+                    gr.Clear(Color.Transparent);
+                    MyGraphics.Setup(gr);
+                    base.Draw(gr);
+                    for (int i = 0; i < Count; i++)
+                        if (WindowBounds.IntersectsWith(((ScreenPieceGraphic)this[i]).Bounds)) this[i].Draw(gr);
+                }
                 HasChanges = false;
             }
 
