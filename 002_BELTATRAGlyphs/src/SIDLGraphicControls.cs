@@ -157,14 +157,14 @@ namespace BELTATRA.Glyphs
 			}
 
 			if(ft.Bottom != null) {
-				ft.Bottom.X	= bottomLeft.Width
+				ft.Bottom.X	= bounds.X + bottomLeft.Width
 					- ft.OverlapBottom;
 				ft.Bottom.Y	= bounds.Y		+ bounds.Height	
 					- ft.Bottom.Height;
 
 				ft.Bottom.Width		= bounds.Width
 					- bottomLeft.Width	- bottomRight.Width
-					- ft.OverlapBottom * pieceOverlap;
+					+ ft.OverlapBottom * pieceOverlap;
 			}
 		}
 
@@ -373,10 +373,10 @@ namespace BELTATRA.Glyphs
 				bt.Pressed.Bounds = bounds;
 			}
 			if(bt.PressedDecal != null) {
-				bt.PressedDecal.Bounds	= bounds;
+				bt.PressedDecal.Bounds	= r;
 			}
 			if(bt.DisabledDecal != null) {
-				bt.DisabledDecal.Bounds	= bounds;
+				bt.DisabledDecal.Bounds	= r;
 			}
 			if(bt.FlybyDecal != null) {
 				bt.FlybyDecal.Bounds = r;
@@ -467,11 +467,14 @@ namespace BELTATRA.Glyphs
 				style = FontStyle.Regular;
 
 
-			Font f = new Font("Arial", size, style, GraphicsUnit.Pixel);
+			using (Font f = new Font("Arial", size, style, GraphicsUnit.Pixel))
+			using (SolidBrush textBrush = new SolidBrush(textColor)) {
 			g.SmoothingMode		= System.Drawing.Drawing2D.SmoothingMode.Default;
 			g.TextRenderingHint	= System.Drawing.Text.TextRenderingHint.AntiAliasGridFit;
 			
-			g.DrawString(theText, f, new SolidBrush(textColor),new RectangleF(bounds.X + xOffest,bounds.Y + yOffest,bounds.Width + 1,bounds.Height), strFormat);
+			g.DrawString(theText, f, textBrush,new RectangleF(bounds.X + xOffest,bounds.Y + yOffest,bounds.Width + 1,bounds.Height), strFormat);
+			}
+			strFormat.Dispose();
 		}
 
 	}
