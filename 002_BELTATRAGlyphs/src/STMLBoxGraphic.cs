@@ -81,6 +81,7 @@ namespace BELTATRA.Glyphs
 				myGraphics.Clear(Color.Transparent);
 				
 				base.Draw(myGraphics);
+				myGraphics.Dispose();
 				
 				HasChanges=false;
 			}
