@@ -92,7 +92,7 @@ namespace BELTATRA.Glyphs
                 MyGraphics.Setup(gr);
                 gr.Clear(Color.Transparent);
                 base.Draw(gr);
-                gr.Clip = new Region(WindowBounds);
+                using (Region clip = new Region(WindowBounds)) gr.Clip = clip;
                 gr.TranslateTransform(WindowBounds.X, WindowBounds.Y);
                 int i;
                 // Draw the pieces
@@ -100,6 +100,7 @@ namespace BELTATRA.Glyphs
                 {
                     this[i].Draw(gr);
                 }
+                gr.Dispose();
                 HasChanges = false;
             }
 
