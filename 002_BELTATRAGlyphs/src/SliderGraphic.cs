@@ -68,10 +68,12 @@ namespace BELTATRA.Glyphs
             if (mImage == null) RebuildImage();
             if (HasChanges)
             {
-                Graphics gr = System.Drawing.Graphics.FromImage(mImage);
-                gr.Clear(Color.Transparent);
-                MyGraphics.Setup(gr);
-                mSliderTemplate.Draw(gr);
+                using (Graphics gr = System.Drawing.Graphics.FromImage(mImage))
+                {
+                    gr.Clear(Color.Transparent);
+                    MyGraphics.Setup(gr);
+                    mSliderTemplate.Draw(gr);
+                }
                 HasChanges = false;
             }
             g.DrawImage(mImage, this.X, this.Y);
