@@ -75,10 +75,12 @@ namespace BELTATRA.Glyphs
             if (mImage == null) RebuildImage();
             if (HasChanges)
             {
-                Graphics gr = System.Drawing.Graphics.FromImage(mImage);
-                gr.Clear(Color.Transparent);
-                MyGraphics.Setup(gr);
-                mSpellGemTemplate.Draw(gr);
+                using (Graphics gr = System.Drawing.Graphics.FromImage(mImage))
+                {
+                    gr.Clear(Color.Transparent);
+                    MyGraphics.Setup(gr);
+                    mSpellGemTemplate.Draw(gr);
+                }
                 HasChanges = false;
             }
 
