@@ -62,6 +62,7 @@ namespace BELTATRA.Glyphs
                 mAnimation.Width = this.Width;
                 mAnimation.Height = this.Height;
                 mAnimation.Draw(gr);
+                gr.Dispose();
                 HasChanges = false;
             }
 
