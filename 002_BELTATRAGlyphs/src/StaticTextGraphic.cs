@@ -51,6 +51,7 @@ namespace BELTATRA.Glyphs
                 gr.Clear(Color.Transparent);
                 TemplateImagers.DrawString(gr, new Rectangle(0, 0, Width, Height), mStaticText.AlignRight,
                     mStaticText.NoWrap, mStaticText.AlignCenter, mStaticText.Font, mStaticText.TextColor.Color, mStaticText.Text, -1);
+                gr.Dispose();
                 HasChanges = false;
             }
 
