@@ -160,7 +160,8 @@ namespace BELTATRA.Glyphs
 			for(int i = 0; i < Count; i++) {
                 if (((PageGraphic)this[i]).TabRect.Contains(localpos))
                 {
-					this[mActiveTabIndex].HasChanges = true;
+					if(mActiveTabIndex < Count)
+						this[mActiveTabIndex].HasChanges = true;
 					mActiveTabIndex	= i;
 					this[mActiveTabIndex].HasChanges = true;
 					HasChanges	= true;
@@ -322,19 +323,24 @@ namespace BELTATRA.Glyphs
 
 				Region oldClip = imgG.Clip;
 
-				imgG.Clip = new Region(
+				Region tabClip = new Region(
 					new Rectangle(
 					0, 0, Width,
 					mTabRect.Height - mTabBorder.Top.Height));
+				imgG.Clip = tabClip;
 
 				for(int i = 0; i < Count; i++)
 					if(i != mActiveTabIndex)
 						DrawTab(imgG, i, false);
 
 				imgG.Clip = oldClip;
+				tabClip.Dispose();
+				oldClip.Dispose();
 
-				DrawTab(imgG, mActiveTabIndex, true);
+				if(mActiveTabIndex < Count)
+					DrawTab(imgG, mActiveTabIndex, true);
 				
+				imgG.Dispose();
 				HasChanges = false;
 			}
 
