@@ -51,6 +51,8 @@ namespace SIDL
 		private static void BuildHashTable()
 		{
 			hash = new Hashtable();
+			try
+			{
 			XmlNode indexNode = SIDLBrowser.Instance.GetFileNode("SIDL.xml");
 			
 			indexNode = indexNode.ChildNodes[0];	
@@ -60,6 +62,12 @@ namespace SIDL
 
 				string name = node.Attributes["name"].Value; 
 				hash.Add(node.Attributes["name"].Value,BuildObject(node));
+			}
+			}
+			catch
+			{
+				hash = null;
+				throw;
 			}
 		}
 		
