@@ -300,6 +300,7 @@ namespace SIDL {
       XmlNodeList xnl=Doc.SelectNodes("//*[text()='"+oldName+"']");
       SIDLBase o=null;
       foreach(XmlNode xn in xnl) {
+        o=null;
         if (newName ==null || newName==String.Empty) {
           if (xn.ParentNode.Attributes!=null && xn.ParentNode.Attributes["item"]!=null) {
             try {
@@ -537,6 +538,7 @@ namespace SIDL {
     }
     public void UpdateItemNameCache(string oldName, string newName) {
       XmlNode n=(XmlNode)ItemHash[oldName];
+      mIndexItemList=null;
       ItemHash.Remove(oldName);
       if (newName!=null && newName!=String.Empty)  {
         ItemHash.Add(newName,n);
