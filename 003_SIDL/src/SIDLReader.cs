@@ -131,6 +131,7 @@ namespace SIDL
 			}
 			catch(Exception ex)
 			{
+				fs.Close();
 				throw new ApplicationException("Error loading xml file " + SIDLReader.EQUI_FILE, ex);
 			}
 			fs.Close();
