@@ -51,7 +51,7 @@ namespace SIDL {
     public int IndexOf(object value)
     {
       XmlNode xn=(XmlNode)value;
-      for (int i=0;i<=this.List.Count;i++) {
+      for (int i=0;i<this.List.Count;i++) {
         if (xn==this.List[i]) {
           return i;
         }
@@ -115,7 +115,7 @@ namespace SIDL {
     {
       get
       {
-        return true;
+        return false;
       }
     }
 
@@ -131,7 +131,7 @@ namespace SIDL {
     {
       get
       {
-        return null;
+        return this;
       }
     }
 
@@ -141,8 +141,7 @@ namespace SIDL {
 
     public IEnumerator GetEnumerator()
     {
-      i=-1;
-      return this;
+      return List.GetEnumerator();
     }
 
     #endregion
