@@ -4,6 +4,7 @@ using SIDLControls;
 using System;
 using System.ComponentModel;
 using System.Drawing;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
 namespace SIDL
@@ -32,6 +33,9 @@ namespace SIDL
 		private SIDLBase mSIDLObject = null;
 
 		private System.ComponentModel.IContainer components = null;
+
+		[DllImport("user32.dll")]
+		private static extern bool DestroyIcon(IntPtr hIcon);
 
 		public frmSIDLBase()
 		{
@@ -172,7 +176,6 @@ namespace SIDL
 			}
 			f.MdiParent = MdiParent;
 			f.Show();
-			f.SelectionChanged += new BELTATRA.Controls.SelectionChangedHandler(((SelectionChangedInterface)this.MdiParent).SelectionChangedHandler);
 		}
 
 		private void gcSurface_DoubleClick(object sender, System.EventArgs e)
@@ -180,7 +183,7 @@ namespace SIDL
 			if (this.gcSurface.SelectedObjects.Count > 0)
 			{
 				SIDLBase b = ((SIDLGraphic)this.gcSurface.SelectedObjects[0]).SIDLObject;
-				if (b.GetType().Name == "TabBox") 
+				if (b.GetType().Name == "TabBox" && ((TabBoxGraphic)this.gcSurface.SelectedObjects[0]).ActiveTabIndex < ((TabBoxGraphic)this.gcSurface.SelectedObjects[0]).Count) 
 				{
 					PageGraphic g = (PageGraphic)((SIDLGraphic)(TabBoxGraphic)gcSurface.SelectedObjects[0])[((TabBoxGraphic)this.gcSurface.SelectedObjects[0]).ActiveTabIndex];
 					b = g.SIDLObject;
@@ -197,7 +200,12 @@ namespace SIDL
 			if(SIDLObject!=null)
 			{
 				int index = SIDLIcons.ImageIndex(this.SIDLObject.GetType().Name);
-				i = System.Drawing.Icon.FromHandle( ((Bitmap)SIDLIcons.ImageList.Images[index]).GetHicon());
+				IntPtr hIcon = ((Bitmap)SIDLIcons.ImageList.Images[index]).GetHicon();
+				Icon tmp = System.Drawing.Icon.FromHandle(hIcon);
+				i = (Icon)tmp.Clone();
+				tmp.Dispose();
+				if(Environment.OSVersion.Platform == PlatformID.Win32NT)
+					DestroyIcon(hIcon);
 			}
 			this.SelectionChanged += new BELTATRA.Controls.SelectionChangedHandler(((SelectionChangedInterface)this.MdiParent).SelectionChangedHandler);
 			if(i!=null)
