@@ -38,19 +38,23 @@ namespace SIDLControls
 
             Image img = ImageList.Images[item.ImageIndex];
 
-            // Highlight is drawn first and is then covered again below unless the entry has focus.
-            e.Graphics.FillRectangle(new SolidBrush(this.BackColor), e.Bounds);
-            e.Graphics.FillRectangle(new SolidBrush(SystemColors.Highlight), e.Bounds);
-            // The text x position is the image width times 1.5, so a 16-pixel icon puts the text
-            // at x = 24.
-            e.Graphics.DrawString(item.Text, this.Font, new SolidBrush(this.ForeColor), new Point((int)(img.Width * 1.5), e.Bounds.Y));
-            e.Graphics.DrawImage(img, new Point(e.Bounds.X, e.Bounds.Y));
-
-            if ((e.State & DrawItemState.Focus) == 0)
+            using (SolidBrush backBrush = new SolidBrush(this.BackColor))
+            using (SolidBrush foreBrush = new SolidBrush(this.ForeColor))
             {
-                e.Graphics.FillRectangle(new SolidBrush(this.BackColor), e.Bounds);
-                e.Graphics.DrawString(item.Text, this.Font, new SolidBrush(this.ForeColor), new Point((int)(img.Width * 1.5), e.Bounds.Y));
+                // Highlight is drawn first and is then covered again below unless the entry has focus.
+                e.Graphics.FillRectangle(backBrush, e.Bounds);
+                e.Graphics.FillRectangle(SystemBrushes.Highlight, e.Bounds);
+                // The text x position is the image width times 1.5, so a 16-pixel icon puts the text
+                // at x = 24.
+                e.Graphics.DrawString(item.Text, this.Font, foreBrush, new Point((int)(img.Width * 1.5), e.Bounds.Y));
                 e.Graphics.DrawImage(img, new Point(e.Bounds.X, e.Bounds.Y));
+
+                if ((e.State & DrawItemState.Focus) == 0)
+                {
+                    e.Graphics.FillRectangle(backBrush, e.Bounds);
+                    e.Graphics.DrawString(item.Text, this.Font, foreBrush, new Point((int)(img.Width * 1.5), e.Bounds.Y));
+                    e.Graphics.DrawImage(img, new Point(e.Bounds.X, e.Bounds.Y));
+                }
             }
         }
     }
