@@ -34,6 +34,7 @@ namespace SIDLControls
 			GListBoxItem item;
             Rectangle bounds = e.Bounds;
             Size imgSize = _myImageList.ImageSize;
+            SolidBrush brush = new SolidBrush(e.ForeColor);
 			try
 			{
 				item = (GListBoxItem)Items[e.Index];				
@@ -43,11 +44,11 @@ namespace SIDLControls
 				{
 					
 					ImageList.Draw(e.Graphics, bounds.Left, bounds.Top, item.ImageIndex);
-					e.Graphics.DrawString(item.Text, e.Font, new SolidBrush(e.ForeColor), bounds.Left + imgSize.Width, bounds.Top);
+					e.Graphics.DrawString(item.Text, e.Font, brush, bounds.Left + imgSize.Width, bounds.Top);
 				}
 				else
 				{
-					e.Graphics.DrawString(item.Text, e.Font, new SolidBrush(e.ForeColor),bounds.Left, bounds.Top);
+					e.Graphics.DrawString(item.Text, e.Font, brush,bounds.Left, bounds.Top);
 				}
 			}
 			catch
@@ -55,9 +56,13 @@ namespace SIDLControls
 				// Reached when the cast or the drawing throws; with no index it draws the
 				// control's Text instead of an item.
 				if (e.Index != -1)
-				e.Graphics.DrawString(this.Items[e.Index].ToString(), e.Font, new SolidBrush(e.ForeColor), bounds.Left, bounds.Top);
+				e.Graphics.DrawString(this.Items[e.Index].ToString(), e.Font, brush, bounds.Left, bounds.Top);
 				else
-				e.Graphics.DrawString(this.Text, e.Font, new SolidBrush(e.ForeColor), bounds.Left, bounds.Top);				
+				e.Graphics.DrawString(this.Text, e.Font, brush, bounds.Left, bounds.Top);				
+			}
+			finally
+			{
+				brush.Dispose();
 			}
 			base.OnDrawItem(e);
         }
