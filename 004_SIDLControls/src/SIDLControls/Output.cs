@@ -63,6 +63,12 @@ namespace SIDLControls
 		{
 			if( disposing )
 			{
+				if(mTL != null)
+				{
+					SIDLBrowser.Instance.SIDLErrorRaised -= new SIDLErrorRaisedHandler(HandleSIDLError);
+					Debug.Listeners.Remove(mTL);
+					mTL = null;
+				}
 				if(components != null)
 				{
 					components.Dispose();
