@@ -297,11 +297,6 @@ namespace SIDLControls
 
          // find the item in the sidl list
          int tempIndx = SIDL.SIDLBrowser.Instance.IndexOfItemNode(e.Node);
-         
-         // If the same item was just removed from a position after this one, the index
-         // counts that removed node, so step back by one (this is the undo path, which
-         // removes and reinserts the node).
-         if (lastRemovedName == itemName && lastRemovedNodeIndex > tempIndx) tempIndx--;
 
          TreeNode newNode = null;
          if (tempIndx<0)
