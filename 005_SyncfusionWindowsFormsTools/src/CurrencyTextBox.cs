@@ -1094,7 +1094,7 @@ namespace Syncfusion.Windows.Forms.Tools
         ///	</example>
 		public void Copy()
         {
-            if (ClipMode == CurrencyClipModes.ExcludeFormatting)
+            if (ClipMode != CurrencyClipModes.ExcludeFormatting)
                 base.Copy();
             else
             {
@@ -1208,10 +1208,10 @@ namespace Syncfusion.Windows.Forms.Tools
             this.undoBufferText = base.Text;
             string textToDisplay = ApplyFormatting(rawValue);
             string textToRaw = Convert.ToString(rawValue);
-            base.Text = textToRaw;
             ignoreTextChange = true;
-            base.Text = textToDisplay;
+            base.Text = textToRaw;
             ignoreTextChange = false;
+            base.Text = textToDisplay;
             SetControlColor();
             return textToDisplay;
         }
@@ -1607,7 +1607,7 @@ namespace Syncfusion.Windows.Forms.Tools
             try
             {
                 string symbol = RemoveFormatting(rawvalue);
-                returnValue = Convert.ToDecimal(symbol);
+                returnValue = Convert.ToDecimal(symbol, NumberFormatInfoObject);
             }
             catch
             {
@@ -1679,7 +1679,7 @@ namespace Syncfusion.Windows.Forms.Tools
             }
             else
             {
-                if (canAccomodate <= newRawText.Length)
+                if (canAccomodate < newRawText.Length)
                 {
                     if (base.CausesValidation)
                     {
@@ -1804,7 +1804,7 @@ namespace Syncfusion.Windows.Forms.Tools
             {
                 //The cursor is after the currency symbol
                 int decimaposition = GetDecimalSeparatorPosition(currentText);
-                if (startPosition > decimaposition)
+                if (decimaposition != -1 && startPosition > decimaposition)
                 {
                     inDecimalPosition = true;
                 }
