@@ -185,8 +185,8 @@ namespace Syncfusion.Windows.Forms.Tools
 			// bits. For ordinary widths, this point is therefore (rborder.Right, 0).
 			Point p4 = new Point( rborder.Right );
 
-            e.Graphics.DrawLine( new Pen( SystemColors.ControlDarkDark ), p1, p2);
-            e.Graphics.DrawLine( new Pen( SystemColors.ControlDarkDark ), p3, p4);
+            e.Graphics.DrawLine( SystemPens.ControlDarkDark, p1, p2);
+            e.Graphics.DrawLine( SystemPens.ControlDarkDark, p3, p4);
         }
 
         // Lets mouse messages received elsewhere be simulated on this control

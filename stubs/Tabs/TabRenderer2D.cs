@@ -69,7 +69,8 @@ namespace Syncfusion.Windows.Forms.Tools
 
 		protected override void DrawBackground(DrawTabEventArgs drawItemInfo)
 		{
-			drawItemInfo.Graphics.FillRectangle(new SolidBrush(drawItemInfo.BackColor), drawItemInfo.Bounds);
+			using (SolidBrush brush = new SolidBrush(drawItemInfo.BackColor))
+				drawItemInfo.Graphics.FillRectangle(brush, drawItemInfo.Bounds);
 		}
 
 		protected override void DrawBorders(DrawTabEventArgs drawItemInfo)
@@ -79,11 +80,11 @@ namespace Syncfusion.Windows.Forms.Tools
 			if (IsSelected(drawItemInfo))
 			{
 				PointF[] points = new PointF[] { MapPoint(r, 0, 0), MapPoint(r, 0, ext.Height), MapPoint(r, ext.Width, ext.Height), MapPoint(r, ext.Width, 0) };
-				drawItemInfo.Graphics.DrawLines(new Pen(SystemColors.ControlDarkDark), points);
+				drawItemInfo.Graphics.DrawLines(SystemPens.ControlDarkDark, points);
 			}
 			else
 			{
-				drawItemInfo.Graphics.DrawLine(new Pen(SystemColors.ControlDark), MapPoint(r, ext.Width, 3), MapPoint(r, ext.Width, ext.Height - 2));
+				drawItemInfo.Graphics.DrawLine(SystemPens.ControlDark, MapPoint(r, ext.Width, 3), MapPoint(r, ext.Width, ext.Height - 2));
 			}
 		}
 
@@ -92,7 +93,8 @@ namespace Syncfusion.Windows.Forms.Tools
 			Graphics g = drawItemInfo.Graphics;
 			RectangleF itemRect = TabUtils.ApplyTransform(g, this.TabAlignment, drawItemInfo.BoundsInterior, true);
 			this.ApplyTransform(g);
-			this.DrawTextAndImage(g, itemRect, drawItemInfo.Font, new SolidBrush(drawItemInfo.ForeColor));
+			using (SolidBrush brush = new SolidBrush(drawItemInfo.ForeColor))
+				this.DrawTextAndImage(g, itemRect, drawItemInfo.Font, brush);
 			if ((drawItemInfo.State & TabUIState.Focus) > 0)
 				this.DrawFocusRect(g, this.Bounds, drawItemInfo.ForeColor, drawItemInfo.BackColor);
 			g.ResetTransform();
