@@ -90,6 +90,7 @@ namespace Syncfusion.Windows.Forms.Tools
 						// Leaving Fixed3D also reapplies window styles, since the previous value
 						// was a native frame rather than one drawn in OnPaint.
 						borderStyle = value;
+						base.BorderStyle = BorderStyle.None;
 						UpdateStyles();
 					}
 					else
@@ -158,6 +159,7 @@ namespace Syncfusion.Windows.Forms.Tools
 				Region borderRegion = new Region(ClientRectangle);
 				borderRegion.Exclude(Rectangle.Inflate(ClientRectangle, -2, -2));
 				Invalidate(borderRegion, false);
+				borderRegion.Dispose();
 				base.SetBoundsCore(x, y, width, height, specified);
 
 				// The region is built again after the base call because ClientRectangle now has
@@ -166,6 +168,7 @@ namespace Syncfusion.Windows.Forms.Tools
 				borderRegion = new Region(ClientRectangle);
 				borderRegion.Exclude(Rectangle.Inflate(ClientRectangle, -2, -2));
 				Invalidate(borderRegion, false);
+				borderRegion.Dispose();
 			}
 			else
 			{
@@ -223,11 +226,13 @@ namespace Syncfusion.Windows.Forms.Tools
 					Region borderRegion = new Region(ClientRectangle);
 					borderRegion.Exclude(Rectangle.Inflate(ClientRectangle, -2, -2));
 					Invalidate(borderRegion, false);
+					borderRegion.Dispose();
 					base.WndProc(ref m);
 
 					borderRegion = new Region(ClientRectangle);
 					borderRegion.Exclude(Rectangle.Inflate(ClientRectangle, -2, -2));
 					Invalidate(borderRegion, false);
+					borderRegion.Dispose();
 					return;
 				}
 			}
