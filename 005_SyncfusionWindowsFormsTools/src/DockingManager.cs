@@ -1031,7 +1031,7 @@ namespace Syncfusion.Windows.Forms.Tools
 			}
 			else if(dockstyle == DockingStyle.Top || dockstyle == DockingStyle.Bottom)
 			{
-				rc = new Rectangle(0, 0, ctrl.Height, nsize);
+				rc = new Rectangle(0, 0, ctrl.Width, nsize);
 				dp = DockPreference.Vertical;
 			}
 			else if(dockstyle == DockingStyle.Tabbed)
