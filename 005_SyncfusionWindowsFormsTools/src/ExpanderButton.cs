@@ -48,8 +48,8 @@ namespace Syncfusion.Windows.Forms.Tools
 			SmoothingMode oldMode = g.SmoothingMode;
 			g.SmoothingMode = SmoothingMode.HighQuality;
 
-			g.FillEllipse(new SolidBrush(Color.WhiteSmoke),bounds);
-			Pen pen = new Pen(Brushes.Black , 1.0F);
+			g.FillEllipse(Brushes.WhiteSmoke,bounds);
+			Pen pen = Pens.Black;
 			
 			Point[] p = null;
 			if (!expandLAF) 
