@@ -736,7 +736,8 @@ namespace Syncfusion.Windows.Forms.Tools
 		protected override void OnControlRemoved(ControlEventArgs e)
 		{
 			base.OnControlRemoved (e);
-			if(DesignMode && nSelectedItem != -1 && cllnGroupBarItems[nSelectedItem].Client != null)
+			if(DesignMode && nSelectedItem >= 0 && nSelectedItem < cllnGroupBarItems.Count
+				&& cllnGroupBarItems[nSelectedItem].Client == e.Control)
 			{
 				cllnGroupBarItems[nSelectedItem].Client = null;
 			}
@@ -1070,9 +1071,10 @@ namespace Syncfusion.Windows.Forms.Tools
 					Color.Empty, 0, ButtonBorderStyle.None,
 					clrSelected, 1, ButtonBorderStyle.Solid,
 					Color.Empty, 0, ButtonBorderStyle.None);
-				gph.DrawLine(new Pen(group.ClientBorderColors.Top, 1), 
-					new Point(rcclient.Left, rcclient.Bottom-1), 
-					new Point(rcclient.Right-2, rcclient.Bottom-1));
+				using(Pen pen = new Pen(group.ClientBorderColors.Top, 1))
+					gph.DrawLine(pen, 
+						new Point(rcclient.Left, rcclient.Bottom-1), 
+						new Point(rcclient.Right-2, rcclient.Bottom-1));
 			}
 			else			
 				System.Windows.Forms.ControlPaint.DrawBorder(gph, rcclient,
@@ -1124,18 +1126,22 @@ namespace Syncfusion.Windows.Forms.Tools
 				return;
 			}
 			GroupBarItem group = cllnGroupBarItems[nSelectedItem];
-			gph.DrawLine(new Pen(group.ClientBorderColors.Left, 1), 
-				new Point(rcclient.Left, rcclient.Bottom-1), 
-				new Point(rcclient.Left, rcclient.Top));
-			gph.DrawLine(new Pen(group.ClientBorderColors.Top, 1), 
-				new Point(rcclient.Left, rcclient.Top), 
-				new Point(rcclient.Right-1, rcclient.Top));
-			gph.DrawLine(new Pen(group.ClientBorderColors.Right, 1), 
-				new Point(rcclient.Right-1, rcclient.Top), 
-				new Point(rcclient.Right-1, rcclient.Bottom-1));
-			gph.DrawLine(new Pen(group.ClientBorderColors.Bottom, 1), 
-				new Point(rcclient.Left, rcclient.Bottom-1), 
-				new Point(rcclient.Right-2, rcclient.Bottom-1));
+			using(Pen pen = new Pen(group.ClientBorderColors.Left, 1))
+				gph.DrawLine(pen, 
+					new Point(rcclient.Left, rcclient.Bottom-1), 
+					new Point(rcclient.Left, rcclient.Top));
+			using(Pen pen = new Pen(group.ClientBorderColors.Top, 1))
+				gph.DrawLine(pen, 
+					new Point(rcclient.Left, rcclient.Top), 
+					new Point(rcclient.Right-1, rcclient.Top));
+			using(Pen pen = new Pen(group.ClientBorderColors.Right, 1))
+				gph.DrawLine(pen, 
+					new Point(rcclient.Right-1, rcclient.Top), 
+					new Point(rcclient.Right-1, rcclient.Bottom-1));
+			using(Pen pen = new Pen(group.ClientBorderColors.Bottom, 1))
+				gph.DrawLine(pen, 
+					new Point(rcclient.Left, rcclient.Bottom-1), 
+					new Point(rcclient.Right-2, rcclient.Bottom-1));
 		}
 		/// <summary>
 		/// Paints the icon on the given GroupBarItem.
@@ -1176,6 +1182,8 @@ namespace Syncfusion.Windows.Forms.Tools
 						NativeConstants.DSS_DISABLED|NativeConstants.DST_ICON);
 
 				gph.ReleaseHdc(hDC);
+				if(hIcon != group.Icon.Handle)
+					DestroyIcon(hIcon);
 			}
 			else
 				gph.DrawIcon(group.Icon, rctxt);
@@ -1214,6 +1222,8 @@ namespace Syncfusion.Windows.Forms.Tools
 			format.Trimming = StringTrimming.EllipsisCharacter;
 
 			gph.DrawString(group.Text, group.Font, brush, rctxt, format);
+			brush.Dispose();
+			format.Dispose();
 			
 		}
 		/// <summary>
@@ -1445,11 +1455,14 @@ namespace Syncfusion.Windows.Forms.Tools
 					break;
 				}
 			}
-			rctxt.Width = rctxt.X + (int)textsize.Width;
+			rctxt.Width = rcbar.Right - rctxt.X;
 					
 			return rctxt;
 		}
         
+		[System.Runtime.InteropServices.DllImport("user32.dll")]
+		private static extern bool DestroyIcon(IntPtr hIcon);
+
 		[Syncfusion.Documentation.DocumentationExcludeAttribute()]
 		protected void ScrollTimerEventHandler(object obj, EventArgs args)
 		{
@@ -1480,6 +1493,12 @@ namespace Syncfusion.Windows.Forms.Tools
 		/// <param name="bdispose">True if managed resources are being disposed.</param>
 		protected override void Dispose(bool bdispose) 
 		{
+			if(bdispose && tmrScrolling != null)
+			{
+				tmrScrolling.Stop();
+				tmrScrolling.Tick -= new EventHandler(ScrollTimerEventHandler);
+				tmrScrolling.Dispose();
+			}
 			if(bdispose && !DesignMode)
 			{
 				if(cllnGroupBarItems.Count > 0)
@@ -1523,7 +1542,7 @@ namespace Syncfusion.Windows.Forms.Tools
 			public GroupBarItem this[int index]
 			{
 				get{ return (GroupBarItem)List[index]; }
-				set{ Insert(index, value); }
+				set{ Remove(this[index]); Insert(index, value); }
 			}
 			/// <summary>
 			/// Adds a GroupBarItem to the collection.
@@ -1541,10 +1560,10 @@ namespace Syncfusion.Windows.Forms.Tools
 			/// <param name="item">The GroupBarItem to insert.</param>
 			public void Insert(int index, GroupBarItem item)
 			{
+				if(Count > 0 && index >= 0 && index <= _Owner.nSelectedItem)
+					_Owner.nSelectedItem++;
 				List.Insert(index, item);
 				
-				if(index <= _Owner.nSelectedItem)
-					_Owner.nSelectedItem++;
 			}
 			/// <summary>
 			/// Removes the given GroupBarItem from the collection.
