@@ -55,6 +55,12 @@ namespace Syncfusion.Windows.Forms.Tools
 			{
 				if ( gbHostControl != value )
 				{
+					if( gbHostControl != null )
+					{
+						gbHostControl.FontChanged -= new EventHandler( GroupBarItem_FontChanged );
+						gbHostControl.ForeColorChanged -= new EventHandler( GroupBarItem_ForeColorChanged );
+						gbHostControl.BackColorChanged -= new EventHandler( GroupBarItem_BackColorChanged );
+					}
 					gbHostControl = value;
 					if( gbHostControl != null )
 					{
@@ -151,6 +157,8 @@ namespace Syncfusion.Windows.Forms.Tools
 									value.CreateControl();
 							
 								value.Visible = false;
+								if( wndClient != null )
+									gbHostControl.Controls.Remove( wndClient );
 								wndClient = value;
 
 								if( !gbHostControl.Controls.Contains( value ) )
@@ -409,7 +417,7 @@ namespace Syncfusion.Windows.Forms.Tools
 			if( bDispose )
 			{
 				this.wndClient = null;
-				this.gbHostControl = null;
+				this.HostGroupBar = null;
 			}
 
 			base.Dispose( bDispose );
