@@ -87,6 +87,7 @@ namespace Syncfusion.Windows.Forms.Tools
         {
             if(currentActiveChildIndex!=0 && currentActiveChildIndex<mdiChildList.Count)
                 this.MoveChild(currentActiveChildIndex,0);
+            currentActiveChildIndex=0;
         }
 
         internal void BringToFront(Form mdiChild)
