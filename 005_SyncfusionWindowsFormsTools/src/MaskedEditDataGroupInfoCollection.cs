@@ -56,7 +56,7 @@ namespace Syncfusion.Windows.Forms.Tools
 		public MaskedEditDataGroupInfo this[int index]
 		{
 			get	{ return (MaskedEditDataGroupInfo)List[index]; }
-			set	{ Insert(index, value);}
+			set	{ Remove((MaskedEditDataGroupInfo)List[index]); Insert(index, value);}
 		}
 
 		/// <summary>
@@ -78,7 +78,7 @@ namespace Syncfusion.Windows.Forms.Tools
 			{
 				int index = 0;
 				index = GetIndexByName(dataGroupName);
-				if (index != -1) Insert(index, value);
+				if (index != -1) { Remove((MaskedEditDataGroupInfo)List[index]); Insert(index, value); }
 			}
 		}
 		private int GetIndexByName(string groupName)
