@@ -186,7 +186,7 @@ namespace Syncfusion.Windows.Forms.Tools
 						if(left < (this.bounds.Left - scrollOffsetX))
 							scrollToBegin = true;
 						else
-							this.scrollOffsetX -= left;
+							this.scrollOffsetX -= this.bounds.Width;
 					}
 					else if(direction == ScrollDirection.Right)
 					{
