@@ -419,6 +419,7 @@ namespace Syncfusion.Windows.Forms.Tools
 		public void SplashFormClosedNotify()
 		{
 			
+			StopTimer();
 			OnSplashClosing(new SplashClosedEventArgs(splashCloseType));
 			// Clearing the wrapper makes IsShowing return false and forces the next ShowSplash to
 			// build a new wrapper form.
@@ -511,10 +512,10 @@ namespace Syncfusion.Windows.Forms.Tools
 		
 		protected void StopTimer() 
 		{
-			// Does nothing when there is no timer or the splash is not showing. Otherwise it
+			// Does nothing when there is no timer. Otherwise it
 			// detaches the handler, closes the timer and clears the field, so StartTimer later
 			// builds a new one.
-			if (timerObject != null && IsShowing())
+			if (timerObject != null)
 			{
 				timerObject.Elapsed -= new ElapsedEventHandler(HandleTimerEvent);
 				timerObject.Close();
