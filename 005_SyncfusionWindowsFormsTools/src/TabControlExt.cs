@@ -1151,7 +1151,8 @@ namespace Syncfusion.Windows.Forms.Tools
             this.SetNeedLayout(true);
             if(this.IsHandleCreated)
             {
-                this.Layout(this.CreateGraphics());
+                using (Graphics g = this.CreateGraphics())
+                    this.Layout(g);
             }
 
             if (SelectedIndexChanged != null)
@@ -1455,7 +1456,8 @@ namespace Syncfusion.Windows.Forms.Tools
         {
             if (this.Visible && this.tabPanelRenderer != null)
             {
-                this.Layout(this.CreateGraphics());
+                using (Graphics g = this.CreateGraphics())
+                    this.Layout(g);
             }
             base.OnVisibleChanged(e);
         }
@@ -1607,14 +1609,17 @@ namespace Syncfusion.Windows.Forms.Tools
                                            new PointF(borderBounds.Right - 1, borderBounds.Bottom - 1),
                                            new PointF(borderBounds.Left, borderBounds.Bottom - 1)
                                        };
-                g.DrawLines(new Pen(GetTopLeftBorderColor()), topLeft);
-                g.DrawLines(new Pen(GetRightBottomBorderColor()), rightBottom);
+                using (Pen topLeftPen = new Pen(GetTopLeftBorderColor()))
+                    g.DrawLines(topLeftPen, topLeft);
+                using (Pen rightBottomPen = new Pen(GetRightBottomBorderColor()))
+                    g.DrawLines(rightBottomPen, rightBottom);
                 rightBottom[0].X -= 1;
                 rightBottom[1].X -= 1;
                 rightBottom[1].Y -= 1;
                 rightBottom[2].X += 1;
                 rightBottom[2].Y -= 1;
-                g.DrawLines(new Pen(GetRightBottomBorderShadeColor()), rightBottom);
+                using (Pen shadePen = new Pen(GetRightBottomBorderShadeColor()))
+                    g.DrawLines(shadePen, rightBottom);
 
             }
         }
@@ -1631,7 +1636,8 @@ namespace Syncfusion.Windows.Forms.Tools
             }
 
             this.ResetChildControls();            
-			e.Graphics.FillRectangle(new SolidBrush(BackColor), ClientRectangle);
+			using (SolidBrush backBrush = new SolidBrush(BackColor))
+				e.Graphics.FillRectangle(backBrush, ClientRectangle);
             this.DrawPanelBackground(e.Graphics);            
             this.Draw3DBorder(e.Graphics, Rectangle.Round(this.GetBorderRect()));
             this.tabPanelRenderer.OnPaint(e.Graphics, e.ClipRectangle);            
@@ -1684,7 +1690,8 @@ namespace Syncfusion.Windows.Forms.Tools
                     this.ClientRectangle.Height);
             }
 
-			g.FillRectangle(new SolidBrush(this.TabPanelBackColor), r);
+			using (SolidBrush panelBrush = new SolidBrush(this.TabPanelBackColor))
+				g.FillRectangle(panelBrush, r);
 			if (this.scrollButtons != null)
 			{
                 this.scrollButtons.BackColor = this.TabPanelBackColor;
@@ -1781,7 +1788,8 @@ namespace Syncfusion.Windows.Forms.Tools
                     break;
             }
 
-            this.tabPanelRenderer.GetPreferredSize(this.CreateGraphics(), ref availableSize);
+            using (Graphics g = this.CreateGraphics())
+                this.tabPanelRenderer.GetPreferredSize(g, ref availableSize);
 
             switch(this.tabPanelData.Alignment)
             {
@@ -1828,7 +1836,8 @@ namespace Syncfusion.Windows.Forms.Tools
 
         protected virtual void SetTabPanelBounds(RectangleF tabPanelBounds)
         {            
-            this.Invalidate(new Region(RectangleF.Union(tabPanelBounds, this.tabPanelRenderer.Bounds)), false);
+            using (Region invalid = new Region(RectangleF.Union(tabPanelBounds, this.tabPanelRenderer.Bounds)))
+                this.Invalidate(invalid, false);
             this.tabPanelRenderer.Bounds = tabPanelBounds;
             this.internalTabPanelBounds = tabPanelBounds;
         }
@@ -1841,7 +1850,8 @@ namespace Syncfusion.Windows.Forms.Tools
         protected virtual RectangleF AdjustTabPanelBounds(RectangleF tabPanelBounds)
         {
             SizeF sizeNeeded = SizeF.Empty;
-            this.tabPanelRenderer.GetPreferredSize(this.CreateGraphics(), ref sizeNeeded);
+            using (Graphics g = this.CreateGraphics())
+                this.tabPanelRenderer.GetPreferredSize(g, ref sizeNeeded);
 
             if (this.tabPanelData.SizeMode != TabSizeMode.ShrinkToFit && this.showScroll)
             {
@@ -1959,6 +1969,7 @@ namespace Syncfusion.Windows.Forms.Tools
                     new UpDownEventHandler(this.UpDownEventHandler);
                             
                 this.Controls.Remove(scrollButtons);                
+                this.scrollButtons.Dispose();
                 this.scrollButtons = null;
             }
         }
