@@ -315,7 +315,7 @@ namespace Syncfusion.Windows.Forms.Tools
 				rect.X-=1;
 				rect.Height-=1;
 				rect.Width+=1;
-				e.Graphics.DrawRectangle(new Pen(SystemColors.ControlDark,1),rect);
+				e.Graphics.DrawRectangle(SystemPens.ControlDark,rect);
 			}
 			else
 			{
@@ -323,7 +323,7 @@ namespace Syncfusion.Windows.Forms.Tools
 				rect.Y-=1;
 				rect.Width-=1;
 				rect.Height+=1;
-				e.Graphics.DrawRectangle(new Pen(SystemColors.ControlDark,1),rect);
+				e.Graphics.DrawRectangle(SystemPens.ControlDark,rect);
 			}
 		}
 		
