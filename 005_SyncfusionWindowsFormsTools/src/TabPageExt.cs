@@ -741,9 +741,15 @@ namespace Syncfusion.Windows.Forms.Tools
 		/// </summary>
 		public override void Clear()
 		{
-			// Empties this list and the tab data list together.
+			// Empties this list and the tab data list together, then removes the pages from the
+			// parent's controls.
+			TabPageExt[] pages = (TabPageExt[])ToArray(typeof(TabPageExt));
 			base.Clear();
             this.tabDataCollection.Clear();
+            foreach(TabPageExt tabPage in pages)
+            {
+                this.parent.Controls.Remove(tabPage);
+            }
 		}
 
         /// <summary>
@@ -835,10 +841,14 @@ namespace Syncfusion.Windows.Forms.Tools
 			}
 			set 
 			{
+				TabPageExt oldPage = (TabPageExt)base[index];
+				InitTabPage(value);
 				base[index] = value;
                 // The new page's tab data goes in at the same index, so the two lists stay
                 // aligned.
                 tabDataCollection[index] = value.TabData;
+                this.parent.Controls.Remove(oldPage);
+                this.parent.Controls.Add(value);
 			}
 		}
 
