@@ -369,6 +369,7 @@ namespace Syncfusion.Windows.Forms.Tools
 		
 		protected virtual void OnTabStyleChanged()
 		{
+			ResetHotTracking();
 			this.tabRenderers.Clear();
 			OnTabsCollectionChanged();
 			OnBoundsAffected(); // need re-layout
@@ -466,7 +467,7 @@ namespace Syncfusion.Windows.Forms.Tools
 				Layout(g);
 			}
 			Region oldClip = g.Clip;
-			g.SetClip(new Region(this.Bounds), CombineMode.Intersect);
+			g.SetClip(this.Bounds, CombineMode.Intersect);
 			Color back = tabPanelData.BackColor;
 			if(back == Color.Empty)
 			{
@@ -491,7 +492,10 @@ namespace Syncfusion.Windows.Forms.Tools
 					break;
 			}
 			// paint the tab panel background color
-			g.FillRectangle(new SolidBrush(back), newRect);
+			using(SolidBrush backBrush = new SolidBrush(back))
+			{
+				g.FillRectangle(backBrush, newRect);
+			}
 
 			bool bLeftToRight = true;
 			if(!TabRendererFactory.GetRegisteredExtender(tabPanelData.TabStyle).DrawLeftToRight)
@@ -526,6 +530,7 @@ namespace Syncfusion.Windows.Forms.Tools
 				((ITabRenderer)tabRenderers[selIndex]).OnPaint(g, clipRect);
 			}
 			g.SetClip(oldClip, CombineMode.Replace);
+			oldClip.Dispose();
 		}
 
 		#endregion
