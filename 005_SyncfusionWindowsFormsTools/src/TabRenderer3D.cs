@@ -120,7 +120,10 @@ namespace Syncfusion.Windows.Forms.Tools
 			}
 
 			// Restrict painting to the original bounds
-			g.SetClip(new Region(oldBounds), CombineMode.Intersect);
+			using (Region clipRegion = new Region(oldBounds))
+			{
+				g.SetClip(clipRegion, CombineMode.Intersect);
+			}
 			
 			return newBounds;
 		}
@@ -183,10 +186,14 @@ namespace Syncfusion.Windows.Forms.Tools
             else
             {
                 PointF[] points = GetPolygonFromBounds(tabRect);
-                g.FillPolygon(new SolidBrush(brushColor), points);
+                using (SolidBrush brush = new SolidBrush(brushColor))
+                {
+                    g.FillPolygon(brush, points);
+                }
             }
 			// Restore to the original clip state
 			g.SetClip(g_oldClip, CombineMode.Replace);
+			g_oldClip.Dispose();
 		}
 
 		protected override void DrawBorders(DrawTabEventArgs drawItemInfo)
@@ -210,18 +217,22 @@ namespace Syncfusion.Windows.Forms.Tools
 			PointF[] points = GetPolygonFromBounds(tabRect);
 
 			// Create the Pens
-			g.DrawLine(new Pen(SystemColors.ControlLightLight), points[0], points[1]);
-			g.DrawLine(new Pen(SystemColors.ControlLightLight), points[1], points[2]);
-			g.DrawLine(new Pen(SystemColors.ControlLightLight), points[2], points[3]);
+			using (Pen lightPen = new Pen(SystemColors.ControlLightLight), darkPen = new Pen(SystemColors.ControlDarkDark), grayPen = new Pen(Color.DarkGray))
+			{
+				g.DrawLine(lightPen, points[0], points[1]);
+				g.DrawLine(lightPen, points[1], points[2]);
+				g.DrawLine(lightPen, points[2], points[3]);
 
-			g.DrawLine(new Pen(SystemColors.ControlDarkDark), points[4], points[5]);
-			g.DrawLine(new Pen(Color.DarkGray), new PointF(points[4].X-1, points[4].Y-1), new PointF(points[5].X-1, points[5].Y+2));
-			// Adding Size(1,1) moves the end point one pixel right and down.
-			g.DrawLine(new Pen(SystemColors.ControlDarkDark), points[5], points[6]+new Size(1,1));
-			g.DrawLine(new Pen(SystemColors.ControlDarkDark), points[6], points[7]);
-			g.DrawLine(new Pen(Color.DarkGray), new PointF(points[6].X+1, points[6].Y-1), new PointF(points[7].X-2, points[7].Y-1));
+				g.DrawLine(darkPen, points[4], points[5]);
+				g.DrawLine(grayPen, new PointF(points[4].X-1, points[4].Y-1), new PointF(points[5].X-1, points[5].Y+2));
+				// Adding Size(1,1) moves the end point one pixel right and down.
+				g.DrawLine(darkPen, points[5], points[6]+new Size(1,1));
+				g.DrawLine(darkPen, points[6], points[7]);
+				g.DrawLine(grayPen, new PointF(points[6].X+1, points[6].Y-1), new PointF(points[7].X-2, points[7].Y-1));
+			}
 
 			g.SetClip(g_oldClip, CombineMode.Replace);
+			g_oldClip.Dispose();
 		}
 
 		protected override void DrawInterior(DrawTabEventArgs drawItemInfo)
@@ -235,7 +246,10 @@ namespace Syncfusion.Windows.Forms.Tools
 
 			this.ApplyTransform(g);
 
-			this.DrawTextAndImage(g, itemRect, drawItemInfo.Font, new SolidBrush(drawItemInfo.ForeColor));
+			using (SolidBrush textBrush = new SolidBrush(drawItemInfo.ForeColor))
+			{
+				this.DrawTextAndImage(g, itemRect, drawItemInfo.Font, textBrush);
+			}
 
 			// Non-zero only when the Focus flag is set in the state.
 			if((drawItemInfo.State & TabUIState.Focus) > 0)

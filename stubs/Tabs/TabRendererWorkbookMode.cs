@@ -45,12 +45,13 @@ namespace Syncfusion.Windows.Forms.Tools
 
 		protected override void DrawBackground(DrawTabEventArgs drawItemInfo)
 		{
-			drawItemInfo.Graphics.FillPolygon(new SolidBrush(drawItemInfo.BackColor), GetPolygon(drawItemInfo.Bounds));
+			using (SolidBrush brush = new SolidBrush(drawItemInfo.BackColor))
+				drawItemInfo.Graphics.FillPolygon(brush, GetPolygon(drawItemInfo.Bounds));
 		}
 
 		protected override void DrawBorders(DrawTabEventArgs drawItemInfo)
 		{
-			drawItemInfo.Graphics.DrawLines(new Pen(SystemColors.ControlDarkDark), GetPolygon(drawItemInfo.Bounds));
+			drawItemInfo.Graphics.DrawLines(SystemPens.ControlDarkDark, GetPolygon(drawItemInfo.Bounds));
 		}
 	}
 }
