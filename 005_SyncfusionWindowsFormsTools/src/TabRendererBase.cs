@@ -247,6 +247,7 @@ namespace Syncfusion.Windows.Forms.Tools
             stringformat.Alignment = panelRenderer.TabPanelData.TextAlignment;
             stringformat.LineAlignment = panelRenderer.TabPanelData.TextLineAlignment;
             textPosition = GetTextPosition(g, tabData.Text, textFont, rectTextAndImage, stringformat);
+            stringformat.Dispose();
 
             // Draw Image...
             Image tabImage = null;
@@ -324,7 +325,7 @@ namespace Syncfusion.Windows.Forms.Tools
                         }
                         else // Far
                         {
-                            imagePosition.Offset(textPosition.Left - imageSize.Width, 0);
+                            imagePosition.Offset(rectTextAndImage.Right - imageSize.Width, 0);
                         }
 
                         break;
@@ -503,6 +504,12 @@ namespace Syncfusion.Windows.Forms.Tools
             if (gsText != null)
             {
                 g.Restore(gsText);
+            }
+
+            al.Dispose();
+            if (tabImage != null)
+            {
+                tabImage.Dispose();
             }
         }
 
