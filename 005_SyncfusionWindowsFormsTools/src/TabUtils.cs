@@ -79,6 +79,7 @@ namespace Syncfusion.Windows.Forms.Tools
 			z = g.Transform;
 			g.ResetTransform();
 			z.TransformPoints(points);
+			z.Dispose();
 			// Round-off
 			points[0] = Point.Round(points[0]);
 			points[1] = Point.Round(points[1]);
