@@ -48,6 +48,9 @@ namespace Syncfusion.Windows.Forms.Tools
             g.FillRectangle(backBrush, rect);
 			DrawThemeBackground(g, partID, stateID, rect);
 			g.DrawString(xpBtn.Text, xpBtn.Font, foreBrush, rect, sf);
+			foreBrush.Dispose();
+			backBrush.Dispose();
+			sf.Dispose();
 
 		}
 	}
