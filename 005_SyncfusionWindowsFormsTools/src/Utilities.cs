@@ -148,7 +148,7 @@ namespace Syncfusion.Windows.Forms.Tools
 			// With a non-null object, the first call moves Begin to Current and returns true, and
 			// the second moves Current to End and returns false; a null object returns false at
 			// once and yields nothing.
-			return eObject != null ? ++pos != Position.End : false;
+			return eObject != null && pos != Position.End ? ++pos != Position.End : false;
 		}
 
 		public void Reset() 
