@@ -320,7 +320,7 @@ namespace Syncfusion.Windows.Forms.Tools
 		/// target, then snaps to the full size plus the 4-pixel gap and stops the timer. For
 		/// example, with preferredWidth 200 and speed 50 the width goes 1, 51, 101, 151, and since
 		/// 151 + 50 is not below 200 it jumps to 204. Vertical slides move Top up by the same step
-		/// so the bottom stays put, and the final step lifts Top a further 10 pixels.
+		/// so the bottom stays put, and the final step puts Top back at the display location.
 		/// </summary>
 		private void HandleAnimationTimer(object sender, System.Timers.ElapsedEventArgs e)
 		{
@@ -349,8 +349,8 @@ namespace Syncfusion.Windows.Forms.Tools
 					}
 					else
 					{
+						Top = Top + Height + 3 - preferredHeight;
 						Height = preferredHeight + 4;
-						Top -= 10;
 						animationTimer.Enabled = false;
 					}
 					break;
@@ -411,6 +411,7 @@ namespace Syncfusion.Windows.Forms.Tools
 			// then the panel reference and with it the listener are cleared.
 			if(hideAnimationTimer.Enabled == false)
 			{
+				DialogResult = DialogResult.OK;
 				SplashWrapperFormListener.SplashFormClosedNotify();
 				SplashPanel = null;
 			}
@@ -522,7 +523,7 @@ namespace Syncfusion.Windows.Forms.Tools
 			switch(temp)
 			{
 				case SplashAlignment.Center:
-                    location = new System.Drawing.Point( (workingArea.Width - this.Width)/2, (workingArea.Height - this.Height)/2);
+                    location = new System.Drawing.Point(workingArea.X + (workingArea.Width - this.Width)/2, workingArea.Y + (workingArea.Height - this.Height)/2);
 					break;
 
 				case SplashAlignment.SystemTray:
@@ -632,8 +633,9 @@ namespace Syncfusion.Windows.Forms.Tools
 				HideWindow();
 			}
 			// Setting DialogResult ends the ShowDialog loop when the form was shown modally; a
-			// modeless form only records the value.
-			DialogResult = DialogResult.OK;
+			// modeless form only records the value. The animated path sets it when the shrink ends.
+			if(!SplashPanel.ShowAnimation)
+				DialogResult = DialogResult.OK;
 		}
 
 		/// <summary>
