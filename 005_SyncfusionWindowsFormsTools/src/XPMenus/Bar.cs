@@ -362,6 +362,7 @@ namespace Syncfusion.Windows.Forms.Tools.XPMenus
     {
       this.RemoveGroupAt(item);
       ((ArrayList) this.barItems).Remove((object) item);
+      this.UpdateSeparatorIndices();
     }
 
     [Description("A unique name for the toolbar.")]
@@ -414,7 +415,7 @@ namespace Syncfusion.Windows.Forms.Tools.XPMenus
       set
       {
         if (this.Manager != null && this.Manager is MainFrameBarManager && (((MainFrameBarManager) this.Manager).ThemesEnabled && (value & BarStyle.LargeIcons) == 0))
-          value &= BarStyle.RotateWhenVertical;
+          value &= ~BarStyle.RotateWhenVertical;
         // Assigning an equal style raises no event.
         if (this.barStyle == value)
           return;

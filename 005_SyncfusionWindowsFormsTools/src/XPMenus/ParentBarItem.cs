@@ -445,6 +445,7 @@ namespace Syncfusion.Windows.Forms.Tools.XPMenus
 		public virtual void RemoveItem(BarItem item) {
 			RemoveGroupAt(item);
 			barItems.Remove(item);
+			UpdateSeparatorIndices();
 		}
 
 		/// <summary>
