@@ -88,6 +88,9 @@ namespace Syncfusion.Windows.Forms.Tools.XPMenus
 		{
 			if(disposing)
 			{
+				if(bar!=null)
+					bar.PropertyChanged -= new SyncfusionPropertyChangedEventHandler(this.Bar_PropertyChanged);
+
 				if(barRenderer!=null)
 				{
 					barRenderer.Dispose();
