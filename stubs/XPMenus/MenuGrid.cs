@@ -347,6 +347,7 @@ namespace Syncfusion.Windows.Forms.Tools.XPMenus
 					g.DrawImage(image, x, y, image.Width, image.Height);
 				else
 					DrawingUtils.DrawGrayedImage(g, image, x, y, 0.5f);
+				image.Dispose();
 			}
 			Font font = SystemInformation.MenuFont;
 			StringFormat format = new StringFormat();

@@ -268,6 +268,7 @@ namespace Syncfusion.Windows.Forms.Tools.XPMenus
 				stringformat.Trimming = StringTrimming.EllipsisCharacter;
 				stringformat.HotkeyPrefix = System.Drawing.Text.HotkeyPrefix.Show;
 				SizeF sizeText = g.MeasureString(barItem.Text, font, int.MaxValue, stringformat);
+				stringformat.Dispose();
 				sizeText = Size.Ceiling(sizeText);
 				sizeText.Height = sizeText.Height + 1f;
 				sizeText.Width = sizeText.Width + 1f;
@@ -407,7 +408,7 @@ namespace Syncfusion.Windows.Forms.Tools.XPMenus
 		{
 			ApplyTransform(g);
 
-            g.DrawLine(new Pen(SystemColors.ControlDark, 1), bounds.X - 3, bounds.Y, bounds.X - 3, bounds.Bottom);
+            using (Pen pen = new Pen(SystemColors.ControlDark, 1)) g.DrawLine(pen, bounds.X - 3, bounds.Y, bounds.X - 3, bounds.Bottom);
 			g.ResetTransform();
 		}        
 		            
@@ -433,6 +434,7 @@ namespace Syncfusion.Windows.Forms.Tools.XPMenus
 				stringformat.Alignment = StringAlignment.Center;
 
 			RectangleF textBounds = GetTextPosition(g, barItem.Text, textFont, rectTextAndImage, stringformat);
+			stringformat.Dispose();
 
 			if (shouldDrawImage)
 			{
@@ -506,12 +508,13 @@ namespace Syncfusion.Windows.Forms.Tools.XPMenus
 					g.DrawImage(image, imageBounds);
 					
 					if (!HotTrack && !Active && !ShowingDropDown)
-						g.FillRectangle(new SolidBrush(Color.FromArgb(80, bgColor)), imageBounds);
+						using (SolidBrush imageBrush = new SolidBrush(Color.FromArgb(80, bgColor))) g.FillRectangle(imageBrush, imageBounds);
 				}
 
 				if (parent.Alignment == CommandBarDockState.Left || 
                     parent.Alignment == CommandBarDockState.Right)
 					image.RotateFlip(RotateFlipType.Rotate90FlipNone);
+				image.Dispose();
 			}
 
 			if (ShouldDrawText())
@@ -549,6 +552,7 @@ namespace Syncfusion.Windows.Forms.Tools.XPMenus
 				}
 				if (textBounds.Width > 0 && textBounds.Height > 0)
 					g.DrawString(barItem.Text, textFont, textBrush, textBounds, stringFormat);
+				stringFormat.Dispose();
 				
 				if (state2 != null)
 				{
@@ -696,7 +700,7 @@ namespace Syncfusion.Windows.Forms.Tools.XPMenus
 
             if (backColor != parent.GetBarControl().GetControl().BackColor)
             {
-                g.FillRectangle(new SolidBrush(backColor), rect);
+                using (SolidBrush backBrush = new SolidBrush(backColor)) g.FillRectangle(backBrush, rect);
             }
 		}
         protected virtual void DrawBorders(DrawToolbarItemEventArgs drawItemInfo, bool useThemes)
@@ -716,6 +720,7 @@ namespace Syncfusion.Windows.Forms.Tools.XPMenus
 				rect.Width-=1;
 				rect.Height-=1;
                 g.DrawRectangle(p, rect);
+                p.Dispose();
             }
         }
         protected virtual void DrawInterior(DrawToolbarItemEventArgs drawItemInfo)
@@ -731,6 +736,7 @@ namespace Syncfusion.Windows.Forms.Tools.XPMenus
 
 			DrawTextAndImage(g, textAndImageBounds, drawItemInfo.Font, textBrush, 
 				drawItemInfo.BackColor,	drawItemInfo.State);
+			textBrush.Dispose();
 			g.ResetTransform();
         }
 		protected virtual void HideDropDown()
