@@ -797,7 +797,18 @@ namespace Syncfusion.Windows.Forms.Tools.XPMenus
 		{
 			if(e.PropertyName=="Shortcut")
 			{
-				BarItemsCollectionChanged(this.barItems,new CollectionChangeEventArgs(CollectionChangeAction.Remove,sender));
+				ArrayList oldKeys = new ArrayList();
+				foreach(DictionaryEntry entry in shortcuts)
+				{
+					if(entry.Value == sender)
+					{
+						oldKeys.Add(entry.Key);
+					}
+				}
+				foreach(object oldKey in oldKeys)
+				{
+					shortcuts.Remove(oldKey);
+				}
 				BarItemsCollectionChanged(this.barItems,new CollectionChangeEventArgs(CollectionChangeAction.Add,sender));
 			}
 			this.SetDirtyOnDesigner();
