@@ -119,7 +119,7 @@ namespace Syncfusion.Windows.Forms.Tools.XPMenus
 			if(validating) return;
 			if(manager != null && manager is MainFrameBarManager && ((MainFrameBarManager)manager).ThemesEnabled)
 				if((newBar.BarStyle & BarStyle.PlatformDefault) <= 0)
-					newBar.BarStyle &= BarStyle.RotateWhenVertical;
+					newBar.BarStyle &= ~BarStyle.RotateWhenVertical;
 
 			validating = true;
 			bool hasMenuBar = (newBar.BarStyle & BarStyle.HasMenu) > 0;
