@@ -222,9 +222,13 @@ namespace Syncfusion.Windows.Forms.Tools.XPMenus
                     textColor = SystemColors.GrayText;
                 }
 
-                System.Drawing.Drawing2D.GraphicsPath xpTrianglePath = new System.Drawing.Drawing2D.GraphicsPath();
-                xpTrianglePath.AddLines(points);
-                g.FillRegion(new SolidBrush(textColor), new Region(xpTrianglePath));
+                using(System.Drawing.Drawing2D.GraphicsPath xpTrianglePath = new System.Drawing.Drawing2D.GraphicsPath())
+                {
+                    xpTrianglePath.AddLines(points);
+                    using(SolidBrush triangleBrush = new SolidBrush(textColor))
+                    using(Region triangleRegion = new Region(xpTrianglePath))
+                        g.FillRegion(triangleBrush, triangleRegion);
+                }
                 g.Restore(s);
             }
         }
@@ -318,6 +322,7 @@ namespace Syncfusion.Windows.Forms.Tools.XPMenus
                 if(DropDownBarItemRenderer.IsItemDropDownStyle(barItem))
                     selectBounds.Width -= (BarItemRenderer.DropDownAreaX + BarItemRenderer.PadX);
                 drawItemInfo.Graphics.FillRectangle(bgBrush, selectBounds);
+                bgBrush.Dispose();
             }
 
         }
@@ -340,6 +345,7 @@ namespace Syncfusion.Windows.Forms.Tools.XPMenus
                     Pen borderPen = new Pen(MenuColors.SelBorderColor);
                     float lineX = rect.Right - 1 - BarItemRenderer.DropDownAreaX - BarItemRenderer.PadX;
                     g.DrawLine(borderPen, lineX, rect.Top, lineX, rect.Bottom - 1);
+                    borderPen.Dispose();
                 }
 
             }
@@ -350,6 +356,7 @@ namespace Syncfusion.Windows.Forms.Tools.XPMenus
                 rect.Width -= 1;
                 rect.Height -= 1;
                 g.DrawRectangle(dropDownPen, rect);
+                dropDownPen.Dispose();
             }
 
         }
