@@ -169,7 +169,7 @@ namespace Syncfusion.Windows.Forms.Tools.XPMenus
 
                 #region WM_MDINEXT
                 // WM_MDINEXT
-				else if (iMsg == 0x223)
+				else if (iMsg == 0x224)
 				{
 					// lParam is a flag 
 					// if 0 then next window
@@ -808,11 +808,13 @@ namespace Syncfusion.Windows.Forms.Tools.XPMenus
 				return;
 
 			int startingIndex = currentParent.Items.IndexOf (beginningItem);
+			if (startingIndex < 0)
+				return;
 
 			// Each item's offset from the first expanded item is looked up in CheckedIndices. For
 			// example, with the first expanded item at position 3 and CheckedIndices holding 1,
-			// Items[4] is checked while Items[3] and Items[5] onward are unchecked.
-			for (int i=startingIndex;i<currentParent.Items.Count;i++)
+			// Items[4] is checked while the other expanded items are unchecked.
+			for (int i=startingIndex;i<currentParent.Items.Count && i - startingIndex < ChildCaptions.Count;i++)
 			{
 				int currIndex = i - startingIndex;
 				if (CheckedIndices.Contains (currIndex))
