@@ -188,7 +188,7 @@ namespace Syncfusion.Windows.Forms.Tools.XPMenus
                         width = preferredSize.Width;
                         x2 = bounds.X + x;
                         bool notEnoughRoom = false;
-                        if(x2 < this.bounds.Left || y < this.bounds.Top || (x2 + width) > this.bounds.Width || y + newHeight > this.bounds.Height) // Not enough room to draw item completely.
+                        if(x2 < this.bounds.Left || y < this.bounds.Top || (x2 + width) > this.bounds.Right || y + newHeight > this.bounds.Bottom) // Not enough room to draw item completely.
                         {
                             if(isView == true)
                             {
@@ -280,7 +280,7 @@ namespace Syncfusion.Windows.Forms.Tools.XPMenus
 
                     if(x != -1)
                     {
-                        g.DrawLine(new Pen(SystemColors.ControlDark), x, bchild.Bounds.Top - 3, this.bounds.Right - 1, bchild.Bounds.Top - 3);
+                        g.DrawLine(SystemPens.ControlDark, x, bchild.Bounds.Top - 3, this.bounds.Right - 1, bchild.Bounds.Top - 3);
                     }
                 }
                 g.ResetTransform();
