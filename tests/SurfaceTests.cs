@@ -284,5 +284,32 @@ namespace SIDL.Tests
 			mSurface.drawingObjects.CheckAnimation();
 			Assert.Equal(Color.FromArgb(0, 255, 0), ColorAt(mSurface.Render(), anim));
 		}
+
+		[Fact]
+		public void APageWithoutTabIconsStopsAnimating()
+		{
+			System.Xml.XmlNode label = SIDLBrowser.Instance.FindNodeByItem("TW_Label");
+			System.Xml.XmlElement node = label.OwnerDocument.CreateElement("Page");
+			node.SetAttribute("item", "TW_Page");
+			label.ParentNode.AppendChild(node);
+			PageGraphic page = new PageGraphic((Page)SIDLBrowser.Instance.CreateObject(node));
+			page.StopAnimation();
+			Assert.False(page.IsAnimated);
+		}
+
+		[Fact]
+		public void AFrameBottomSitsAtTheBoundsOriginAndSpansToTheCorner()
+		{
+			SIDLBrowser b = SIDLBrowser.Instance;
+			WindowDrawTemplate wdt = (WindowDrawTemplate)b.CreateObject(b.FindNodeByItem("WDT_Plain"));
+			BELTATRA.Glyphs.FrameTemplate frame = new BELTATRA.Glyphs.FrameTemplate(wdt.Titlebar);
+			frame.BottomLeft = new Ui2DAnimationGraphic(wdt.Titlebar.Middle);
+			frame.Bottom = new Ui2DAnimationGraphic(wdt.Titlebar.Middle);
+			frame.BottomRight = new Ui2DAnimationGraphic(wdt.Titlebar.Middle);
+			frame.OverlapBottom = 2;
+			TemplateCalc.FrameCalculate(frame, new Rectangle(100, 0, 64, 64));
+			Assert.Equal(114, frame.Bottom.X);
+			Assert.Equal(34, frame.Bottom.Width);
+		}
 	}
 }
