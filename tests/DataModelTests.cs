@@ -144,5 +144,15 @@ namespace SIDL.Tests
 			Assert.Same(texture, SIDLBrowser.Instance.GetTexture("test.bmp"));
 			Assert.NotNull(SIDLBrowser.Instance.GetTexture("missing.bmp"));
 		}
+
+		[Fact]
+		public void TheSchemaIsReadAgainAfterAFailedRead()
+		{
+			Sample.Reset();
+			typeof(SIDLSchema).GetField("hash", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+			Assert.ThrowsAny<Exception>(delegate { SIDLSchema.GetSchemaType("Frame", "Shading"); });
+			Sample.Open();
+			Assert.Equal("RGB", SIDLSchema.GetSchemaType("Frame", "Shading"));
+		}
 	}
 }

@@ -311,5 +311,28 @@ namespace SIDL.Tests
 			Assert.Equal(114, frame.Bottom.X);
 			Assert.Equal(34, frame.Bottom.Width);
 		}
+
+		[Fact]
+		public void ATabBoxWithoutPagesDraws()
+		{
+			SIDLBrowser b = SIDLBrowser.Instance;
+			System.Xml.XmlNode file = b.GetFileNode("EQUI_TestWnd.xml");
+			System.Xml.XmlElement frame = b.Doc.CreateElement("FrameTemplate");
+			frame.SetAttribute("item", "FT_Red");
+			frame.InnerXml = "<TopLeft>A_Red</TopLeft><Top>A_Red</Top><TopRight>A_Red</TopRight><RightTop>A_Red</RightTop><Right>A_Red</Right><RightBottom>A_Red</RightBottom>"
+				+ "<BottomRight>A_Red</BottomRight><Bottom>A_Red</Bottom><BottomLeft>A_Red</BottomLeft><LeftTop>A_Red</LeftTop><Left>A_Red</Left><LeftBottom>A_Red</LeftBottom><Middle>A_Red</Middle>";
+			file.AppendChild(frame);
+			b.AddToCache(frame);
+			System.Xml.XmlElement node = b.Doc.CreateElement("TabBox");
+			node.SetAttribute("item", "TW_Tabs");
+			node.InnerXml = "<Location><X>0</X><Y>0</Y></Location><Size><CX>60</CX><CY>40</CY></Size>"
+				+ "<TabBorderTemplate>FT_Red</TabBorderTemplate><PageBorderTemplate>FT_Red</PageBorderTemplate>";
+			file.AppendChild(node);
+			SIDLGraphic tabs = SIDLGraphicFactory.Instance.CreateObject(b.CreateObject(node), null);
+			Bitmap image = new Bitmap(60, 40);
+			using (Graphics g = Graphics.FromImage(image))
+				tabs.Draw(g);
+			Assert.False(tabs.HasChanges);
+		}
 	}
 }
