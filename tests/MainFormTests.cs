@@ -337,5 +337,17 @@ namespace SIDL.Tests
 			Raise(mForm.browser, "OnEnter", EventArgs.Empty);
 			Assert.False(mForm.copyItem.Enabled);
 		}
+
+		[Fact]
+		public void MovingAnItemInItsFileKeepsTheTreeInFileOrder()
+		{
+			SIDLBrowser b = SIDLBrowser.Instance;
+			b.MoveItemNode(b.FindNodeByItem("TW_OKButton"), "EQUI_TestWnd.xml", b.FindNodeByItem("TestWnd"));
+			Assert.Equal("[Screen] TestWnd", Tree.Nodes[1].Nodes[2].Text);
+			Assert.Equal("[Button] TW_OKButton", Tree.Nodes[1].Nodes[3].Text);
+			b.MoveItemNode(b.FindNodeByItem("TW_OKButton"), "EQUI_TestWnd.xml", b.FindNodeByItem("TW_Label"));
+			Assert.Equal("[Label] TW_Label", Tree.Nodes[1].Nodes[0].Text);
+			Assert.Equal("[Button] TW_OKButton", Tree.Nodes[1].Nodes[1].Text);
+		}
 	}
 }

@@ -315,5 +315,31 @@ namespace SIDL.Tests
 			LicenseException e = Assert.Throws<LicenseException>(delegate { new XPTaskBar(); });
 			Assert.Equal(typeof(ToolsComp), e.LicensedType);
 		}
+
+		[Fact]
+		public void CurrencyBoxReadsItsOwnDecimalSeparator()
+		{
+			CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+			System.Threading.Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
+			try
+			{
+				Currency box = new Currency();
+				box.UseLocaleDefault = false;
+				NumberFormatInfo format = (NumberFormatInfo)CultureInfo.InvariantCulture.NumberFormat.Clone();
+				format.CurrencyDecimalSeparator = ",";
+				format.CurrencyGroupSeparator = ".";
+				box.NumberFormatInfoObject = format;
+				mForm.Controls.Add(box);
+				mForm.Show();
+				Input.Pump();
+
+				box.DecimalValue = 12.5m;
+				Assert.Equal(12.5m, box.DecimalValue);
+			}
+			finally
+			{
+				System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+			}
+		}
 	}
 }

@@ -381,5 +381,15 @@ namespace SIDL.Tests
 				manager.Dispose();
 			}
 		}
+
+		[Fact]
+		public void AWrappedObjectIsYieldedOnceAndThenNoMore()
+		{
+			IEnumWrapper e = new IEnumWrapper("x");
+			Assert.True(e.MoveNext());
+			Assert.Equal("x", e.Current);
+			Assert.False(e.MoveNext());
+			Assert.False(e.MoveNext());
+		}
 	}
 }

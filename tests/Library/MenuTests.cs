@@ -343,5 +343,15 @@ namespace SIDL.Tests
 			Assert.Equal("Clear Output;", mClicks);
 			Assert.Null(PopupManager.ActivePopupClient);
 		}
+
+		[Fact]
+		public void AThemedManagerTakesOnlyTheRotationFromABarsStyle()
+		{
+			MainFrameBarManager manager = new MainFrameBarManager(mForm);
+			manager.ThemesEnabled = true;
+			Bar bar = new Bar(manager, "Tools");
+			bar.BarStyle = BarStyle.Visible | BarStyle.DrawDragBorder | BarStyle.RotateWhenVertical;
+			Assert.Equal(BarStyle.Visible | BarStyle.DrawDragBorder, bar.BarStyle);
+		}
 	}
 }
