@@ -31,6 +31,11 @@ namespace SIDL.Tests
 				OnMouseUp(new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0));
 			}
 
+			public void MoveTo(Point p)
+			{
+				OnMouseMove(new MouseEventArgs(MouseButtons.None, 0, p.X, p.Y, 0));
+			}
+
 			public void Render()
 			{
 				using (Bitmap b = new Bitmap(Width, Height))
@@ -307,6 +312,31 @@ namespace SIDL.Tests
 				Input.Pump();
 			Assert.False(splash.IsShowing());
 			Assert.Equal("TimedOut;Canceled;", closes);
+		}
+
+		[Fact]
+		public void TabStyleChangesWhileATabIsHotTracked()
+		{
+			Tabs tabs = ShowTabs(3, 300);
+			tabs.HotTrack = true;
+			tabs.MoveTo(Centre(tabs.GetTabRect(2)));
+			tabs.TabStyle = typeof(TabRenderer2D);
+			Input.Pump();
+			Assert.Equal(typeof(TabRenderer2D), tabs.TabStyle);
+			Assert.Equal(2, tabs.HitTestTabs(Centre(tabs.GetTabRect(2))));
+		}
+
+		[Fact]
+		public void GroupBarInsertKeepsTheSelectionOnItsItem()
+		{
+			GroupBar bar = new GroupBar();
+			GroupBarItem first = new GroupBarItem();
+			bar.GroupBarItems.Insert(0, first);
+			Assert.Equal(0, bar.SelectedItem);
+			bar.GroupBarItems.Insert(0, new GroupBarItem());
+			Assert.Same(first, bar.GroupBarItems[bar.SelectedItem]);
+			bar.GroupBarItems[0] = new GroupBarItem();
+			Assert.Equal(2, bar.GroupBarItems.Count);
 		}
 
 		[Fact]
