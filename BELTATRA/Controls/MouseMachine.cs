@@ -221,13 +221,13 @@ namespace BELTATRA.Controls
 			{
 				// We should have the mHitGC!=null if we are inside one of the
 				// currently selected objects.
-				bool ctl = ((Control.ModifierKeys & Keys.Shift) !=0);
+				bool shift = ((Control.ModifierKeys & Keys.Shift) !=0);
 				mHitGC = mOverGC;
 				if(mHitGC==null) // Empty, shift empty
 				{ 
 					// Drop the selection set if not shift key
 					
-					if(!ctl)
+					if(!shift)
 					{
 						mSelectedMachine.ChangeState(SelectedState.Empty);
 					}
@@ -239,21 +239,21 @@ namespace BELTATRA.Controls
 				// Hit or HitShift
 				else if(mGS.SelectedObjects.Count>0)  // Hit inside something selected
 				{
-					bool b = (mGS.SelectedObjects.HitTest(this.LocalizedPoint) != null);
+					bool hitSelected = (mGS.SelectedObjects.HitTest(this.LocalizedPoint) != null);
 					// The possibilities are State:
 					//  SelectedState.Hit -> MultipleHit
 					//  SelectedState.HitShift -> MultipleHitShift
 					//  SelectedState.Empty -> EmptyHit
 					//  SelectedState.EmptyShift -> EmptyHitShift
-					if(b && ctl!=false )
+					if(hitSelected && shift!=false )
 					{
 						mSelectedMachine.ChangeState(SelectedState.MultipleHitShift);
 					}
-					else if(!b && ctl!=false)
+					else if(!hitSelected && shift!=false)
 					{
 						mSelectedMachine.ChangeState(SelectedState.MultipleShift);
 					}
-					else if(!b && !ctl)
+					else if(!hitSelected && !shift)
 					{
 						mSelectedMachine.ChangeState(SelectedState.EmptyHit);
 					}

@@ -14,7 +14,7 @@ namespace BELTATRA.Controls
 		private MovingState mState = MovingState.Moving;
 		private bool mWasMoved;
 		private Point mDragOffset = new Point();
-		private Point mScrollDelta = new Point();
+		private Point mLastMouse = new Point();
 		private int dX,dY;
 		private Point dragFudgeFactor= Point.Empty;
 		private Compass mDragDir = Compass.None;
@@ -28,9 +28,9 @@ namespace BELTATRA.Controls
 			get{return mWasMoved;}
 			set{mWasMoved = value;}
 		}
-		public Point ScrollDelta
+		public Point LastMouse
 		{
-			get{return mScrollDelta;}
+			get{return mLastMouse;}
 		}
 
 		public Point DragOffset
@@ -56,8 +56,8 @@ namespace BELTATRA.Controls
 		public void ChangeState(MovingState aState)
 		{
 			mState = aState;
-			dX = mScrollDelta.X - mMouseMachine.Mouse.X;
-			dY = mScrollDelta.Y - mMouseMachine.Mouse.Y;
+			dX = mLastMouse.X - mMouseMachine.Mouse.X;
+			dY = mLastMouse.Y - mMouseMachine.Mouse.Y;
 			dragFudgeFactor.Offset(dX, dY);
 			if(Math.Abs(dragFudgeFactor.X)>8 || Math.Abs(dragFudgeFactor.Y)>8){WasMoved = true;}
 			
@@ -79,8 +79,8 @@ namespace BELTATRA.Controls
 					HandleNotMoving();
 					break;
 			}
-			mScrollDelta.X = mMouseMachine.Mouse.X;
-			mScrollDelta.Y = mMouseMachine.Mouse.Y;	
+			mLastMouse.X = mMouseMachine.Mouse.X;
+			mLastMouse.Y = mMouseMachine.Mouse.Y;	
 			mMouseMachine.GS.Invalidate();
 
 		}
@@ -194,8 +194,8 @@ namespace BELTATRA.Controls
 			}
 			else
 			{
-				bool ctl = ((Control.ModifierKeys & Keys.Shift) !=0);
-				if(!ctl)
+				bool shift = ((Control.ModifierKeys & Keys.Shift) !=0);
+				if(!shift)
 				{
 					if(mMouseMachine.HitGC!=null)
 					{
@@ -235,7 +235,7 @@ namespace BELTATRA.Controls
 			Point p = mMouseMachine.LocalizedPoint;
 			dx = p.X - mMouseMachine.GS.SelectedObjects[0].X;
 			dy = p.Y - mMouseMachine.GS.SelectedObjects[0].Y;
-			GraphicComposite mGC = mMouseMachine.GS.SelectedObjects[0];
+			GraphicComposite gc = mMouseMachine.GS.SelectedObjects[0];
 			int newX=0;
 			int newY=0;
 			int newW=0;
@@ -247,52 +247,52 @@ namespace BELTATRA.Controls
 					newY=p.Y;
 					newW=mResizeAnchor.X-newX;
 					newH=mResizeAnchor.Y-newY;
-					if(newX<=mResizeAnchor.X-minShrink){mGC.X=newX;}else{mGC.X=mResizeAnchor.X-minShrink;newW=minShrink;}
-					if(newY<=mResizeAnchor.Y-minShrink){mGC.Y=newY;}else{mGC.Y=mResizeAnchor.Y-minShrink;newH=minShrink;}
-					if(newH>=0){mGC.Height = newH;}else{mGC.Height = minShrink;}
-					if(newW>=0){mGC.Width = newW;}else{mGC.Width = minShrink;}
+					if(newX<=mResizeAnchor.X-minShrink){gc.X=newX;}else{gc.X=mResizeAnchor.X-minShrink;newW=minShrink;}
+					if(newY<=mResizeAnchor.Y-minShrink){gc.Y=newY;}else{gc.Y=mResizeAnchor.Y-minShrink;newH=minShrink;}
+					if(newH>=0){gc.Height = newH;}else{gc.Height = minShrink;}
+					if(newW>=0){gc.Width = newW;}else{gc.Width = minShrink;}
 					break;
 				case Compass.N:
 					newY=p.Y;
 					newH=mResizeAnchor.Y-newY;
-					if(newY<=mResizeAnchor.Y-minShrink){mGC.Y=newY;}else{mGC.Y=mResizeAnchor.Y-minShrink;newH=minShrink;}
-					if(newH>=0){mGC.Height = newH;}else{mGC.Height = minShrink;}
+					if(newY<=mResizeAnchor.Y-minShrink){gc.Y=newY;}else{gc.Y=mResizeAnchor.Y-minShrink;newH=minShrink;}
+					if(newH>=0){gc.Height = newH;}else{gc.Height = minShrink;}
 					break;
 				case Compass.NE:
 					newY=p.Y;
 					newW=dx;
 					newH=mResizeAnchor.Y-newY;
-					if(newY<=mResizeAnchor.Y-minShrink){mGC.Y=newY;}else{mGC.Y=mResizeAnchor.Y-minShrink;newH=minShrink;}
-					if(newW>=0){mGC.Width = newW;}else{mGC.Width = minShrink;}
-					if(newH>=0){mGC.Height = newH;}else{mGC.Height = minShrink;}
+					if(newY<=mResizeAnchor.Y-minShrink){gc.Y=newY;}else{gc.Y=mResizeAnchor.Y-minShrink;newH=minShrink;}
+					if(newW>=0){gc.Width = newW;}else{gc.Width = minShrink;}
+					if(newH>=0){gc.Height = newH;}else{gc.Height = minShrink;}
 					break;
 				case Compass.W:
 					newX=p.X;
 					newW=mResizeAnchor.X-newX;
-					if(newX<=mResizeAnchor.X-minShrink){mGC.X=newX;}else{mGC.X=mResizeAnchor.X-minShrink;newW=minShrink;}
-					if(newW>=0){mGC.Width = newW;}else{mGC.Width = minShrink;}
+					if(newX<=mResizeAnchor.X-minShrink){gc.X=newX;}else{gc.X=mResizeAnchor.X-minShrink;newW=minShrink;}
+					if(newW>=0){gc.Width = newW;}else{gc.Width = minShrink;}
 					break;
 				case Compass.E:
 					newW=dx;
-					if(newW>=0){mGC.Width = newW;}else{mGC.Width = minShrink;}
+					if(newW>=0){gc.Width = newW;}else{gc.Width = minShrink;}
 					break;
 				case Compass.SW:
 					newX=p.X;
 					newH=dy;
 					newW=mResizeAnchor.X-newX;
-					if(newX<=mResizeAnchor.X-minShrink){mGC.X=newX;}else{mGC.X=mResizeAnchor.X-minShrink;newW=minShrink;}
-					if(newW>=0){mGC.Width = newW;}else{mGC.Width = minShrink;}
-					if(newH>=0){mGC.Height = newH;}else{mGC.Height = minShrink;}
+					if(newX<=mResizeAnchor.X-minShrink){gc.X=newX;}else{gc.X=mResizeAnchor.X-minShrink;newW=minShrink;}
+					if(newW>=0){gc.Width = newW;}else{gc.Width = minShrink;}
+					if(newH>=0){gc.Height = newH;}else{gc.Height = minShrink;}
 					break;
 				case Compass.S:
 					newH=dy;
-					if(newH>=0){mGC.Height = newH;}else{mGC.Height = minShrink;}
+					if(newH>=0){gc.Height = newH;}else{gc.Height = minShrink;}
 					break;
 				case Compass.SE:
 					newW=dx;
 					newH=dy;
-					if(newH>=0){mGC.Height = newH;}else{mGC.Height = minShrink;}
-					if(newW>=0){mGC.Width = newW;}else{mGC.Width = minShrink;}
+					if(newH>=0){gc.Height = newH;}else{gc.Height = minShrink;}
+					if(newW>=0){gc.Width = newW;}else{gc.Width = minShrink;}
 					break;
 			}
 			mMouseMachine.InvalidatedArea.MakeInfinite();

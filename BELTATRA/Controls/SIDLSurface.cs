@@ -127,12 +127,12 @@ namespace BELTATRA.Controls
 		}
 		private void DoAnimation(Object obj)
 		{
-			System.Windows.Forms.Control test = (System.Windows.Forms.Control)obj;
+			System.Windows.Forms.Control surface = (System.Windows.Forms.Control)obj;
 		 
 			try
 			{
-				if(test.IsHandleCreated && !test.IsDisposed)
-					test.Invoke(new MethodInvoker(DoAnimationSafe));
+				if(surface.IsHandleCreated && !surface.IsDisposed)
+					surface.Invoke(new MethodInvoker(DoAnimationSafe));
 			}
 			catch(InvalidOperationException)
 			{

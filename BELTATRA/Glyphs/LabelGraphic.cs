@@ -23,9 +23,9 @@ namespace BELTATRA.Glyphs
         /// <summary>
         /// Construct a LabelGraphic wrapped around the label
         /// </summary>
-		public LabelGraphic(SIDL.Label invSlot)
+		public LabelGraphic(SIDL.Label label)
 		{
-			SIDLObject=invSlot;
+			SIDLObject=label;
 		}
 
         /// <summary>

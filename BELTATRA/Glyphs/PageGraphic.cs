@@ -42,9 +42,9 @@ namespace BELTATRA.Glyphs
         public Rectangle TabRect { get { return mTabRect; } set { mTabRect = value; } }
 
         public PageGraphic() : base() { }
-        public PageGraphic(Page tabBox) { mPage = tabBox; SIDLObject = tabBox; }
-        public PageGraphic(Point graphicPosition, Page tabBox) : this(tabBox) { Location = graphicPosition; }
-        public PageGraphic(Page tabBox, IGraphicComposite parent) { this.Parent = parent; SIDLObject = tabBox; }
+        public PageGraphic(Page page) { mPage = page; SIDLObject = page; }
+        public PageGraphic(Point graphicPosition, Page page) : this(page) { Location = graphicPosition; }
+        public PageGraphic(Page page, IGraphicComposite parent) { this.Parent = parent; SIDLObject = page; }
 
         override public SIDLBase SIDLObject
         {
