@@ -20,7 +20,7 @@ namespace SIDL {
         mList=value;
       }
     }
-    private int i=-1;
+    private int position=-1;
     public XmlNodeBindableList(XmlNodeList xnl) {
       List=xnl;
     }
@@ -150,13 +150,13 @@ namespace SIDL {
 
     public void Reset()
     {
-      i=-1;
+      position=-1;
     }
 
     public bool MoveNext()
     {
-      i++;
-      if (i<List.Count) {
+      position++;
+      if (position<List.Count) {
         return true;
       }
       return false; 
@@ -166,12 +166,12 @@ namespace SIDL {
     {
       get
       {    
-        return List[i];
+        return List[position];
       }
     }
     public XmlNode Current {
       get {
-        return List[i];
+        return List[position];
       }
     }
 

@@ -117,17 +117,17 @@ namespace SIDLControls
 			if(this.DesignMode){return;}
 
 			ParentBarItem item = new ParentBarItem("Output Menu");
-			BarItem browse = new BarItem("Clear Output");
-            browse.Click += new EventHandler(Clear_Click);
-            item.Items.Add(browse);
+			BarItem clearItem = new BarItem("Clear Output");
+            clearItem.Click += new EventHandler(Clear_Click);
+            item.Items.Add(clearItem);
             this.popupMenu1.ParentBarItem = item;
             this.popupMenusManager1.SetXPContextMenu(this.rtbOutput, this.popupMenu1);
 			// The error subscription is made on SIDLBrowser.Instance, the browser's shared
 			// instance.
 			SIDLBrowser.Instance.SIDLErrorRaised += new SIDLErrorRaisedHandler(HandleSIDLError);
 
-			TextBoxWriter mWriter  = new TextBoxWriter(rtbOutput);
-			mTL = new System.Diagnostics.TextWriterTraceListener(mWriter);
+			TextBoxWriter writer  = new TextBoxWriter(rtbOutput);
+			mTL = new System.Diagnostics.TextWriterTraceListener(writer);
 			// Debug.Listeners is process-wide, so every Debug write anywhere in the process is
 			// appended to this box.
 			Debug.Listeners.Add(mTL);

@@ -251,26 +251,26 @@ namespace SIDLControls
       /// </summary>
       public void DoItemAttributeChanged(object sender, System.Xml.XmlNodeChangedEventArgs e)
       {
-         System.Xml.XmlAttribute mpea = (System.Xml.XmlAttribute) e.Node.ParentNode;
+         System.Xml.XmlAttribute itemAttribute = (System.Xml.XmlAttribute) e.Node.ParentNode;
          
-         string filename = ((System.Xml.XmlNode)((System.Xml.XmlNode)mpea.OwnerElement).ParentNode.Attributes["UIFileName"]).Value;
+         string filename = ((System.Xml.XmlNode)((System.Xml.XmlNode)itemAttribute.OwnerElement).ParentNode.Attributes["UIFileName"]).Value;
          TreeNode itemFileNode = FindFileNode(filename);
 
          ListBox parentList = null;
 
          string oldItemName = "";
 
-         TreeNode changedItem = FindTreeNode((System.Xml.XmlNode)mpea.OwnerElement, itemFileNode.Nodes);
+         TreeNode changedItem = FindTreeNode((System.Xml.XmlNode)itemAttribute.OwnerElement, itemFileNode.Nodes);
          oldItemName = (changedItem.Text.Split(']'))[1].Trim();
          // Update the display string
          // Find the parent listbox that has this item in it
-         changedItem.Text = "[" + ((System.Xml.XmlNode)mpea.OwnerElement).Name + "] " + mpea.Value;
-         parentList = FindListBox(((System.Xml.XmlNode)mpea.OwnerElement).Name);
+         changedItem.Text = "[" + ((System.Xml.XmlNode)itemAttribute.OwnerElement).Name + "] " + itemAttribute.Value;
+         parentList = FindListBox(((System.Xml.XmlNode)itemAttribute.OwnerElement).Name);
          for(int indx=0;indx<parentList.Items.Count;indx++)
          {
             if (parentList.Items[indx].ToString() == oldItemName)
             {
-               parentList.Items[indx] = mpea.Value;
+               parentList.Items[indx] = itemAttribute.Value;
                break;
             }
          }

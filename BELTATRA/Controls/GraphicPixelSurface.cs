@@ -33,7 +33,7 @@ namespace BELTATRA.Controls
 		private InterpolationMode mInterpolateMode;
 		private GraphicComposite mDrawingObjects;
 
-		#region CommandMAnager
+		#region CommandManager
 
 		public BELTATRA.Command.ICommandManager CommandManager
 		{
@@ -864,7 +864,7 @@ namespace BELTATRA.Controls
 		}
 		#endregion 
 
-		#region Sizea
+		#region IGraphicComposite geometry
 		int IGraphicComposite.Width
 		{
 			get { return this.Width; }

@@ -415,24 +415,24 @@ namespace BELTATRA.Glyphs
 		{
 			StringFormat strFormat = new StringFormat(StringFormat.GenericDefault);
 			int size = 9;
-			int xOffest = -1;
-			int yOffest = 0;
+			int xOffset = -1;
+			int yOffset = 0;
 			bool bold = false;
 
 			switch (fontSize)
 			{
 				case 1:
-					size=9;  xOffest = -1; yOffest = 0; break;
+					size=9;  xOffset = -1; yOffset = 0; break;
 				case 2:
-					size=11; xOffest = 0; strFormat = new StringFormat(StringFormat.GenericTypographic); break;
+					size=11; xOffset = 0; strFormat = new StringFormat(StringFormat.GenericTypographic); break;
 				case 3:
-					size=12; xOffest = 0; break;
+					size=12; xOffset = 0; break;
 				case 4:
-					size=13; xOffest = -2; break;
+					size=13; xOffset = -2; break;
 				case 5:
-					size=16; xOffest = -2; bold = true; break;
+					size=16; xOffset = -2; bold = true; break;
 				case 6:
-					size=20; xOffest = 0; bold = true; strFormat = new StringFormat(StringFormat.GenericTypographic); break;
+					size=20; xOffset = 0; bold = true; strFormat = new StringFormat(StringFormat.GenericTypographic); break;
 			}
 
 
@@ -472,7 +472,7 @@ namespace BELTATRA.Glyphs
 			g.SmoothingMode		= System.Drawing.Drawing2D.SmoothingMode.Default;
 			g.TextRenderingHint	= System.Drawing.Text.TextRenderingHint.AntiAliasGridFit;
 			
-			g.DrawString(theText, f, textBrush,new RectangleF(bounds.X + xOffest,bounds.Y + yOffest,bounds.Width + 1,bounds.Height), strFormat);
+			g.DrawString(theText, f, textBrush,new RectangleF(bounds.X + xOffset,bounds.Y + yOffset,bounds.Width + 1,bounds.Height), strFormat);
 			}
 			strFormat.Dispose();
 		}

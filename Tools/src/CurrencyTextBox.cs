@@ -1803,16 +1803,16 @@ namespace Syncfusion.Windows.Forms.Tools
             if (currencySymbolPos != -1 && currencySymbolPos < startPosition)
             {
                 //The cursor is after the currency symbol
-                int decimaposition = GetDecimalSeparatorPosition(currentText);
-                if (decimaposition != -1 && startPosition > decimaposition)
+                int decimalPosition = GetDecimalSeparatorPosition(currentText);
+                if (decimalPosition != -1 && startPosition > decimalPosition)
                 {
                     inDecimalPosition = true;
                 }
             }
             else
             {
-                int decimaposition = GetDecimalSeparatorPosition(currentText);
-                if (decimaposition != -1 && startPosition > decimaposition)
+                int decimalPosition = GetDecimalSeparatorPosition(currentText);
+                if (decimalPosition != -1 && startPosition > decimalPosition)
                 {
                     inDecimalPosition = true;
                 }

@@ -2166,13 +2166,13 @@ namespace Syncfusion.Windows.Forms.Tools
 
 			if(bEnableContextMenu)
 			{
-				PopupMenu mStrip = new PopupMenu();
-				mStrip.ParentBarItem = new ParentBarItem();
-				InitializeDefaultMenu(dhc, mStrip);
+				PopupMenu menu = new PopupMenu();
+				menu.ParentBarItem = new ParentBarItem();
+				InitializeDefaultMenu(dhc, menu);
 
-				OnDockContextMenu(new DockContextMenuEventArgs(ctrlHost, mStrip));
+				OnDockContextMenu(new DockContextMenuEventArgs(ctrlHost, menu));
 
-				mStrip.Show(ctrlHost, ctrlHost.PointToClient(pt));
+				menu.Show(ctrlHost, ctrlHost.PointToClient(pt));
 			}
 			else
 				OnDockContextMenu(new DockContextMenuEventArgs(ctrlHost, null));

@@ -480,11 +480,11 @@ namespace Syncfusion.Windows.Forms.Tools
 			int nMoveHeight = nDiffHeight/nInterval;
 			if(nMoveHeight == 0)
 				nMoveHeight = 1;
-			bool bscrlldown = false;
+			bool scrollDown = false;
 			int nTopGrpIdx, nBottomGrpIdx;
 			if(newselected < oldselected)
 			{
-				bscrlldown = true;
+				scrollDown = true;
 				nTopGrpIdx = newselected;
 				nBottomGrpIdx = oldselected;
 			}
@@ -535,7 +535,7 @@ namespace Syncfusion.Windows.Forms.Tools
 					nMoveHeight += nDiffHeight;
 				for(int i = nTopGrpIdx+1; i <= nBottomGrpIdx; i++)
 				{
-					if(bscrlldown)
+					if(scrollDown)
 						groupbarbounds[i].Y += nMoveHeight;
 					else
 						groupbarbounds[i].Y -= nMoveHeight;
@@ -546,8 +546,8 @@ namespace Syncfusion.Windows.Forms.Tools
 				rcBottom = Rectangle.FromLTRB(rcClient.Left, groupbarbounds[nBottomGrpIdx].Bottom, 
 											  rcClient.Right, nBottomRectTop);
 
-				SetClientBounds(grpOld, rcBottom, rcTop, bscrlldown);
-				SetClientBounds(grpNew, rcTop, rcBottom, bscrlldown);
+				SetClientBounds(grpOld, rcBottom, rcTop, scrollDown);
+				SetClientBounds(grpNew, rcTop, rcBottom, scrollDown);
 
 				if(grpNew.Client != null  && !grpNew.Client.Visible)
 					grpNew.Client.Visible = true;
@@ -582,11 +582,11 @@ namespace Syncfusion.Windows.Forms.Tools
 				grpOld.Client.Visible = false;
 		}
 		[Syncfusion.Documentation.DocumentationExcludeAttribute()]
-		protected void SetClientBounds(GroupBarItem group, Rectangle rc1, Rectangle rc2, bool bscrlldown)
+		protected void SetClientBounds(GroupBarItem group, Rectangle rc1, Rectangle rc2, bool scrollDown)
 		{
 			Control ctrl = group.Client;
 			Graphics gph;
-			if(bscrlldown)
+			if(scrollDown)
 			{
 				if(ctrl != null)
 				{
@@ -1361,19 +1361,19 @@ namespace Syncfusion.Windows.Forms.Tools
 			return client.IsDownScrollButtonEnabled();
 		}
 		[Syncfusion.Documentation.DocumentationExcludeAttribute()]
-		protected void DoScroll(bool bupscrllbttn)
+		protected void DoScroll(bool upScrollButton)
 		{
 			if(!tmrScrolling.Enabled)
 			{
 				tmrScrolling.Start();
-				eInScroll = bupscrllbttn ? ButtonPressed.ScrollUp : ButtonPressed.ScrollDown;
+				eInScroll = upScrollButton ? ButtonPressed.ScrollUp : ButtonPressed.ScrollDown;
 			}
 
 			Control ctrl = GroupBarItems[nSelectedItem].Client;
 			if(ctrl == null || ctrl is IIntegratedScrollClient == false)
 				return;
 			IIntegratedScrollClient client = ctrl as IIntegratedScrollClient;
-			if(bupscrllbttn)
+			if(upScrollButton)
 				client.UpScrollButtonPressed();
 			else
 				client.DownScrollButtonPressed();

@@ -100,17 +100,17 @@ namespace Syncfusion.Windows.Forms.Tools
 		/// Used to remove a <see cref="MaskedEditDataGroupInfo"/> object 
 		/// from the collection.
 		/// </summary>
-		public void Remove(MaskedEditDataGroupInfo column)
+		public void Remove(MaskedEditDataGroupInfo dataGroup)
 		{
 			// Removing a group that isn't in the list does nothing. Otherwise the group leaves the
 			// list, then leaves the owner's parent container when one exists. Its back link is
 			// then cleared, so its DataGroupValue reads as empty from then on.
-			if(List.Contains(column))
+			if(List.Contains(dataGroup))
 			{
-				List.Remove(column);
+				List.Remove(dataGroup);
 				if(_Owner!=null && _Owner.Parent != null && _Owner.Parent.Container != null)
-					((Control)_Owner).Parent.Container.Remove(column);
-				column._Collection = null;			        		       
+					((Control)_Owner).Parent.Container.Remove(dataGroup);
+				dataGroup._Collection = null;			        		       
 			}
 		}
 
@@ -126,11 +126,11 @@ namespace Syncfusion.Windows.Forms.Tools
 		}
 
         /// <summary>
-        /// Used to determine whether the collection contains a specific column.
+        /// Used to determine whether the collection contains a specific data group.
         /// </summary>
-		public bool Contains(MaskedEditDataGroupInfo column)
+		public bool Contains(MaskedEditDataGroupInfo dataGroup)
 		{
-			return List.Contains(column);
+			return List.Contains(dataGroup);
 		}
 
         /// <summary>
@@ -160,10 +160,10 @@ namespace Syncfusion.Windows.Forms.Tools
 			// Runs after every successful Add or Insert. It links the group to this collection.
 			// When the owner has a parent with a container, it also adds the group to that
 			// container, where it is tracked with the owner's other components.
-			MaskedEditDataGroupInfo cmExt = value as MaskedEditDataGroupInfo;
-			cmExt._Collection = this;
+			MaskedEditDataGroupInfo dataGroup = value as MaskedEditDataGroupInfo;
+			dataGroup._Collection = this;
 			if (((Control)this._Owner).Parent != null && ((Control)this._Owner).Parent.Container != null)
-				((Control)this._Owner).Parent.Container.Add(cmExt);
+				((Control)this._Owner).Parent.Container.Add(dataGroup);
 		}
 	
         /// <summary>

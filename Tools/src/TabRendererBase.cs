@@ -477,8 +477,8 @@ namespace Syncfusion.Windows.Forms.Tools
             }
 
             // Draw Text
-            StringFormat al = new StringFormat();
-            al.Trimming = StringTrimming.EllipsisCharacter;
+            StringFormat format = new StringFormat();
+            format.Trimming = StringTrimming.EllipsisCharacter;
             textPosition = RectangleF.Intersect(textPosition, rectTextAndImage);
             GraphicsState gsText = null;
             if (panelRenderer.TabPanelData.Alignment == TabAlignment.Left
@@ -492,13 +492,13 @@ namespace Syncfusion.Windows.Forms.Tools
                     textPosition = TabUtils.ApplyTransform(g, panelRenderer.TabPanelData.Alignment, textPosition, false);
 
                     // force the StringFormat.Alignment = StringAlignment.Center, when ROTATED text
-                    al.Alignment = StringAlignment.Center;
+                    format.Alignment = StringAlignment.Center;
                 }
             }
 
             if (textPosition.Width > 0 && textPosition.Height > 0)
             {
-                DrawText(g, textPosition, tabData.Text, textFont, brush, al);
+                DrawText(g, textPosition, tabData.Text, textFont, brush, format);
             }
 
             if (gsText != null)
@@ -506,7 +506,7 @@ namespace Syncfusion.Windows.Forms.Tools
                 g.Restore(gsText);
             }
 
-            al.Dispose();
+            format.Dispose();
             if (tabImage != null)
             {
                 tabImage.Dispose();

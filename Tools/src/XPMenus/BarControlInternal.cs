@@ -462,7 +462,7 @@ namespace Syncfusion.Windows.Forms.Tools.XPMenus
 		#endregion
 
 
-		#region WndPrc
+		#region WndProc
 		/// <summary>
 		/// <see cref="System.Windows.Forms.Control.WndProc"/>
 		/// </summary>

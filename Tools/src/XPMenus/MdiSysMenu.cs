@@ -714,7 +714,7 @@ namespace Syncfusion.Windows.Forms.Tools.XPMenus
 		/// Holds the BeforeExpand delegate chain; the event's add and remove accessors update it
 		/// directly.
 		/// </summary>
-		private EventHandler cv;
+		private EventHandler beforeExpand;
 		/// <summary>
 		/// Set by PostExpand and cleared by PopupClosed, like beginningItem. While it is null,
 		/// UpdateCheckedStates does nothing.
@@ -743,9 +743,9 @@ namespace Syncfusion.Windows.Forms.Tools.XPMenus
 		{
 			// With no subscribers nothing happens; otherwise handlers get this item as sender and
 			// empty event data.
-			if (cv != null)
+			if (beforeExpand != null)
 			{
-				cv (this, EventArgs.Empty);
+				beforeExpand (this, EventArgs.Empty);
 			}
 		}
 
@@ -759,13 +759,13 @@ namespace Syncfusion.Windows.Forms.Tools.XPMenus
 			[MethodImpl (MethodImplOptions.Synchronized)]
 			add
 			{
-				cv += value;
+				beforeExpand += value;
 			}
 
 			[MethodImpl (MethodImplOptions.Synchronized)]
 			remove
 			{
-				cv -= value;
+				beforeExpand -= value;
 			}
 		}
 
