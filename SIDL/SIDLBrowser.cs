@@ -141,7 +141,7 @@ namespace SIDL {
       for (int i=0;i<=list.GetUpperBound(0); i++) {
         if (xnl[i+1].Attributes["UIFileName"]!=null) 
         {
-          list[ i ]=xnl[i+1].Attributes["UIFileName"].Value.ToString();
+          list[ i ]=xnl[i+1].Attributes["UIFileName"].Value;
         } 
         else 
         {
@@ -479,8 +479,8 @@ namespace SIDL {
             if (Items!=null) {
               for (int x=0;x<Items.Count;x++) {
                 XmlNode xn=Items[x];
-                if (xn.Attributes!=null && xn.Attributes["item"]!=null && xn.Attributes["item"].Value.ToString()!=String.Empty) {
-                  mItemHash.Add(xn.Attributes["item"].Value.ToString(),xn);
+                if (xn.Attributes!=null && xn.Attributes["item"]!=null && xn.Attributes["item"].Value!=String.Empty) {
+                  mItemHash.Add(xn.Attributes["item"].Value,xn);
                 }
               }
             }
@@ -517,7 +517,7 @@ namespace SIDL {
           if (Items!=null) {
             for (int x=0;x<Items.Count;x++) {
               XmlNode xn=Items[x];
-              if (xn.Attributes!=null && xn.Attributes["item"]!=null && xn.Attributes["item"].Value.ToString()!=String.Empty) {
+              if (xn.Attributes!=null && xn.Attributes["item"]!=null && xn.Attributes["item"].Value!=String.Empty) {
                 al.Add(xn);
               }
             }

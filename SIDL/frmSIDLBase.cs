@@ -185,7 +185,7 @@ namespace SIDL
 				SIDLBase b = ((SIDLGraphic)this.gcSurface.SelectedObjects[0]).SIDLObject;
 				if (b.GetType().Name == "TabBox" && ((TabBoxGraphic)this.gcSurface.SelectedObjects[0]).ActiveTabIndex < ((TabBoxGraphic)this.gcSurface.SelectedObjects[0]).Count) 
 				{
-					PageGraphic g = (PageGraphic)((SIDLGraphic)(TabBoxGraphic)gcSurface.SelectedObjects[0])[((TabBoxGraphic)this.gcSurface.SelectedObjects[0]).ActiveTabIndex];
+					PageGraphic g = (PageGraphic)((TabBoxGraphic)gcSurface.SelectedObjects[0])[((TabBoxGraphic)this.gcSurface.SelectedObjects[0]).ActiveTabIndex];
 					b = g.SIDLObject;
 				}
 				LoadGraphic(b);

@@ -253,19 +253,19 @@ namespace SIDLControls
       {
          System.Xml.XmlAttribute itemAttribute = (System.Xml.XmlAttribute) e.Node.ParentNode;
          
-         string filename = ((System.Xml.XmlNode)((System.Xml.XmlNode)itemAttribute.OwnerElement).ParentNode.Attributes["UIFileName"]).Value;
+         string filename = itemAttribute.OwnerElement.ParentNode.Attributes["UIFileName"].Value;
          TreeNode itemFileNode = FindFileNode(filename);
 
          ListBox parentList = null;
 
          string oldItemName = "";
 
-         TreeNode changedItem = FindTreeNode((System.Xml.XmlNode)itemAttribute.OwnerElement, itemFileNode.Nodes);
+         TreeNode changedItem = FindTreeNode(itemAttribute.OwnerElement, itemFileNode.Nodes);
          oldItemName = (changedItem.Text.Split(']'))[1].Trim();
          // Update the display string
          // Find the parent listbox that has this item in it
-         changedItem.Text = "[" + ((System.Xml.XmlNode)itemAttribute.OwnerElement).Name + "] " + itemAttribute.Value;
-         parentList = FindListBox(((System.Xml.XmlNode)itemAttribute.OwnerElement).Name);
+         changedItem.Text = "[" + itemAttribute.OwnerElement.Name + "] " + itemAttribute.Value;
+         parentList = FindListBox(itemAttribute.OwnerElement.Name);
          for(int indx=0;indx<parentList.Items.Count;indx++)
          {
             if (parentList.Items[indx].ToString() == oldItemName)
@@ -290,7 +290,7 @@ namespace SIDLControls
       {
          // Get the item name
          string itemName = e.Node.Attributes["item"].Value;
-         string filename = ((System.Xml.XmlNode)((System.Xml.XmlNode)e.Node.ParentNode).Attributes["UIFileName"]).Value;
+         string filename = e.Node.ParentNode.Attributes["UIFileName"].Value;
          TreeNode itemFileNode = FindFileNode(filename);
          ListBox theList = FindListBox(e.Node.Name);
          if (theList == null) theList = AddListBox(e.Node.Name);
@@ -320,7 +320,7 @@ namespace SIDLControls
       {
          //Remove from the tree
          string itemName = e.Node.Attributes["item"].Value;
-         string filename = ((System.Xml.XmlNode)e.OldParent.Attributes["UIFileName"]).Value;
+         string filename = e.OldParent.Attributes["UIFileName"].Value;
          TreeNode itemFileNode = FindFileNode(filename);
          
          TreeNode deleteTarget = FindTreeNode(e.Node,itemFileNode.Nodes);
@@ -402,7 +402,7 @@ namespace SIDLControls
       public void ShowNode(SIDL.SIDLBase b)
       {
          if (b.Node==null || b.Node.ParentNode==null) return;
-         string filename = ((System.Xml.XmlNode)b.Node.ParentNode.Attributes["UIFileName"]).Value;
+         string filename = b.Node.ParentNode.Attributes["UIFileName"].Value;
          TreeNode theNode = FindTreeNode(b.Node, FindFileNode(filename).Nodes);
          theNode.EnsureVisible();
       }
@@ -446,12 +446,12 @@ namespace SIDLControls
          for (int i=0; i < filesnl.Count;i++ )
          {
             // The SIDL.xml file itself is not shown in the browser.
-            if (((System.Xml.XmlNode)filesnl[i].Attributes["UIFileName"]).Value != "SIDL.xml")
+            if (filesnl[i].Attributes["UIFileName"].Value != "SIDL.xml")
             {
-               newNode = new TreeNode(((System.Xml.XmlNode)filesnl[i].Attributes["UIFileName"]).Value);
+               newNode = new TreeNode(filesnl[i].Attributes["UIFileName"].Value);
                newNode.Tag = filesnl[i].Attributes["UIFileName"];
                newNode.ImageIndex = 2;
-               filesnodes.Add(((System.Xml.XmlNode)filesnl[i].Attributes["UIFileName"]).Value,newNode);
+               filesnodes.Add(filesnl[i].Attributes["UIFileName"].Value,newNode);
                tvFiles.Nodes.Add(newNode);
             }
          }
@@ -464,11 +464,11 @@ namespace SIDLControls
          {
             filename = "";
             newNode = null;
-            filename =((System.Xml.XmlNode)n.ParentNode.Attributes["UIFileName"]).Value.ToString();
+            filename =n.ParentNode.Attributes["UIFileName"].Value;
             newNode = (TreeNode) filesnodes[filename];
             if (tvFiles.Nodes.Contains(newNode))
             {
-               TreeNode node1 = CreateTreeNode(n, ((System.Xml.XmlNode)n.Attributes["item"]).Value.ToString());
+               TreeNode node1 = CreateTreeNode(n, n.Attributes["item"].Value);
                newNode.Nodes.Add(node1);
                
                if (!itemTypes.ContainsKey(n.Name))
@@ -476,7 +476,7 @@ namespace SIDLControls
                   itemTypes.Add(n.Name, AddListBox(n.Name));
                }
                lb = (ListBox)itemTypes[n.Name];
-               lb.Items.Add(((System.Xml.XmlNode)n.Attributes["item"]).Value.ToString());
+               lb.Items.Add(n.Attributes["item"].Value);
             }
             else
             {
@@ -613,7 +613,7 @@ namespace SIDLControls
             System.Xml.XmlNode n = draggedNode.Node;
 
             // Confirm a move of the item into another file
-            if (n.ParentNode != null && ((System.Xml.XmlNode)n.ParentNode.Attributes["UIFileName"]).Value != parentTargetNode.Text && e.Effect == DragDropEffects.Move)
+            if (n.ParentNode != null && n.ParentNode.Attributes["UIFileName"].Value != parentTargetNode.Text && e.Effect == DragDropEffects.Move)
             {
                DialogResult dr = System.Windows.Forms.MessageBox.Show(e.Effect + " the item '" + n.Attributes["item"].Value + "' to " + parentTargetNode.Text + "?", e.Effect + " Node", System.Windows.Forms.MessageBoxButtons.OKCancel);
                if (dr == System.Windows.Forms.DialogResult.Cancel) return;

@@ -266,7 +266,7 @@ namespace BELTATRA.Controls
 				}
 				if(mOverGC!=null)
 				{
-					((IGraphicComposite)mOverGC).OnMouseDown(
+					mOverGC.OnMouseDown(
 						new MouseEventArgs(
 						MouseButtons.Left,
 						1,

@@ -65,13 +65,13 @@ namespace BELTATRA.Controls
 			{
 				DetachSize();
 				base.drawingObjects = value;
-				((SIDL.ScreenPiece)((SIDLGraphic)this.ScreenPiece).SIDLObject).Size.NodeValueChanged+=new NodeValueChangedHandler(UpdateSize);
+				((SIDL.ScreenPiece)this.ScreenPiece.SIDLObject).Size.NodeValueChanged+=new NodeValueChangedHandler(UpdateSize);
 			}
 		}
 
 		protected void UpdateSize(object sender, NodeValueChangedArgs e)
 		{
-			this.SurfaceBounds = new Rectangle(new Point(0,0), ((SIDL.ScreenPiece)((SIDLGraphic)ScreenPiece).SIDLObject).Size.SystemSize);
+			this.SurfaceBounds = new Rectangle(new Point(0,0), ((SIDL.ScreenPiece)ScreenPiece.SIDLObject).Size.SystemSize);
 		}
 
 		private void DetachSize()

@@ -53,9 +53,9 @@ namespace BELTATRA.Glyphs
                 base.SIDLObject = value;
                 mPage = (Page)value;
                 if (mPage.TabIcon != null)
-                    mTabIcon = new Ui2DAnimationGraphic(mPage.TabIcon, (IGraphicComposite)this);
+                    mTabIcon = new Ui2DAnimationGraphic(mPage.TabIcon, this);
                 if (mPage.TabIconActive != null)
-                    mTabIconActive = new Ui2DAnimationGraphic(mPage.TabIconActive, (IGraphicComposite)this);
+                    mTabIconActive = new Ui2DAnimationGraphic(mPage.TabIconActive, this);
                 if (mPage.DrawTemplate != null && mPage.DrawTemplate.Background != null)
                 {
                     mBackgroundBrush = new TextureBrush(SIDLBrowser.Instance.GetTexture(mPage.DrawTemplate.Background.item), WrapMode.Tile);

@@ -248,7 +248,7 @@ namespace BELTATRA.Glyphs
 			Rectangle rect = ((PageGraphic)this[i]).TabRect;
 			
 			if(active) {
-				FrameTemplate.DrawFrame(imgG, (FrameTemplate) mPageBorder);
+				FrameTemplate.DrawFrame(imgG, mPageBorder);
 				imgG.FillRectangle(
 					((PageGraphic)this[i]).BackgroundBrush,
 					((PageGraphic)this[i]).TabRect);
@@ -268,7 +268,7 @@ namespace BELTATRA.Glyphs
 			}
 
 			mTabBorder.Recalculate(rect);
-			FrameTemplate.DrawFrame(imgG, (FrameTemplate) mTabBorder);
+			FrameTemplate.DrawFrame(imgG, mTabBorder);
 
 			rect.Offset(mTabBorder.Left.Width, mTabBorder.Top.Height);
 

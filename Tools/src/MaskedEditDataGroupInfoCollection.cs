@@ -109,7 +109,7 @@ namespace Syncfusion.Windows.Forms.Tools
 			{
 				List.Remove(dataGroup);
 				if(_Owner!=null && _Owner.Parent != null && _Owner.Parent.Container != null)
-					((Control)_Owner).Parent.Container.Remove(dataGroup);
+					_Owner.Parent.Container.Remove(dataGroup);
 				dataGroup._Collection = null;			        		       
 			}
 		}
@@ -162,8 +162,8 @@ namespace Syncfusion.Windows.Forms.Tools
 			// container, where it is tracked with the owner's other components.
 			MaskedEditDataGroupInfo dataGroup = value as MaskedEditDataGroupInfo;
 			dataGroup._Collection = this;
-			if (((Control)this._Owner).Parent != null && ((Control)this._Owner).Parent.Container != null)
-				((Control)this._Owner).Parent.Container.Add(dataGroup);
+			if (this._Owner.Parent != null && this._Owner.Parent.Container != null)
+				this._Owner.Parent.Container.Add(dataGroup);
 		}
 	
         /// <summary>

@@ -371,7 +371,7 @@ namespace Syncfusion.Windows.Forms.Tools.XPMenus
 						BarItem newBi		=	new SeparatorItem();
 
 						newBi.Text			=	"-";
-						this.Items.Insert( index, (BarItem)newBi );
+						this.Items.Insert( index, newBi );
 					}
 				}
 				
