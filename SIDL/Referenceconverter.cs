@@ -76,8 +76,7 @@ namespace SIDL
 						if((item != null) && (item != string.Empty))
 						{
 							XmlNode n = SIDLBrowser.Instance.FindNodeByItem(item);
-							SIDLBase nObj = SIDLBrowser.Instance.CreateObject(n);
-							return nObj;
+							return SIDLBrowser.Instance.CreateObject(n);
 						}
 						return null;
 					}

@@ -190,8 +190,7 @@ namespace Syncfusion.Windows.Forms.Tools
 		{
 			get
 			{
-				string s = RemoveFormatting (base.Text);
-				return s;
+				return RemoveFormatting (base.Text);
 			}
 		}
 
@@ -1098,8 +1097,7 @@ namespace Syncfusion.Windows.Forms.Tools
                 base.Copy();
             else
             {
-                string s = ClipText;
-                System.Windows.Forms.Clipboard.SetDataObject(s);
+                System.Windows.Forms.Clipboard.SetDataObject(ClipText);
             }
         }
 		/// <summary>
@@ -1364,8 +1362,7 @@ namespace Syncfusion.Windows.Forms.Tools
 		/// <param name="startPosition">This is the position at which filling should start</param>
 		private int GetFirstFillPos(int startPosition)
         {
-            int position = Math.Max(GetFirstDataPos(), GetPrevDataPos(startPosition));
-            return position;
+            return Math.Max(GetFirstDataPos(), GetPrevDataPos(startPosition));
         }
 #endregion
 
@@ -1397,8 +1394,7 @@ namespace Syncfusion.Windows.Forms.Tools
                 // CurrencyNumberDigits less current length
                 string currencyString = formattedText.Substring(0, decimalPosition);
                 string rawCurrency = RemoveFormatting(currencyString);
-                int i = Math.Max(0, CurrencyNumberDigits - rawCurrency.Length);
-                return i;
+                return Math.Max(0, CurrencyNumberDigits - rawCurrency.Length);
             }
         }
 

@@ -796,8 +796,7 @@ namespace Syncfusion.Windows.Forms.Tools
 					{
 						if(i != nSelectedItem)
 						{
-							int nSelectedIndex = nSelectedItem;
-							SelectItem(i, nSelectedIndex);
+							SelectItem(i, nSelectedItem);
 
 							if(Capture)
 								Capture = false;

@@ -149,7 +149,7 @@ namespace Syncfusion.Windows.Forms.Tools
 
         protected override void WndProc(ref Message m)
         {
-            if (m.Msg == 0x31A)
+            if (m.Msg == WinMessages.WM_THEMECHANGED)
             {
                 if(this.themedDrawing != null)
                 {

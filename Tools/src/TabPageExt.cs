@@ -658,8 +658,7 @@ namespace Syncfusion.Windows.Forms.Tools
 			}
 			else
 			{
-				TabPageExt[] tpe  = new TabPageExt[0];
-				return tpe.GetEnumerator();
+				return new TabPageExt[0].GetEnumerator();
 			}
 		}
 

@@ -435,10 +435,9 @@ namespace Syncfusion.Windows.Forms.Tools
 		/// </summary>
 		private SlideStyle GetSlideStyle(SplashAlignment desktopAlignment)
 		{
-			SplashAlignment temp = desktopAlignment;
 			SlideStyle slideStyle = SlideStyle.Horizontal;
 
-			switch (temp)
+			switch (desktopAlignment)
 			{
 				case SplashAlignment.LeftBottom:
 					slideStyle = SlideStyle.Horizontal;
@@ -518,9 +517,8 @@ namespace Syncfusion.Windows.Forms.Tools
 			System.Drawing.Point location = new System.Drawing.Point(10,10);
 			System.Drawing.Rectangle workingArea = Screen.GetWorkingArea(this);
 			int position;
-			SplashAlignment temp = desktopAlignment;
 
-			switch(temp)
+			switch(desktopAlignment)
 			{
 				case SplashAlignment.Center:
                     location = new System.Drawing.Point(workingArea.X + (workingArea.Width - this.Width)/2, workingArea.Y + (workingArea.Height - this.Height)/2);

@@ -224,8 +224,7 @@ namespace Syncfusion.Windows.Forms.Tools.XPMenus
                     maxRight = x;
                 }
             }
-            SizeF res = new SizeF(maxRight, y - bounds.Top + newHeight + padY);
-            return res;
+            return new SizeF(maxRight, y - bounds.Top + newHeight + padY);
         }
 
         protected float GetMinimumWidth(Graphics g) // To avoid too many lines with tiny/large width.
