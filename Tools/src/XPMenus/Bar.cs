@@ -95,7 +95,7 @@ namespace Syncfusion.Windows.Forms.Tools.XPMenus
     {
       if (this.DrawBackgroundEvent == null)
         return false;
-      this.DrawBackgroundEvent((object) this, args);
+      this.DrawBackgroundEvent(this, args);
       return true;
     }
 
@@ -115,7 +115,7 @@ namespace Syncfusion.Windows.Forms.Tools.XPMenus
     {
       if (this.PropertyChangedEvent == null)
         return;
-      this.PropertyChangedEvent((object) this, args);
+      this.PropertyChangedEvent(this, args);
     }
 
     /// <summary>
@@ -125,7 +125,7 @@ namespace Syncfusion.Windows.Forms.Tools.XPMenus
     /// </summary>
     static Bar()
     {
-      if (Type.GetType("Syncfusion.Windows.Forms.Tools.Design.BarTypeConverter") != (Type) null)
+      if (Type.GetType("Syncfusion.Windows.Forms.Tools.Design.BarTypeConverter") != null)
         return;
       DesignTimeHelpers.LoadDesignerAssembly();
     }
@@ -156,15 +156,15 @@ namespace Syncfusion.Windows.Forms.Tools.XPMenus
     /// </summary>
     public Bar(BarManager manager, string barName, BarStyle barStyle, BarItemsDesignTime barItemsDesignTime, int[] separatorIndices)
     {
-      this.separatorList = new VisuallyInheritableIntList((IDesignable) this);
+      this.separatorList = new VisuallyInheritableIntList(this);
       this.manager = manager;
       this.barName = barName;
       this.barStyle = barStyle;
-      this.barItems = new BarItems((IDesignable) this);
+      this.barItems = new BarItems(this);
       if (barItemsDesignTime != null)
       {
         foreach (BarItem barItem in (ArrayList) barItemsDesignTime)
-          ((ArrayList) this.barItems).Add((object) barItem);
+          ((ArrayList) this.barItems).Add(barItem);
       }
       ((ArrayListExt) this.separatorList).CollectionChanged += new CollectionChangeEventHandler(this.SeparatorList_Changed);
       ((ArrayListExt) this.barItems).CollectionChanged += new CollectionChangeEventHandler(this.BarItemsCollectionChanged);
@@ -231,7 +231,7 @@ namespace Syncfusion.Windows.Forms.Tools.XPMenus
       foreach (int index in (ArrayList) this.separatorList)
       {
         if (index < ((ArrayList) this.barItems).Count)
-          this.separators[(object) this.barItems[index]] = (object) 1;
+          this.separators[this.barItems[index]] = 1;
       }
     }
 
@@ -252,7 +252,7 @@ namespace Syncfusion.Windows.Forms.Tools.XPMenus
       {
         ++num;
         if (this.IsGroupBeginning(barItem))
-          ((ArrayList) this.separatorList).Add((object) num);
+          ((ArrayList) this.separatorList).Add(num);
       }
       ((ArrayListExt) this.separatorList).ResumeEvents(false);
     }
@@ -298,10 +298,10 @@ namespace Syncfusion.Windows.Forms.Tools.XPMenus
     /// </summary>
     public void BeginGroupAt(BarItem barItem)
     {
-      if (this.separators[(object) barItem] == null)
+      if (this.separators[barItem] == null)
       {
-        this.separators[(object) barItem] = (object) 1;
-        this.OnPropertyChanged(new SyncfusionPropertyChangedEventArgs(PropertyChangeEffect.Document, "SeparatorIndices", (object) null, (object) null));
+        this.separators[barItem] = 1;
+        this.OnPropertyChanged(new SyncfusionPropertyChangedEventArgs(PropertyChangeEffect.Document, "SeparatorIndices", null, null));
       }
       this.UpdateSeparatorIndices();
     }
@@ -311,17 +311,17 @@ namespace Syncfusion.Windows.Forms.Tools.XPMenus
     /// </summary>
     public void RemoveGroupAt(BarItem barItem)
     {
-      if (this.separators[(object) barItem] != null)
+      if (this.separators[barItem] != null)
       {
-        this.separators.Remove((object) barItem);
-        this.OnPropertyChanged(new SyncfusionPropertyChangedEventArgs(PropertyChangeEffect.Document, "SeparatorIndices", (object) null, (object) null));
+        this.separators.Remove(barItem);
+        this.OnPropertyChanged(new SyncfusionPropertyChangedEventArgs(PropertyChangeEffect.Document, "SeparatorIndices", null, null));
       }
       this.UpdateSeparatorIndices();
     }
 
     public bool IsGroupBeginning(BarItem barItem)
     {
-      return this.separators[(object) barItem] != null;
+      return this.separators[barItem] != null;
     }
 
     /// <summary>
@@ -361,7 +361,7 @@ namespace Syncfusion.Windows.Forms.Tools.XPMenus
     public virtual void RemoveItem(BarItem item)
     {
       this.RemoveGroupAt(item);
-      ((ArrayList) this.barItems).Remove((object) item);
+      ((ArrayList) this.barItems).Remove(item);
       this.UpdateSeparatorIndices();
     }
 
@@ -387,7 +387,7 @@ namespace Syncfusion.Windows.Forms.Tools.XPMenus
             {
               // A duplicate shows a warning and returns. The old name is kept, no PropertyChanged
               // is raised and nothing is thrown.
-              MessageBox.Show(SR.GetString("DuplicateNameWarning", (object) value));
+              MessageBox.Show(SR.GetString("DuplicateNameWarning", value));
               return;
             }
           }
@@ -396,7 +396,7 @@ namespace Syncfusion.Windows.Forms.Tools.XPMenus
         // value.
         string barName = this.barName;
         this.barName = value;
-        this.OnPropertyChanged(new SyncfusionPropertyChangedEventArgs(PropertyChangeEffect.Document, "BarName", (object) barName, (object) this.barName));
+        this.OnPropertyChanged(new SyncfusionPropertyChangedEventArgs(PropertyChangeEffect.Document, "BarName", barName, this.barName));
       }
     }
 
@@ -421,7 +421,7 @@ namespace Syncfusion.Windows.Forms.Tools.XPMenus
           return;
         BarStyle barStyle = this.barStyle;
         this.barStyle = value;
-        this.OnPropertyChanged(new SyncfusionPropertyChangedEventArgs(PropertyChangeEffect.Document, "BarStyle", (object) barStyle, (object) this.barStyle));
+        this.OnPropertyChanged(new SyncfusionPropertyChangedEventArgs(PropertyChangeEffect.Document, "BarStyle", barStyle, this.barStyle));
       }
     }
 
