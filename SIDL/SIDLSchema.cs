@@ -53,16 +53,16 @@ namespace SIDL
 			hash = new Hashtable();
 			try
 			{
-			XmlNode indexNode = SIDLBrowser.Instance.GetFileNode("SIDL.xml");
+				XmlNode indexNode = SIDLBrowser.Instance.GetFileNode("SIDL.xml");
 			
-			indexNode = indexNode.ChildNodes[0];	
+				indexNode = indexNode.ChildNodes[0];	
 	
-			foreach(XmlNode node in indexNode.ChildNodes)
-			{
+				foreach(XmlNode node in indexNode.ChildNodes)
+				{
 
-				string name = node.Attributes["name"].Value; 
-				hash.Add(node.Attributes["name"].Value,BuildObject(node));
-			}
+					string name = node.Attributes["name"].Value; 
+					hash.Add(node.Attributes["name"].Value,BuildObject(node));
+				}
 			}
 			catch
 			{
