@@ -41,13 +41,12 @@ namespace SIDLControls
             Image img = ImageList.Images[item.ImageIndex];
 
             using (SolidBrush backBrush = new SolidBrush(this.BackColor))
-            using (SolidBrush highlightBrush = new SolidBrush(SystemColors.Highlight))
             using (SolidBrush foreBrush = new SolidBrush(this.ForeColor))
             {
                 // Each entry is first painted highlighted; the focus test below repaints it plain, so
                 // only the focused entry keeps the highlight.
                 e.Graphics.FillRectangle(backBrush, e.Bounds);
-                e.Graphics.FillRectangle(highlightBrush, e.Bounds);
+                e.Graphics.FillRectangle(SystemBrushes.Highlight, e.Bounds);
                 // The text starts one and a half image widths from the left: a 16-pixel icon puts it
                 // at x = 24, leaving an 8-pixel gap after the icon.
                 e.Graphics.DrawString(item.SIDLObject.ToString(), this.Font, foreBrush, new Point((int)(img.Width * 1.5), e.Bounds.Y));

@@ -194,9 +194,6 @@ namespace BELTATRA.Controls
 			{
 				c.Invoke(new MethodInvoker(DoAnimationSafe));
 			}
-			catch (ObjectDisposedException)
-			{
-			}
 			catch (InvalidOperationException)
 			{
 			}

@@ -469,10 +469,10 @@ namespace BELTATRA.Glyphs
 
 			using (Font f = new Font("Arial", size, style, GraphicsUnit.Pixel))
 			using (SolidBrush textBrush = new SolidBrush(textColor)) {
-			g.SmoothingMode		= System.Drawing.Drawing2D.SmoothingMode.Default;
-			g.TextRenderingHint	= System.Drawing.Text.TextRenderingHint.AntiAliasGridFit;
+				g.SmoothingMode		= System.Drawing.Drawing2D.SmoothingMode.Default;
+				g.TextRenderingHint	= System.Drawing.Text.TextRenderingHint.AntiAliasGridFit;
 			
-			g.DrawString(theText, f, textBrush,new RectangleF(bounds.X + xOffset,bounds.Y + yOffset,bounds.Width + 1,bounds.Height), strFormat);
+				g.DrawString(theText, f, textBrush,new RectangleF(bounds.X + xOffset,bounds.Y + yOffset,bounds.Width + 1,bounds.Height), strFormat);
 			}
 			strFormat.Dispose();
 		}

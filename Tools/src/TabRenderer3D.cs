@@ -120,10 +120,7 @@ namespace Syncfusion.Windows.Forms.Tools
 			}
 
 			// Restrict painting to the original bounds
-			using (Region clipRegion = new Region(oldBounds))
-			{
-				g.SetClip(clipRegion, CombineMode.Intersect);
-			}
+			g.SetClip(oldBounds, CombineMode.Intersect);
 			
 			return newBounds;
 		}

@@ -408,7 +408,7 @@ namespace Syncfusion.Windows.Forms.Tools.XPMenus
 		{
 			ApplyTransform(g);
 
-            using (Pen pen = new Pen(SystemColors.ControlDark, 1)) g.DrawLine(pen, bounds.X - 3, bounds.Y, bounds.X - 3, bounds.Bottom);
+            g.DrawLine(SystemPens.ControlDark, bounds.X - 3, bounds.Y, bounds.X - 3, bounds.Bottom);
 			g.ResetTransform();
 		}        
 		            
