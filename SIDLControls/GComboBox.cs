@@ -36,7 +36,9 @@ namespace SIDLControls
 
             GComboBoxItem item = (GComboBoxItem)this.Items[e.Index];
 
-            Image img = ImageList.Images[item.ImageIndex];
+            // An item without an image (index -1) draws no image, its text in line with the others.
+            Image img = item.ImageIndex < 0 ? null : ImageList.Images[item.ImageIndex];
+            int textX = (int)(ImageList.ImageSize.Width * 1.5);
 
             using (SolidBrush backBrush = new SolidBrush(this.BackColor))
             using (SolidBrush foreBrush = new SolidBrush(this.ForeColor))
@@ -46,14 +48,16 @@ namespace SIDLControls
                 e.Graphics.FillRectangle(SystemBrushes.Highlight, e.Bounds);
                 // The text x position is the image width times 1.5, so a 16-pixel icon puts the text
                 // at x = 24.
-                e.Graphics.DrawString(item.Text, this.Font, foreBrush, new Point((int)(img.Width * 1.5), e.Bounds.Y));
-                e.Graphics.DrawImage(img, new Point(e.Bounds.X, e.Bounds.Y));
+                e.Graphics.DrawString(item.Text, this.Font, foreBrush, new Point(textX, e.Bounds.Y));
+                if (img != null)
+                    e.Graphics.DrawImage(img, new Point(e.Bounds.X, e.Bounds.Y));
 
                 if ((e.State & DrawItemState.Focus) == 0)
                 {
                     e.Graphics.FillRectangle(backBrush, e.Bounds);
-                    e.Graphics.DrawString(item.Text, this.Font, foreBrush, new Point((int)(img.Width * 1.5), e.Bounds.Y));
-                    e.Graphics.DrawImage(img, new Point(e.Bounds.X, e.Bounds.Y));
+                    e.Graphics.DrawString(item.Text, this.Font, foreBrush, new Point(textX, e.Bounds.Y));
+                    if (img != null)
+                        e.Graphics.DrawImage(img, new Point(e.Bounds.X, e.Bounds.Y));
                 }
             }
         }

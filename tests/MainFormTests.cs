@@ -116,6 +116,19 @@ namespace SIDL.Tests
 		}
 
 		[Fact]
+		public void AnEntryWithoutAnImageIsDrawnInTheListOfTypes()
+		{
+			ComboBox types = (ComboBox)Field(mForm.browser, "gcbItems");
+			types.Items.Add(new GComboBoxItem("Other"));
+			using (Bitmap b = new Bitmap(types.Width, types.ItemHeight))
+			using (Graphics g = Graphics.FromImage(b))
+			{
+				DrawItemEventArgs e = new DrawItemEventArgs(g, types.Font, new Rectangle(0, 0, b.Width, b.Height), types.Items.Count - 1, DrawItemState.None);
+				typeof(ComboBox).GetMethod("OnDrawItem", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(types, new object[] { e });
+			}
+		}
+
+		[Fact]
 		public void DraggingWithCtrlHeldCopies()
 		{
 			DataObject data = new DataObject(new SIDLDragDrop(SIDLBrowser.Instance.FindNodeByItem("TW_Label")));
