@@ -29,7 +29,7 @@ namespace Syncfusion.Windows.Forms.Tools
         internal DockStyle dockStyle;
         internal FormStartPosition formStartPosition;
 
-        internal MDIChildState(FormBorderStyle formBorderStyle, bool controlBox, bool helpButton, bool maximizeBox, bool minimizeBox, SizeGripStyle sizeGripStyle, DockStyle dockStyle, FormStartPosition formStartPosition)
+        internal MDIChildState(FormBorderStyle formBorderStyle, bool controlBox, bool helpButton, bool maximizeBox, bool minimizeBox, bool showInTaskBar, SizeGripStyle sizeGripStyle, DockStyle dockStyle, FormStartPosition formStartPosition)
         {
             this.formBorderStyle = formBorderStyle;
             this.controlBox = controlBox;
