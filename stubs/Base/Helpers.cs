@@ -197,9 +197,15 @@ namespace Syncfusion.Runtime.Serialization
 			return new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Deserialize(new System.IO.MemoryStream((byte[])bytes));
 		}
 
+		/// <summary>
+		/// Keeps the value under the key; null removes what is kept there.
+		/// </summary>
 		public void SerializeObject(string key, object value)
 		{
-			Application.UserAppDataRegistry.SetValue(key, Serialize(value));
+			if (value == null)
+				Application.UserAppDataRegistry.DeleteValue(key, false);
+			else
+				Application.UserAppDataRegistry.SetValue(key, Serialize(value));
 		}
 
 		public object DeserializeObject(string key)

@@ -99,6 +99,23 @@ namespace SIDL.Tests
 			public BarManager BarManager { get { return Manager; } }
 		}
 
+		/// <summary>
+		/// An MDI child whose own manager has a main menu bar.
+		/// </summary>
+		class ChildForm : Form
+		{
+			public ChildFrameBarManager Manager;
+			public BarManager BarManager { get { return Manager; } }
+
+			public ChildForm()
+			{
+				Manager = new ChildFrameBarManager(this);
+				Bar bar = new Bar(Manager, "ChildMain");
+				bar.BarStyle = BarStyle.IsMainMenu | BarStyle.Visible;
+				Manager.Bars.Add(bar);
+			}
+		}
+
 		MenuForm mForm = new MenuForm();
 		RichTextBox mText = new RichTextBox();
 		CParentBarItem mFile = new CParentBarItem("&File");
@@ -323,6 +340,43 @@ namespace SIDL.Tests
 			MenuGrid menu = OpenMenu(false);
 			X.Click(menu, RowOf(menu, mFile, mNew), 1);
 			Assert.Equal("&New;", mClicks);
+		}
+
+		[Fact]
+		public void AnMdiParentWithoutAMainMenuTakesItsChildrensMenu()
+		{
+			mForm.IsMdiContainer = true;
+			mForm.Manager = new MainFrameBarManager(mForm);
+			mForm.Manager.EndInit();
+			mForm.Show();
+			mForm.Manager.RegisterMdiChildTypes(new Type[] { typeof(ChildForm) });
+			Assert.IsType<MergedBar>(mForm.Manager.MainMenuBar);
+			Assert.True(mForm.Manager.Bars.Contains(mForm.Manager.MainMenuBar));
+		}
+
+		[Fact]
+		public void LargeIconsAndPartialMenusBothComeBackAfterARestart()
+		{
+			Build(false);
+			mForm.Manager.LargeIcons = true;
+			mForm.Manager.UsePartialMenus = false;
+			mForm.Close();
+			MenuForm next = new MenuForm();
+			next.Manager = new MainFrameBarManager(next);
+			try
+			{
+				next.Manager.EndInit();
+				next.Show();
+				X.Activate(next);
+				Assert.True(next.Manager.LargeIcons);
+				Assert.False(next.Manager.UsePartialMenus);
+			}
+			finally
+			{
+				// The saved settings are cleared for the other tests.
+				next.Manager.AutoPersistCustomization = false;
+				next.Dispose();
+			}
 		}
 
 		[Fact]

@@ -887,7 +887,8 @@ namespace Syncfusion.Windows.Forms.Tools.XPMenus
 					// the merged bar to it's place
 					// temporarily suspend events - remember we have to resume events!!
 					int index = -1;
-					int barToRemove = -1;
+					// without a main menu bar of its own, the merged bar goes last
+					int barToRemove = Bars.Count;
 					Bars.SuspendEvents();
 					foreach(Bar bar in Bars)
 					{
@@ -1225,7 +1226,7 @@ namespace Syncfusion.Windows.Forms.Tools.XPMenus
 			{
 				foreach(BarUpdateInfo info in updateInfoList)
 				{
-					if(info.updateType == UpdateType.UsePartialMenus || info.updateType == UpdateType.LargeIcons)
+					if(info.updateType == updateType)
 					{
 						updateInfoList.Remove(info);
 						break;
